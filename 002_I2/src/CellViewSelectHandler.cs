@@ -1,0 +1,6 @@
+using EnhancedUI.EnhancedScroller;
+
+/// <summary>
+/// Receives the selected cell view only.
+/// </summary>
+public delegate void CellViewSelectHandler(EnhancedScrollerCellView cellView);

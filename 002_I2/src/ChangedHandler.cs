@@ -1,0 +1,4 @@
+/// <summary>
+/// Receives the changed boolean value.
+/// </summary>
+public delegate void ChangedHandler(bool value);

@@ -1,0 +1,8 @@
+/// <summary>
+/// Raw is the default value, 0. Reordering changes stored ints.
+/// </summary>
+public enum DitherMode
+{
+	Raw,
+	Dithered
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// Receives the new enabled value.
+/// </summary>
+public delegate void EnabledHandler(bool value);

@@ -1,0 +1,4 @@
+/// <summary>
+/// Receives the new flag value.
+/// </summary>
+public delegate void FlagHandler(bool value);

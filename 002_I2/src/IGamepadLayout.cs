@@ -1,0 +1,58 @@
+using Rewired;
+
+/// <summary>
+/// Gamepad-shaped template view exposing four axes, thirty-seven numbered buttons and a directional
+/// pad, all as Rewired template elements; implementers must supply every member.
+/// </summary>
+public interface IGamepadLayout : IControllerTemplate
+{
+	IControllerTemplateAxis Axis1 { get; }
+	IControllerTemplateAxis Axis2 { get; }
+	IControllerTemplateAxis Axis3 { get; }
+	IControllerTemplateAxis Axis4 { get; }
+	/// <summary>
+	/// Buttons are numbered from 01 with two digits, so names sort in order; adding one means
+	/// extending the sequence, not reusing a number.
+	/// </summary>
+	IControllerTemplateButton Button01 { get; }
+	IControllerTemplateButton Button02 { get; }
+	IControllerTemplateButton Button03 { get; }
+	IControllerTemplateButton Button04 { get; }
+	IControllerTemplateButton Button05 { get; }
+	IControllerTemplateButton Button06 { get; }
+	IControllerTemplateButton Button07 { get; }
+	IControllerTemplateButton Button08 { get; }
+	IControllerTemplateButton Button09 { get; }
+	IControllerTemplateButton Button10 { get; }
+	IControllerTemplateButton Button11 { get; }
+	IControllerTemplateButton Button12 { get; }
+	IControllerTemplateButton Button13 { get; }
+	IControllerTemplateButton Button14 { get; }
+	IControllerTemplateButton Button15 { get; }
+	IControllerTemplateButton Button16 { get; }
+	IControllerTemplateButton Button17 { get; }
+	IControllerTemplateButton Button18 { get; }
+	IControllerTemplateButton Button19 { get; }
+	IControllerTemplateButton Button20 { get; }
+	IControllerTemplateButton Button21 { get; }
+	IControllerTemplateButton Button22 { get; }
+	IControllerTemplateButton Button23 { get; }
+	IControllerTemplateButton Button24 { get; }
+	IControllerTemplateButton Button25 { get; }
+	IControllerTemplateButton Button26 { get; }
+	IControllerTemplateButton Button27 { get; }
+	IControllerTemplateButton Button28 { get; }
+	IControllerTemplateButton Button29 { get; }
+	IControllerTemplateButton Button30 { get; }
+	IControllerTemplateButton Button31 { get; }
+	IControllerTemplateButton Button32 { get; }
+	IControllerTemplateButton Button33 { get; }
+	IControllerTemplateButton Button34 { get; }
+	IControllerTemplateButton Button35 { get; }
+	IControllerTemplateButton Button36 { get; }
+	IControllerTemplateButton Button37 { get; }
+	/// <summary>
+	/// The directional pad is a separate element rather than four extra buttons.
+	/// </summary>
+	IControllerTemplateDPad DirectionalPad { get; }
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Static is 0 and is therefore the default.
+/// </summary>
+public enum MotionMode
+{
+	Static,
+	Rotating
+}

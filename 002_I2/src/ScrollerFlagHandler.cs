@@ -1,0 +1,6 @@
+using EnhancedUI.EnhancedScroller;
+
+/// <summary>
+/// Called with the scroller and its new flag value.
+/// </summary>
+public delegate void ScrollerFlagHandler(EnhancedScroller scroller, bool value);

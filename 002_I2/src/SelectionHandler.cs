@@ -1,0 +1,4 @@
+/// <summary>
+/// Receives the new selection value.
+/// </summary>
+public delegate void SelectionHandler(bool value);

@@ -1,0 +1,8 @@
+/// <summary>
+/// OppositeToSun is the default value, 0. Keep the order for serialized ints.
+/// </summary>
+public enum SkyLightingMode
+{
+	OppositeToSun,
+	Realistic
+}

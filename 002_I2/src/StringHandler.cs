@@ -1,0 +1,4 @@
+/// <summary>
+/// Receives the new string value, which may be null.
+/// </summary>
+public delegate void StringHandler(string value);

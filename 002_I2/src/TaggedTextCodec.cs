@@ -1,0 +1,190 @@
+public class TaggedTextCodec : CodecBase
+{
+    private TaggedTextCodec() { InitializeSpecializations(); }
+
+    /// <summary>
+    /// Text before the first "[i2s_" is the "Any" variant, and each "[i2s_TAG]" starts a variant.
+    /// For "Hi[i2s_PC]Click", tag "PC" gives "Click". text must not be null.
+    /// </summary>
+    public static string ExtractTagText(string text, string tag = null)
+    {
+        int num = text.IndexOf("[i2s_", System.StringComparison.Ordinal);
+        if (num < 0)
+        {
+            // Without markers the whole text is the only variant.
+            return text;
+        }
+
+        if (string.IsNullOrEmpty(tag))
+        {
+            tag = Instance.GetCurrentSpecialization();
+        }
+        // Walks the fallback chain until a marker matches. Reaching "Any" or an empty tag returns
+        // the untagged prefix.
+        while (!string.IsNullOrEmpty(tag) && tag != "Any")
+        {
+            string marker = "[i2s_" + tag + "]";
+            int num2 = text.IndexOf(marker, System.StringComparison.Ordinal);
+            if (num2 < 0)
+            {
+                tag = Instance.GetFallbackSpecialization(tag);
+                continue;
+            }
+
+            num2 += marker.Length;
+            // A variant runs to the next marker or the end of the text.
+            int num3 = text.IndexOf("[i2s_", num2, System.StringComparison.Ordinal);
+            if (num3 < 0)
+            {
+                num3 = text.Length;
+            }
+
+            return text.Substring(num2, num3 - num2);
+        }
+        return text.Substring(0, num);
+    }
+
+    public static string SetTagText(string text, string value, string tag)
+    {
+        if (string.IsNullOrEmpty(tag))
+        {
+            tag = "Any";
+        }
+
+        // Untagged text set for "Any" needs no markers, so value replaces it whole.
+        if ((text == null || !text.Contains("[i2s_")) && tag == "Any")
+        {
+            return value;
+        }
+
+        // Going through split and compose keeps the other variants.
+        System.Collections.Generic.Dictionary<string, string> tags = SplitTags(text, null);
+        tags[tag] = value;
+        return ComposeTags(tags);
+    }
+
+    /// <summary>
+    /// Puts "Any" first without a marker, then the other variants in dictionary order. Empty
+    /// variants are dropped, so setting one to "" removes it.
+    /// </summary>
+    public static string ComposeTags(System.Collections.Generic.Dictionary<string, string> tags)
+    {
+        if (!tags.TryGetValue("Any", out var value))
+        {
+            value = string.Empty;
+        }
+
+        foreach (System.Collections.Generic.KeyValuePair<string, string> item in tags)
+        {
+            if (item.Key != "Any" && !string.IsNullOrEmpty(item.Value))
+            {
+                value = value + "[i2s_" + item.Key + "]" + item.Value;
+            }
+        }
+
+        return value;
+    }
+
+    /// <summary>
+    /// A passed dictionary is cleared and reused with its own comparer. A repeated tag keeps its
+    /// last value.
+    /// </summary>
+    public static System.Collections.Generic.Dictionary<string, string> SplitTags(string text, System.Collections.Generic.Dictionary<string, string> tags = null)
+    {
+        if (tags == null)
+        {
+            tags = new System.Collections.Generic.Dictionary<string, string>(System.StringComparer.Ordinal);
+        }
+        else
+        {
+            tags.Clear();
+        }
+
+        if (text == null)
+        {
+            tags["Any"] = "";
+            return tags;
+        }
+
+        int num = 0;
+        int num2 = text.IndexOf("[i2s_", System.StringComparison.Ordinal);
+        if (num2 < 0)
+        {
+            num2 = text.Length;
+        }
+
+        tags["Any"] = text.Substring(0, num2);
+        num = num2;
+        while (num < text.Length)
+        {
+            num += "[i2s_".Length;
+            int num3 = text.IndexOf(']', num);
+            // A marker without a closing bracket ends parsing, and the rest is ignored.
+            if (num3 < 0)
+            {
+                break;
+            }
+
+            string key = text.Substring(num, num3 - num);
+            num = num3 + 1;
+            num2 = text.IndexOf("[i2s_", num, System.StringComparison.Ordinal);
+            if (num2 < 0)
+            {
+                num2 = text.Length;
+            }
+
+            string value = text.Substring(num, num2 - num);
+            tags[key] = value;
+            num = num2;
+        }
+
+        return tags;
+    }
+
+    /// <summary>
+    /// Adds "Any" if absent, then each distinct tag found. Null text adds nothing.
+    /// </summary>
+    public static void CollectTagNames(string text, System.Collections.Generic.List<string> names = null)
+    {
+        if (text == null)
+        {
+            return;
+        }
+
+        if (names == null)
+        {
+            names = new System.Collections.Generic.List<string>();
+        }
+
+        if (!names.Contains("Any"))
+        {
+            names.Add("Any");
+        }
+
+        int length = "[i2s_".Length;
+        int i = 0;
+        while (i < text.Length)
+        {
+            i = text.IndexOf("[i2s_", i, System.StringComparison.Ordinal);
+            if (i < 0)
+            {
+                break;
+            }
+
+            i += length;
+            int num = text.IndexOf(']', i);
+            if (num < 0)
+            {
+                break;
+            }
+
+            string tagName = text.Substring(i, num - i);
+            if (!names.Contains(tagName))
+            {
+                names.Add(tagName);
+            }
+        }
+    }
+
+    public static TaggedTextCodec Instance = new TaggedTextCodec();
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// Receives the new text value.
+/// </summary>
+public delegate void TextHandler2(string value);

@@ -1,0 +1,13 @@
+public static class ThirdNoColorIdExtensions
+{
+    /// <summary>
+    /// The switch has no cases, so every value, defined or not, throws.
+    /// </summary>
+    public static string GetGuid(this ThirdNoColorKey entry)
+    {
+        switch (entry)
+        {
+            default: throw new System.ArgumentOutOfRangeException("entry", entry, null);
+        }
+    }
+}

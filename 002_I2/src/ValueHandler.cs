@@ -1,0 +1,4 @@
+/// <summary>
+/// Receives the new boolean value.
+/// </summary>
+public delegate void ValueHandler(bool value);

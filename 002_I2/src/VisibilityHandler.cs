@@ -1,0 +1,4 @@
+/// <summary>
+/// Receives the new visibility value.
+/// </summary>
+public delegate void VisibilityHandler(bool value);
