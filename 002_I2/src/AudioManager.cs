@@ -222,13 +222,13 @@ public class AudioManager : MonoBehaviour
     }
     private IEnumerator FeedMusicTracksList()
     {
-        if (getfiles != null && getfiles.state == CoroutineState.Running)
+        if (getfiles != null && getfiles.state == TaskState.Running)
         {
             yield break;
         }
         // The scan appends into music_TracksList; nothing here clears it first, so calling this
         // again can add duplicate paths.
-        CoroutineHelper.Create(this, GameManager.instance.co_getFilesRecursive(GameManager.MEDIA.Music, new string[]{"*.mp3"}, music_TracksList), out getfiles);
+        CoroutineHelper.Create(this, GameManager.instance.co_getFilesRecursive(GameManager.MediaType.Music, new string[]{"*.mp3"}, music_TracksList), out getfiles);
         yield return StartCoroutine(getfiles.Get());
         co_FeedTracklist = null;
         if (PlayOnStart)

@@ -102,7 +102,7 @@ public class GameManager : MonoBehaviour
 
 	// Screensaver
 	[HideInInspector] public bool screensaver_screenSaverActive;
-	private LMJNHHNGKML fileScanTask;
+	private TrackedCoroutine fileScanTask;
 	private double screensaver_lastActiveControllerTime;
 	private Coroutine screensaver_switchGameCoRoutine;
 
@@ -1117,13 +1117,13 @@ public class GameManager : MonoBehaviour
 	{
 		if (fileScanTask != null)
 		{
-			if (fileScanTask.MKGAHFBDKHA == COPFLHCHCPK.Running)
+			if (fileScanTask.state == TaskState.Running)
 				yield break;
 		}
 
-		GIJNNGJAHKC.CLAIOPOCFKN(this, co_getFilesRecursive(MediaType.Screensaver, new[] { "*.mp4", "*.png" }, screensaverCustomFolderFileList), out fileScanTask);
+		CoroutineHelper.Create(this, co_getFilesRecursive(MediaType.Screensaver, new[] { "*.mp4", "*.png" }, screensaverCustomFolderFileList), out fileScanTask);
 
-		yield return StartCoroutine(fileScanTask.OEFDOKDCGDD());
+		yield return StartCoroutine(fileScanTask.Get());
 
 		screensaverCustomFolderFileListCoroutine = null;
 	}
@@ -1629,7 +1629,7 @@ public class GameManager : MonoBehaviour
 		InvokeRepeating("UiElement_Time_Update", 0f, 1f);
 		OnMusicTitleChanged();
 
-		yield return GIJNNGJAHKC.CLAIOPOCFKN(this, LoadGames());
+		yield return CoroutineHelper.Create(this, LoadGames());
 
 		// Favorites and tagged are loaded in a chain that continues through last played, top 10,
 		// HiddenRoms and FeedArray.

@@ -3,7 +3,7 @@ using EnhancedUI.EnhancedScroller;
 /// <summary>
 /// Supplies the count, per-row sizes and views a scroller needs to lay out cells.
 /// </summary>
-public interface ICellDataSource
+public interface ICellDataSource : IEnhancedScrollerDelegate
 {
 	int GetNumberOfCells(EnhancedScroller scroller);
 

@@ -63,8 +63,8 @@ public class ModalWindow : MonoBehaviour
     /// </summary>
     public async Task<System.Tuple<int, List<string>>> Choice(ChoiceSettings settings)
     {
-        canvasVisibility.JHBOIKGDIKD = true;
-        RaycastBlockVisibility.JHBOIKGDIKD = true;
+        canvasVisibility.Visible = true;
+        RaycastBlockVisibility.Visible = true;
         SoundManager.instance.playModal();
 
         icon.gameObject.SetActive(false);
@@ -166,8 +166,8 @@ public class ModalWindow : MonoBehaviour
 
     private void HideWindow()
     {
-        canvasVisibility.JHBOIKGDIKD = false;
-        RaycastBlockVisibility.JHBOIKGDIKD = false;
+        canvasVisibility.Visible = false;
+        RaycastBlockVisibility.Visible = false;
     }
 
     private void ChooseButton1()

@@ -117,9 +117,9 @@ public class PanelSettings_PRESENTER3 : PanelSettings
     {
         // Values are set without firing callbacks, so mirroring stored settings into the panel
         // does not feed changes back as user edits.
-        UiValueSetter.SetSliderWithoutCallback(Slider_Hue_ListText, VAR_input.x);
-        UiValueSetter.SetSliderWithoutCallback(Slider_Sat_ListText, VAR_input.y);
-        UiValueSetter.SetSliderWithoutCallback(Slider_Val_ListText, VAR_input.z);
+        UiValueSetter.SetValue(Slider_Hue_ListText, VAR_input.x);
+        UiValueSetter.SetValue(Slider_Sat_ListText, VAR_input.y);
+        UiValueSetter.SetValue(Slider_Val_ListText, VAR_input.z);
     }
 
     public void update_ToogleListSource(string VAR_input)
@@ -128,22 +128,22 @@ public class PanelSettings_PRESENTER3 : PanelSettings
         // them all off.
         foreach (Toggle Toggle_item in Toggle_Listsource_Group)
         {
-            UiValueSetter.SetToggleWithoutCallback(Toggle_item, false);
+            UiValueSetter.SetValue(Toggle_item, false);
         }
 
         switch (VAR_input)
         {
             case "texts":
-                UiValueSetter.SetToggleWithoutCallback(Toggle_List_Texts, true);
+                UiValueSetter.SetValue(Toggle_List_Texts, true);
                 break;
             case "screens":
-                UiValueSetter.SetToggleWithoutCallback(Toggle_List_Screens, true);
+                UiValueSetter.SetValue(Toggle_List_Screens, true);
                 break;
             case "covers":
-                UiValueSetter.SetToggleWithoutCallback(Toggle_List_Covers, true);
+                UiValueSetter.SetValue(Toggle_List_Covers, true);
                 break;
             case "logos":
-                UiValueSetter.SetToggleWithoutCallback(Toggle_List_Logos, true);
+                UiValueSetter.SetValue(Toggle_List_Logos, true);
                 break;
             default:
                 break;
@@ -154,15 +154,15 @@ public class PanelSettings_PRESENTER3 : PanelSettings
     
     public void update_ToogleAnimate(bool VAR_input)
     {
-        UiValueSetter.SetToggleWithoutCallback(Toggle_List_ScrollAnimate, VAR_input);
+        UiValueSetter.SetValue(Toggle_List_ScrollAnimate, VAR_input);
     }
     
     public void update_SliderListBackground(Vector4 VAR_input)
     {
-        UiValueSetter.SetSliderWithoutCallback(Slider_Hue_ListBackground, VAR_input.x);
-        UiValueSetter.SetSliderWithoutCallback(Slider_Sat_ListBackground, VAR_input.y);
-        UiValueSetter.SetSliderWithoutCallback(Slider_Val_ListBackground, VAR_input.z);
-        UiValueSetter.SetSliderWithoutCallback(Slider_Alpha_ListBackground, VAR_input.w);
+        UiValueSetter.SetValue(Slider_Hue_ListBackground, VAR_input.x);
+        UiValueSetter.SetValue(Slider_Sat_ListBackground, VAR_input.y);
+        UiValueSetter.SetValue(Slider_Val_ListBackground, VAR_input.z);
+        UiValueSetter.SetValue(Slider_Alpha_ListBackground, VAR_input.w);
     }
     
     public void update_ListBackground_MaterialSat(Vector3 VAR_color1, Vector3 VAR_color2)
@@ -182,17 +182,17 @@ public class PanelSettings_PRESENTER3 : PanelSettings
     
     public void update_ToogleDisplayLogo(bool VAR_input)
     {
-        UiValueSetter.SetToggleWithoutCallback(Toggle_Display_Logo, VAR_input);
+        UiValueSetter.SetValue(Toggle_Display_Logo, VAR_input);
     }
     
     public void update_ToogleDisplayCover(bool VAR_input)
     {
-        UiValueSetter.SetToggleWithoutCallback(Toggle_Display_Cover, VAR_input);
+        UiValueSetter.SetValue(Toggle_Display_Cover, VAR_input);
     }
     
     public void update_SliderGamma(float VAR_input)
     {
-        UiValueSetter.SetSliderWithoutCallback(Slider_Gamma, VAR_input);
+        UiValueSetter.SetValue(Slider_Gamma, VAR_input);
     }
     
     public void update_ListText_MaterialSat(Vector3 VAR_color1, Vector3 VAR_color2)

@@ -175,9 +175,9 @@ public class PanelSettings_STRIPE : PanelSettings
     public void update_SliderBackground(Vector3 value)
     {
         // Vector components map in order: x to hue, y to saturation, z to value.
-        UiValueSetter.DIGMOBCKOKL(backgroundHueSlider, value.x);
-        UiValueSetter.DIGMOBCKOKL(backgroundSatSlider, value.y);
-        UiValueSetter.DIGMOBCKOKL(backgroundValSlider, value.z);
+        UiValueSetter.SetValue(backgroundHueSlider, value.x);
+        UiValueSetter.SetValue(backgroundSatSlider, value.y);
+        UiValueSetter.SetValue(backgroundValSlider, value.z);
     }
     
     public void update_Background_MaterialSat(Vector3 colorHsv, Vector3 color2Hsv)
@@ -196,16 +196,16 @@ public class PanelSettings_STRIPE : PanelSettings
     
     public void update_SliderListText(Vector3 value)
     {
-        UiValueSetter.DIGMOBCKOKL(listTextHueSlider, value.x);
-        UiValueSetter.DIGMOBCKOKL(listTextSatSlider, value.y);
-        UiValueSetter.DIGMOBCKOKL(listTextValSlider, value.z);
+        UiValueSetter.SetValue(listTextHueSlider, value.x);
+        UiValueSetter.SetValue(listTextSatSlider, value.y);
+        UiValueSetter.SetValue(listTextValSlider, value.z);
     }
     
     public void update_SliderListStripe(Vector3 value)
     {
-        UiValueSetter.DIGMOBCKOKL(listStripeHueSlider, value.x);
-        UiValueSetter.DIGMOBCKOKL(listStripeSatSlider, value.y);
-        UiValueSetter.DIGMOBCKOKL(listStripeValSlider, value.z);
+        UiValueSetter.SetValue(listStripeHueSlider, value.x);
+        UiValueSetter.SetValue(listStripeSatSlider, value.y);
+        UiValueSetter.SetValue(listStripeValSlider, value.z);
     }
     
     /// <summary>
@@ -213,30 +213,30 @@ public class PanelSettings_STRIPE : PanelSettings
     /// </summary>
     public void update_SliderListMask(Vector4 value)
     {
-        UiValueSetter.DIGMOBCKOKL(listMaskHueSlider, value.x);
-        UiValueSetter.DIGMOBCKOKL(listMaskSatSlider, value.y);
-        UiValueSetter.DIGMOBCKOKL(listMaskValSlider, value.z);
-        UiValueSetter.DIGMOBCKOKL(listMaskAlphaSlider, value.w);
+        UiValueSetter.SetValue(listMaskHueSlider, value.x);
+        UiValueSetter.SetValue(listMaskSatSlider, value.y);
+        UiValueSetter.SetValue(listMaskValSlider, value.z);
+        UiValueSetter.SetValue(listMaskAlphaSlider, value.w);
     }
     
     public void update_ToogleTextOnly(bool value)
     {
-        UiValueSetter.DIGMOBCKOKL(useImageToggle, value);
+        UiValueSetter.SetValue(useImageToggle, value);
     }
     
     public void update_ToogleFillSpace(bool value)
     {
-        UiValueSetter.DIGMOBCKOKL(fillSpaceToggle, value);
+        UiValueSetter.SetValue(fillSpaceToggle, value);
     }
     
     public void update_ToogleSmartBackground(bool value)
     {
-        UiValueSetter.DIGMOBCKOKL(smartBackgroundToggle, value);
+        UiValueSetter.SetValue(smartBackgroundToggle, value);
     }
     
     public void update_ToogleAnimate(bool value)
     {
-        UiValueSetter.DIGMOBCKOKL(scrollAnimateToggle, value);
+        UiValueSetter.SetValue(scrollAnimateToggle, value);
     }
     
     /// <summary>
@@ -244,12 +244,12 @@ public class PanelSettings_STRIPE : PanelSettings
     /// </summary>
     public void update_SliderInfoViewDelay(float value)
     {
-        UiValueSetter.DIGMOBCKOKL(infoViewDelaySlider, value);
+        UiValueSetter.SetValue(infoViewDelaySlider, value);
     }
     
     public void update_SliderGamma(float value)
     {
-        UiValueSetter.DIGMOBCKOKL(gammaSlider, value);
+        UiValueSetter.SetValue(gammaSlider, value);
     }
     
     public void update_ListText_MaterialSat(Vector3 colorHsv, Vector3 color2Hsv)

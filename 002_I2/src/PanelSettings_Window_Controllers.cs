@@ -86,7 +86,7 @@ public class PanelSettings_Window_Controllers : PanelSettings {
     private IEnumerator InitializeRoutine() {
         // Base OnEnable runs only after this coroutine completes, so whatever the base class does
         // on enable happens after the coroutine's setup rather than before the field rows exist.
-        yield return StartCoroutine(FCFICIFPFBF());
+        yield return StartCoroutine(timeToFocus());
         base.OnEnable();
     }
 
@@ -191,7 +191,7 @@ public class PanelSettings_Window_Controllers : PanelSettings {
         GameObject fieldLabel = Instantiate(textPrefab);
         fieldLabel.transform.SetParent(actionGroupTransform, false);
         fieldLabel.transform.SetAsLastSibling();
-        string localizedName = LocalizationHelper.APBEFGKJBJO(name);
+        string localizedName = LocalizationHelper.GetTranslation(name);
         fieldLabel.GetComponent<Text>().text = localizedName != null ? localizedName.ToUpper() : name.ToUpper();
 
         GameObject fieldButton = Instantiate(buttonPrefab);
@@ -245,18 +245,18 @@ public class PanelSettings_Window_Controllers : PanelSettings {
 
     private void LoadActionLock(string name, Toggle toggle) {
         switch (name) {
-            case "Systems[Lockable]":  UiValueSetter.DIGMOBCKOKL(toggle, PreferencesManager.instance.mgPrefs.actionLock_Systems); break;
-            case "Controllers[Lockable]": UiValueSetter.DIGMOBCKOKL(toggle, PreferencesManager.instance.mgPrefs.actionLock_Controllers); break;
-            case "Search[Lockable]":  UiValueSetter.DIGMOBCKOKL(toggle, PreferencesManager.instance.mgPrefs.actionLock_Search); break;
-            case "Preferences[Lockable]":  UiValueSetter.DIGMOBCKOKL(toggle, PreferencesManager.instance.mgPrefs.actionLock_Preferences); break;
-            case "Theme[Lockable]": UiValueSetter.DIGMOBCKOKL(toggle, PreferencesManager.instance.mgPrefs.actionLock_Theme); break;
-            case "Favorite[Lockable]": UiValueSetter.DIGMOBCKOKL(toggle, PreferencesManager.instance.mgPrefs.actionLock_Favorite); break;
-            case "Tagged[Lockable]":  UiValueSetter.DIGMOBCKOKL(toggle, PreferencesManager.instance.mgPrefs.actionLock_Tagged); break;
-            case "NextSystem[Lockable]":  UiValueSetter.DIGMOBCKOKL(toggle, PreferencesManager.instance.mgPrefs.actionLock_NextSystem); break;
-            case "PrevSystem[Lockable]":  UiValueSetter.DIGMOBCKOKL(toggle, PreferencesManager.instance.mgPrefs.actionLock_PrevSystem); break;
+            case "Systems[Lockable]":  UiValueSetter.SetValue(toggle, PreferencesManager.instance.mgPrefs.actionLock_Systems); break;
+            case "Controllers[Lockable]": UiValueSetter.SetValue(toggle, PreferencesManager.instance.mgPrefs.actionLock_Controllers); break;
+            case "Search[Lockable]":  UiValueSetter.SetValue(toggle, PreferencesManager.instance.mgPrefs.actionLock_Search); break;
+            case "Preferences[Lockable]":  UiValueSetter.SetValue(toggle, PreferencesManager.instance.mgPrefs.actionLock_Preferences); break;
+            case "Theme[Lockable]": UiValueSetter.SetValue(toggle, PreferencesManager.instance.mgPrefs.actionLock_Theme); break;
+            case "Favorite[Lockable]": UiValueSetter.SetValue(toggle, PreferencesManager.instance.mgPrefs.actionLock_Favorite); break;
+            case "Tagged[Lockable]":  UiValueSetter.SetValue(toggle, PreferencesManager.instance.mgPrefs.actionLock_Tagged); break;
+            case "NextSystem[Lockable]":  UiValueSetter.SetValue(toggle, PreferencesManager.instance.mgPrefs.actionLock_NextSystem); break;
+            case "PrevSystem[Lockable]":  UiValueSetter.SetValue(toggle, PreferencesManager.instance.mgPrefs.actionLock_PrevSystem); break;
 
-            case "Menu[Lockable]":  UiValueSetter.DIGMOBCKOKL(toggle, PreferencesManager.instance.mgPrefs.actionLock_Menu); break;
-            case "SwitchFav[Lockable]":  UiValueSetter.DIGMOBCKOKL(toggle, PreferencesManager.instance.mgPrefs.actionLock_SwitchFav); break;
+            case "Menu[Lockable]":  UiValueSetter.SetValue(toggle, PreferencesManager.instance.mgPrefs.actionLock_Menu); break;
+            case "SwitchFav[Lockable]":  UiValueSetter.SetValue(toggle, PreferencesManager.instance.mgPrefs.actionLock_SwitchFav); break;
         }
     }
 
@@ -356,7 +356,7 @@ public class PanelSettings_Window_Controllers : PanelSettings {
         // A protected conflict is refused and the old binding is kept; any other conflict is
         // answered with Replace, so the new input takes over that element without asking the user.
         if (data.isProtected) {
-            PanelManager.instance.displayMsg("KeyConflict", 1, 2, 5f, LocalizationHelper.APBEFGKJBJO("ConflictingAssignment"), LocalizationHelper.APBEFGKJBJO("KeyReserved"));
+            PanelManager.instance.displayMsg("KeyConflict", 1, 2, 5f, LocalizationHelper.GetTranslation("ConflictingAssignment"), LocalizationHelper.GetTranslation("KeyReserved"));
             conflictData.responseCallback(InputMapper.ConflictResponse.Cancel);
         } else conflictData.responseCallback(InputMapper.ConflictResponse.Replace);
     }

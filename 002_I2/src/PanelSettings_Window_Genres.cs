@@ -29,10 +29,10 @@ public class PanelSettings_Window_Genres : PanelSettings {
         foreach (string genre in list) {
             GameObject toggle_obj = PoolManager.instance.GetPooledObject("GenreList");
             toggle_obj.GetComponent<Toggle>().group = null;
-            UiValueSetter.SetToggle(toggle_obj.GetComponent<Toggle>(), false);
+            UiValueSetter.SetValue(toggle_obj.GetComponent<Toggle>(), false);
             toggle_obj.name = genre;
             if (genre == PreferencesManager.instance.mgPrefs.genre_selected) {
-                UiValueSetter.SetToggle(toggle_obj.GetComponent<Toggle>(), true);
+                UiValueSetter.SetValue(toggle_obj.GetComponent<Toggle>(), true);
             }
             // "All" is stored as the key and shown with localized text; other genres show their
             // own name.

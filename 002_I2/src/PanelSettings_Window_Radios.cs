@@ -235,7 +235,7 @@ public class PanelSettings_Window_Radios : PanelSettings
 					// The toggle is taken out of its group and switched off quietly, so reuse does
 					// not fire a listener or change the group's selection.
 					il.GetComponent<Toggle>().group = null;
-					il.GetComponent<Toggle>().SetIsOnWithoutCallback(false);
+					UiValueSetter.SetValue(il.GetComponent<Toggle>(), false);
 
 					il.GetComponent<MixedExplicitAutomaticToggle>().first = false;
 					il.GetComponent<MixedExplicitAutomaticToggle>().last = false;
@@ -297,7 +297,7 @@ public class PanelSettings_Window_Radios : PanelSettings
 			{
 				GameObject il = PoolManager.instance.GetPooledObject("RadioList_Station");
 				il.GetComponent<Toggle>().group = null;
-				il.GetComponent<Toggle>().SetIsOnWithoutCallback(false);
+				UiValueSetter.SetValue(il.GetComponent<Toggle>(), false);
 
 				il.GetComponent<MixedExplicitAutomaticToggle>().first = false;
 				il.GetComponent<MixedExplicitAutomaticToggle>().last = false;

@@ -31,7 +31,7 @@ public class PanelSettings_Window_Resolutions : PanelSettings
 
 				// check if this is the active resolution
 				if (Screen.width == resolutions[i].width && Screen.height == resolutions[i].height)
-					go.GetComponent<Toggle>().SetIsOnWithoutCallback(true);
+					UiValueSetter.SetValue(go.GetComponent<Toggle>(), true);
 
 				// Give the option the name of its array index
 				go.name = i.ToString();

@@ -49,9 +49,9 @@ public class PanelSettings_Window_Screensaver : PanelSettings
             GameObject toggleHolder = Object.Instantiate(togglePrefab);
             // When localization returns null the raw key is shown instead, upper-cased like the
             // localized text.
-            if (LocalizationHelper.APBEFGKJBJO(datum.Value, true, 0, true, false, null, null, true) != null)
+            if (LocalizationHelper.GetTranslation(datum.Value, true, 0, true, false, null, null, true) != null)
             {
-                toggleHolder.GetComponent<Button_VisualEffects_Object>().SetDescription(LocalizationHelper.APBEFGKJBJO(datum.Value, true, 0, true, false, null, null, true).ToUpper());
+                toggleHolder.GetComponent<Button_VisualEffects_Object>().SetDescription(LocalizationHelper.GetTranslation(datum.Value, true, 0, true, false, null, null, true).ToUpper());
             }
             else
             {
@@ -70,7 +70,7 @@ public class PanelSettings_Window_Screensaver : PanelSettings
             // picture is still loading.
             if (datum.Key == PreferencesManager.instance.mgPrefs.ssaver_selected)
             {
-                UiValueSetter.DIGMOBCKOKL(toggleHolder.GetComponent<Toggle>(), true);
+                UiValueSetter.SetValue(toggleHolder.GetComponent<Toggle>(), true);
             }
 
             AsyncOperationHandle<Texture2D> asyncImage = Addressables.LoadAssetAsync<Texture2D>("Assets/Screensavers/" + datum.Key + ".jpg");
@@ -95,7 +95,7 @@ public class PanelSettings_Window_Screensaver : PanelSettings
         // freed in one pass.
         Resources.UnloadUnusedAssets();
         toggleGroup.allowSwitchOff = false;
-        StartCoroutine(FCFICIFPFBF());
+        StartCoroutine(timeToFocus());
     }
 
     /// <summary>
@@ -130,11 +130,11 @@ public class PanelSettings_Window_Screensaver : PanelSettings
 
         if (GameInput.GetButtonDown("Home"))
         {
-            StartCoroutine(OCFLHPCPHPJ(ENANCHDJGJM));
+            StartCoroutine(scrollToIndex(INDEX_TOP));
         }
         else if (GameInput.GetButtonDown("End"))
         {
-            StartCoroutine(OCFLHPCPHPJ(IMDHMHMKLNP));
+            StartCoroutine(scrollToIndex(INDEX_BOTTOM));
         }
     }
 

@@ -41,13 +41,13 @@ public class PanelSettings_Window_Screensaver_Switch : PanelSettings
             // trigger a save or a panel change.
             if (datum.Key == PreferencesManager.instance.mgPrefs.ssaver_switch)
             {
-                UiValueSetter.DIGMOBCKOKL(toggleHolder.GetComponent<Toggle>(), true);
+                UiValueSetter.SetValue(toggleHolder.GetComponent<Toggle>(), true);
             }
 
             // When localization returns null the raw key is shown, upper-cased.
-            if (LocalizationHelper.APBEFGKJBJO(datum.Value, true, 0, true, false, null, null, true) != null)
+            if (LocalizationHelper.GetTranslation(datum.Value, true, 0, true, false, null, null, true) != null)
             {
-                toggleHolder.GetComponentInChildren<Text>().text = LocalizationHelper.APBEFGKJBJO(datum.Value, true, 0, true, false, null, null, true).ToUpper();
+                toggleHolder.GetComponentInChildren<Text>().text = LocalizationHelper.GetTranslation(datum.Value, true, 0, true, false, null, null, true).ToUpper();
             }
             else
             {
@@ -83,11 +83,11 @@ public class PanelSettings_Window_Screensaver_Switch : PanelSettings
 
         if (GameInput.GetButtonDown("Home"))
         {
-            StartCoroutine(OCFLHPCPHPJ(ENANCHDJGJM));
+            StartCoroutine(scrollToIndex(INDEX_TOP));
         }
         else if (GameInput.GetButtonDown("End"))
         {
-            StartCoroutine(OCFLHPCPHPJ(IMDHMHMKLNP));
+            StartCoroutine(scrollToIndex(INDEX_BOTTOM));
         }
     }
 

@@ -27,11 +27,11 @@ public class PanelSettings_Window_Sounds : PanelSettings
 
         if (GameInput.GetButtonDown("Home"))
         {
-            StartCoroutine(OCFLHPCPHPJ(ENANCHDJGJM));
+            StartCoroutine(scrollToIndex(INDEX_TOP));
         }
         else if (GameInput.GetButtonDown("End"))
         {
-            StartCoroutine(OCFLHPCPHPJ(IMDHMHMKLNP));
+            StartCoroutine(scrollToIndex(INDEX_BOTTOM));
         }
     }
 

@@ -38,7 +38,7 @@ public class PanelSettings_Window_Top10 : PanelSettings {
             // The group is detached while the toggle is reset, so switching it off is not blocked
             // by the group and starts no launch; it is set back once the toggle is in the list.
             newElement.GetComponent<Toggle>().group = null;
-            UiValueSetter.SetToggle(newElement.GetComponent<Toggle>(), false);
+            UiValueSetter.SetValue(newElement.GetComponent<Toggle>(), false);
             newElement.GetComponent<Button_Top10Window_Last_Object>().Setup(game.Platform.HasImage ? string.Format("{0}{1}{2}.png", game.Platform.ImagePath, Path.DirectorySeparatorChar, game.FileName) : null, game.Title);
             newElement.GetComponent<Toggle>().onValueChanged.RemoveAllListeners();
             // The handler captures the foreach variable, which is a new variable each pass in C# 5

@@ -126,13 +126,13 @@ public class Screensaver_Slideshow : MonoBehaviour
             else if (currGame.system.HasImage && loadTextureFromFile(string.Format("{0}{1}{2}.png", currGame.system.ImagePath, Path.DirectorySeparatorChar, currGame.FileName), texture02))
             {
                 img2.texture = texture02;
-                ImageFader.fixFormattedTexture(img2, 0);
+                ImageFader.ShowAspectFitted(img2, 0);
                 img2.enabled = true;
                 vid2.enabled = false;
             } else
             {
                 img2.texture = nomedia;
-                ImageFader.fixFormattedTexture(img2, 0);
+                ImageFader.ShowAspectFitted(img2, 0);
                 img2.enabled = true;
                 vid2.enabled = false;
             }
@@ -201,14 +201,14 @@ public class Screensaver_Slideshow : MonoBehaviour
             else if (currGame.system.HasImage && loadTextureFromFile(string.Format("{0}{1}{2}.png", currGame.system.ImagePath, Path.DirectorySeparatorChar, currGame.FileName), texture01))
             {
                 img1.texture = texture01;
-                ImageFader.fixFormattedTexture(img1, 0);
+                ImageFader.ShowAspectFitted(img1, 0);
                 img1.enabled = true;
                 vid1.enabled = false;
             }
             else
             {
                 img1.texture = nomedia;
-                ImageFader.fixFormattedTexture(img1, 0);
+                ImageFader.ShowAspectFitted(img1, 0);
                 img1.enabled = true;
                 vid1.enabled = false;
             }

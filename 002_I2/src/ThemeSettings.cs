@@ -6,7 +6,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using System.Xml.Schema;
-using DataPathDAT = Datafiles.System.DataPath;
 using Newtonsoft.Json;
 using Rewired;
 using Rewired.UI.ControlMapper;

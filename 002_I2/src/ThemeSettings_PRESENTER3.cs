@@ -1179,7 +1179,7 @@ public class ThemeSettings_PRESENTER3 : ThemeSettings
         }
 
         uiElement_Snap.texture = CurrentTexture;
-        ImageFader.Show(uiElement_Snap, 0f);
+        ImageFader.ShowAspectFitted(uiElement_Snap, 0f);
     }
 
     // UI: List format settings:

@@ -1231,7 +1231,7 @@ public class ThemeSettings_STRIPE : ThemeSettings
         if (s == null) screenshotImage.texture = NoSnap;
         else screenshotImage.texture = (LoadImageFromFile(s, pixelTextureA)) ? pixelTextureA : NoSnap;
 
-        ImageFader.ICMGFLAMFHB(screenshotImage, 0f);
+        ImageFader.ShowAspectFitted(screenshotImage, 0f);
 
         screenshotImage.DOFade(1f, 0f);
     }
@@ -1429,7 +1429,7 @@ public class ThemeSettings_STRIPE : ThemeSettings
             }
             else
             {
-                ImageFader.ICMGFLAMFHB(cover.GetComponent<RawImage>(), 0f);
+                ImageFader.ShowAspectFitted(cover.GetComponent<RawImage>(), 0f);
             }
 
             // Smart background tints the stripe with the average colour of the loaded cover.
@@ -1455,7 +1455,7 @@ public class ThemeSettings_STRIPE : ThemeSettings
         }
         else logo.SetActive(true);
 
-        ImageFader.ICMGFLAMFHB(logo.GetComponent<RawImage>(), 0f);
+        ImageFader.ShowAspectFitted(logo.GetComponent<RawImage>(), 0f);
     }
 
     private void RestartInterfaceFade()

@@ -27,7 +27,7 @@ public class Tooltip : MonoBehaviour
     {
         // Uses the resolved text when the resolver returns a value and falls back to the raw
         // string on null.
-        content.text = ((TextResolver.JKOFOJDHJAC(_content, true, 0, true, false, null, null, true) != null) ? TextResolver.JKOFOJDHJAC(_content, true, 0, true, false, null, null, true) : _content);
+        content.text = ((LocalizationHelper.GetTranslation(_content, true, 0, true, false, null, null, true) != null) ? LocalizationHelper.GetTranslation(_content, true, 0, true, false, null, null, true) : _content);
         int length = content.text.Length;
         // The layout element caps the width only for long text, so short tooltips size to their
         // content.

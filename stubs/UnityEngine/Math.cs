@@ -145,6 +145,14 @@ namespace UnityEngine
             return deg < 0 ? deg + 360f : deg;
         }
 
+        public static Quaternion AngleAxis(float angle, Vector3 axis)
+        {
+            Vector3 n = axis.normalized;
+            double half = angle * Math.PI / 360.0;
+            float sin = (float)Math.Sin(half);
+            return new Quaternion(n.x * sin, n.y * sin, n.z * sin, (float)Math.Cos(half));
+        }
+
         public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
 
         public static Quaternion LookRotation(Vector3 forward)
@@ -222,6 +230,8 @@ namespace UnityEngine
             h /= 6f;
             if (h < 0) h += 1;
         }
+
+        public static Color HSVToRGB(float h, float s, float v, bool hdr) { return HSVToRGB(h, s, v); }
 
         public static Color HSVToRGB(float h, float s, float v)
         {

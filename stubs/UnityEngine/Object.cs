@@ -16,7 +16,9 @@ namespace UnityEngine
         private readonly int instanceId = ++nextId;
         internal bool destroyed;
 
-        public string name { get; set; } = "";
+        private string objectName = "";
+
+        public virtual string name { get { return objectName; } set { objectName = value; } }
         public HideFlags hideFlags { get; set; }
 
         public int GetInstanceID() { return instanceId; }
@@ -142,6 +144,8 @@ namespace UnityEngine
 
         public Component AddComponent(Type type)
         {
+            foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
+                if (GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
             Component c = (Component)Activator.CreateInstance(type, true);
             c.gameObjectRef = this;
             c.name = name;
@@ -248,6 +252,13 @@ namespace UnityEngine
 
         public GameObject gameObject => gameObjectRef;
         public Transform transform => gameObjectRef?.transform;
+
+        // A component is named after its GameObject.
+        public override string name
+        {
+            get { return gameObjectRef != null ? gameObjectRef.name : base.name; }
+            set { if (gameObjectRef != null) gameObjectRef.name = value; else base.name = value; }
+        }
         public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 
         public bool CompareTag(string t) { return gameObject.tag == t; }

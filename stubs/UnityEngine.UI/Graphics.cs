@@ -1,0 +1,115 @@
+// Stand-in for the UI graphics of UnityEngine.UI (Graphic, MaskableGraphic, Image, RawImage,
+// Text): they keep colour, sprite, texture, font and the like; nothing is drawn.
+// CrossFadeAlpha/CrossFadeColor move the colour over simulated time.
+using System;
+
+namespace UnityEngine.UI
+{
+    public class Graphic : EventSystems.UIBehaviour
+    {
+        [SerializeField] private Color m_Color = Color.white;
+        [SerializeField] private Material m_Material;
+        [SerializeField] private bool m_RaycastTarget = true;
+        [NonSerialized] private Action fade;
+        private static Material defaultMaterial;
+
+        public virtual Color color { get { return m_Color; } set { m_Color = value; } }
+
+        // Without a material of its own a graphic shares the default UI material, as in the engine.
+        public virtual Material material
+        {
+            get
+            {
+                if (m_Material != null) return m_Material;
+                if (defaultMaterial == null) defaultMaterial = new Material(Shader.Find("UI/Default")) { name = "Default UI Material" };
+                return defaultMaterial;
+            }
+            set { m_Material = value; }
+        }
+
+        public virtual Material materialForRendering => material;
+        public virtual Texture mainTexture => null;
+        public virtual bool raycastTarget { get { return m_RaycastTarget; } set { m_RaycastTarget = value; } }
+        public RectTransform rectTransform => (RectTransform)transform;
+
+        public virtual void SetVerticesDirty() { }
+
+        public virtual void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha)
+        {
+            Color to = targetColor;
+            if (!useAlpha) to.a = color.a;
+            FadeTo(to, duration);
+        }
+
+        public virtual void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale)
+        {
+            Color to = color;
+            to.a = alpha;
+            FadeTo(to, duration);
+        }
+
+        // Moves the colour to the target over simulated time, one step per frame.
+        private void FadeTo(Color to, float duration)
+        {
+            if (fade != null) EngineLoop.Updated -= fade;
+            fade = null;
+            if (duration <= 0f)
+            {
+                color = to;
+                return;
+            }
+            Color from = color;
+            float start = Time.time;
+            Action step = null;
+            step = () =>
+            {
+                float t = this == null ? 1f : Mathf.Clamp01((Time.time - start) / duration);
+                if (this != null) color = Color.Lerp(from, to, t);
+                if (t >= 1f)
+                {
+                    EngineLoop.Updated -= step;
+                    if (fade == step) fade = null;
+                }
+            };
+            fade = step;
+            EngineLoop.Updated += step;
+        }
+    }
+
+    public class MaskableGraphic : Graphic
+    {
+    }
+
+    public class Image : MaskableGraphic
+    {
+        [SerializeField] private Sprite m_Sprite;
+        [SerializeField] private float m_FillAmount = 1f;
+
+        public Sprite sprite { get { return m_Sprite; } set { m_Sprite = value; } }
+        public override Texture mainTexture => m_Sprite != null ? m_Sprite.texture : null;
+        public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
+    }
+
+    public class RawImage : MaskableGraphic
+    {
+        [SerializeField] private Texture m_Texture;
+        [SerializeField] private Rect m_UVRect = new Rect(0f, 0f, 1f, 1f);
+
+        public Texture texture { get { return m_Texture; } set { m_Texture = value; } }
+        public override Texture mainTexture => m_Texture;
+        public Rect uvRect { get { return m_UVRect; } set { m_UVRect = value; } }
+    }
+
+    public class Text : MaskableGraphic
+    {
+        [SerializeField] private string m_Text = "";
+        [SerializeField] private Font m_Font;
+        [SerializeField] private int m_FontSize = 14;
+        [SerializeField] private TextAnchor m_Alignment;
+
+        public virtual string text { get { return m_Text; } set { m_Text = value ?? ""; } }
+        public Font font { get { return m_Font; } set { m_Font = value; } }
+        public int fontSize { get { return m_FontSize; } set { m_FontSize = value; } }
+        public TextAnchor alignment { get { return m_Alignment; } set { m_Alignment = value; } }
+    }
+}
