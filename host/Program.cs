@@ -1,10 +1,116 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Xml;
+using Rewired;
+using UnityEngine;
+using UnityEngine.UI;
+
 namespace Host
 {
+    /// <summary>
+    /// The start: does the engine's part. It loads the main scene, then runs frames and reads
+    /// commands from standard input, one a line (see Execute).
+    /// </summary>
     public static class Program
     {
         public static int Main(string[] args)
         {
+            string appFolder = Path.GetFullPath(args.Length > 0 ? args[0] : AppContext.BaseDirectory);
+            string roaming = Path.Combine(appFolder, "Roaming", "App");
+            Scenes.Start(appFolder, roaming, InstalledVersion(appFolder), false, PrintError);
+
+            string line;
+            while (!EngineLoop.QuitRequested && (line = Console.ReadLine()) != null)
+                Execute(line.Trim(), Console.Out);
+
+            if (!EngineLoop.QuitRequested)
+                Application.Quit();
             return 0;
+        }
+
+        // The version the InstallFiles Settings.xml carries.
+        public static string InstalledVersion(string appFolder)
+        {
+            XmlDocument settings = new XmlDocument { XmlResolver = null };
+            settings.Load(Path.Combine(appFolder, "InstallFiles", "Settings.xml"));
+            return settings.DocumentElement.GetAttribute("version");
+        }
+
+        private static void PrintError(string condition, string stackTrace, LogType type)
+        {
+            if (type == LogType.Error || type == LogType.Exception)
+                Console.Error.WriteLine("[" + type + "] " + condition);
+        }
+
+        /// <summary>
+        /// One command: an input action's name presses it for one frame ("UIVertical-" for the
+        /// negative direction), "hold NAME SECONDS", "type TEXT", "wait SECONDS", "screen" (prints
+        /// the active texts and images), "quit".
+        /// </summary>
+        public static void Execute(string command, TextWriter output)
+        {
+            if (command == "")
+                return;
+
+            string[] parts = command.Split(new[] { ' ' }, 2);
+            string argument = parts.Length > 1 ? parts[1] : "";
+            switch (parts[0])
+            {
+                case "quit":
+                    Application.Quit();
+                    break;
+                case "screen":
+                    output.Write(Screen());
+                    break;
+                case "wait":
+                    EngineLoop.Run(float.Parse(argument, CultureInfo.InvariantCulture));
+                    break;
+                case "type":
+                    HostInput.Type(argument);
+                    EngineLoop.Frames(argument.Length + 1);
+                    break;
+                case "hold":
+                    string[] hold = argument.Split(' ');
+                    float seconds = float.Parse(hold[1], CultureInfo.InvariantCulture);
+                    HostInput.Hold(hold[0], seconds);
+                    EngineLoop.Run(seconds + EngineLoop.FrameStep * 2f);
+                    break;
+                default:
+                    HostInput.Press(command);
+                    EngineLoop.Frames(2);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// What the screen shows: each active text, and each shown image with what it shows, by
+        /// object path.
+        /// </summary>
+        public static string Screen()
+        {
+            StringBuilder screen = new StringBuilder();
+            foreach (Component c in UnityEngine.Object.FindObjectsOfType<Component>())
+            {
+                string shows = null;
+                if (c is Text text && text.enabled)
+                    shows = text.text;
+                else if (c is TMPro.TMP_Text tmp && tmp.enabled)
+                    shows = tmp.text;
+                else if (c is RawImage raw && raw.enabled && raw.texture != null)
+                    shows = raw.texture.renderedText != null ? "[" + raw.texture.renderedText + "]" : "<image " + raw.texture.name + ">";
+
+                if (!string.IsNullOrEmpty(shows))
+                    screen.AppendLine(PathOf(c.transform) + ": " + shows);
+            }
+            return screen.ToString();
+        }
+
+        private static string PathOf(Transform t)
+        {
+            return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
         }
     }
 }

@@ -14,6 +14,10 @@ namespace UnityEngine
         public virtual int width { get { return w; } set { w = value; } }
         public virtual int height { get { return h; } set { h = value; } }
         public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
+
+        // Stand-in only: the text a camera drew into this texture (no pixels are drawn), which the
+        // host prints for the image that shows it.
+        public string renderedText { get; internal set; }
         public TextureWrapMode wrapMode { get; set; }
     }
 
@@ -34,6 +38,7 @@ namespace UnityEngine
         public bool LoadImage(byte[] data)
         {
             if (!ImageSize(data, out int width, out int height)) return false;
+            renderedText = null;
             w = width;
             h = height;
             return true;

@@ -41,7 +41,11 @@ namespace UnityEngine
         // Forgets every object and timer: a fresh engine for the next start (tests run several).
         public static void Reset()
         {
-            foreach (GameObject g in objects) g.destroyed = true;
+            foreach (GameObject g in objects)
+            {
+                g.destroyed = true;
+                foreach (Component c in g.components) c.destroyed = true;
+            }
             objects.Clear();
             running.Clear();
             pendingDestroy.Clear();

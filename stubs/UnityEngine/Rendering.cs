@@ -228,7 +228,15 @@ namespace UnityEngine
             get { return FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.CompareTag("MainCamera")); }
         }
 
-        public void Render() { }
+        // Draws the texts below the camera into its target texture (as their text only).
+        public void Render()
+        {
+            if (targetTexture == null) return;
+            List<string> texts = new List<string>();
+            foreach (TMPro.TMP_Text t in GetComponentsInChildren<TMPro.TMP_Text>()) texts.Add(t.text);
+            foreach (UI.Text t in GetComponentsInChildren<UI.Text>()) texts.Add(t.text);
+            targetTexture.renderedText = string.Join(" ", texts);
+        }
     }
 
     public sealed class ReflectionProbe : Behaviour

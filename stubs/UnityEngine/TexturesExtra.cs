@@ -48,7 +48,11 @@ namespace UnityEngine
 
         // Copies from the active render target, whose content is not kept: the region stays as
         // it was, only the pixel array is sized to the texture.
-        public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps = true) { Pixels(); }
+        public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps = true)
+        {
+            Pixels();
+            renderedText = RenderTexture.active?.renderedText;
+        }
 
         internal override Object CloneAsset()
         {

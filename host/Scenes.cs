@@ -1,0 +1,200 @@
+using System.Collections.Generic;
+using Rewired;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+namespace Host
+{
+    /// <summary>
+    /// The scenes of the program, as the engine would load them: each builder makes a scene's
+    /// objects and the references between them that the scene file would hold.
+    /// </summary>
+    public static class Scenes
+    {
+        /// <summary>
+        /// Sets the application's paths and version, registers the scenes and loads the main one;
+        /// log (if any) hears the program's log from the start.
+        /// </summary>
+        public static void Start(string appFolder, string roamingFolder, string version, bool isEditor, Application.LogCallback log = null)
+        {
+            EngineLoop.Reset();
+            if (log != null)
+                Application.logMessageReceived += log;
+            Application.dataPath = appFolder.TrimEnd('/', '\\');
+            Application.persistentDataPath = roamingFolder.TrimEnd('/', '\\');
+            Application.version = version;
+            Application.isEditor = isEditor;
+
+            SceneManager.Register("Main", BuildMain);
+            SceneManager.Register("Loading", BuildLoading);
+            SceneManager.Register("Base", () => BuildBase(true));
+            SceneManager.Register("BaseVertical", () => BuildBase(false));
+            SceneManager.LoadScene("Main");
+        }
+
+        // The input actions of the Input Manager: name, type, category (0: listed in the
+        // Controllers panel), whether the user may rebind them, and their default keys (positive,
+        // then negative for an axis).
+        private static void AddInputActions(Rewired.Data.UserData data)
+        {
+            AddAxis(data, "UIHorizontal", KeyCode.RightArrow, KeyCode.LeftArrow);
+            AddAxis(data, "UIVertical", KeyCode.UpArrow, KeyCode.DownArrow);
+            AddButton(data, "UISubmit", KeyCode.Return, 0, false);
+            AddButton(data, "UICancel", KeyCode.Escape, 0, false);
+            AddButton(data, "Home", KeyCode.Home);
+            AddButton(data, "End", KeyCode.End);
+            AddButton(data, "Next", KeyCode.PageDown);
+            AddButton(data, "Previous", KeyCode.PageUp);
+            AddButton(data, "Favorite[Lockable]", KeyCode.F);
+            AddButton(data, "Tagged[Lockable]", KeyCode.T);
+            AddButton(data, "SwitchFav[Lockable]", KeyCode.V);
+            AddButton(data, "PrevSystem[Lockable]", KeyCode.Z);
+            AddButton(data, "NextSystem[Lockable]", KeyCode.X);
+            AddButton(data, "Theme[Lockable]", KeyCode.F4);
+            AddButton(data, "Search[Lockable]", KeyCode.F3);
+            AddButton(data, "Preferences[Lockable]", KeyCode.F1);
+            AddButton(data, "Systems[Lockable]", KeyCode.F2);
+            AddButton(data, "Controllers[Lockable]", KeyCode.F5);
+            AddButton(data, "Menu[Lockable]", KeyCode.M);
+            AddButton(data, "ChangeMusic", KeyCode.C);
+            AddButton(data, "RandomGame", KeyCode.R);
+            AddButton(data, "Top10", KeyCode.F6);
+            AddButton(data, "UIMinimize", KeyCode.F12);
+            AddButton(data, "UIArrowUp", KeyCode.UpArrow, 1, false);
+            AddButton(data, "UIArrowDown", KeyCode.DownArrow, 1, false);
+        }
+
+        private static void AddButton(Rewired.Data.UserData data, string name, KeyCode key, int category = 0, bool assignable = true)
+        {
+            data.AddAction(name, InputActionType.Button, category, null, null, null, assignable);
+            data.AddKeyboardBinding(name, key);
+        }
+
+        private static void AddAxis(Rewired.Data.UserData data, string name, KeyCode positive, KeyCode negative)
+        {
+            data.AddAction(name, InputActionType.Axis, 0, null, null, null, false);
+            data.AddKeyboardBinding(name, positive, Pole.Positive);
+            data.AddKeyboardBinding(name, negative, Pole.Negative);
+        }
+
+        private static GameObject Child(GameObject parent, string name)
+        {
+            GameObject go = new GameObject(name);
+            go.transform.SetParent(parent.transform, false);
+            return go;
+        }
+
+        private static T Child<T>(GameObject parent, string name) where T : Component
+        {
+            return Child(parent, name).AddComponent<T>();
+        }
+
+        #region Main
+
+        private static void BuildMain()
+        {
+            new GameObject("PreferencesManager").AddComponent<PreferencesManager>();
+            new GameObject("LicenseManager").AddComponent<LicenseManager>();
+            new GameObject("EventSystem").AddComponent<UnityEngine.EventSystems.EventSystem>();
+
+            InputManager input = new GameObject("Rewired Input Manager").AddComponent<InputManager>();
+            AddInputActions(input.userData);
+
+            GameObject gameManagerObject = new GameObject("GameManager");
+            GameManager gameManager = gameManagerObject.AddComponent<GameManager>();
+            // The title texts are drawn by this camera into the list's textures.
+            gameManager.Cam_TextToImage = Child<Camera>(gameManagerObject, "Cam_TextToImage");
+            gameManager.TextMeshBlock = Child<TMPro.TextMeshProUGUI>(gameManager.Cam_TextToImage.gameObject, "TextMeshBlock");
+            gameManager.fadeOutUIImage = Child<Image>(gameManagerObject, "Fade");
+
+            new GameObject("PanelManager").AddComponent<PanelManager>();
+            new GameObject("PoolManager").AddComponent<PoolManager>();
+
+            // The AudioManager's sources, in the order the scripts take them by index.
+            GameObject audioObject = new GameObject("AudioManager");
+            List<AudioSource> sources = new List<AudioSource>();
+            for (int i = 0; i < 5; i++)
+                sources.Add(audioObject.AddComponent<AudioSource>());
+            audioObject.AddComponent<Crosstales.Radio.RadioPlayer>();
+            audioObject.AddComponent<Crosstales.DJ.Turntable>();
+            AudioManager audioManager = audioObject.AddComponent<AudioManager>();
+            audioManager.backMusic_Radio = sources[0];
+            audioManager.backMusic_Resource = sources[1];
+            audioManager.UIsounds = sources[2];
+            audioManager.videoSound = sources[3];
+            audioManager.themeSounds = sources[4];
+
+            new GameObject("SoundManager").AddComponent<SoundManager>();
+            new GameObject("MusicBrainzBrowser").AddComponent<MusicBrainz.MusicBrainzBrowser>();
+
+            GameObject tooltipObject = new GameObject("TooltipSystem");
+            tooltipObject.AddComponent<TooltipSystem>().tooltip = Child<Tooltip>(tooltipObject, "Tooltip");
+        }
+
+        private static void BuildLoading()
+        {
+            new GameObject("Loading");
+        }
+
+        #endregion
+        #region Base
+
+        // The sliders and toggles the Base theme's panel finds by name; each slider has a
+        // "Background" image its gradient is drawn on.
+        private static readonly string[] BaseSliders =
+        {
+            "Slider_Hue_Back", "Slider_Sat_Back", "Slider_Val_Back",
+            "Slider_Hue_Front", "Slider_Sat_Front", "Slider_Val_Front",
+            "Slider_Hue_Amb", "Slider_Sat_Amb", "Slider_Val_Amb", "Slider_HueCycleSpeed",
+            "Slider_Hue_Scr", "Slider_Sat_Scr", "Slider_Val_Scr",
+            "Slider_Hue_GroupA", "Slider_Sat_GroupA", "Slider_Val_GroupA",
+            "Slider_Hue_GroupB", "Slider_Sat_GroupB", "Slider_Val_GroupB",
+            "Slider_Hue_ListText", "Slider_Sat_ListText", "Slider_Val_ListText",
+            "Slider_Gamma"
+        };
+
+        private static readonly string[] BaseToggles = { "Toggle_Amb_Hue_CycleOnOff", "Toggle_List_UseImageOnOff", "Toggle_List_ScrollAnimate" };
+
+        // Base (landscape screens) lists the games vertically; BaseVertical (portrait screens)
+        // horizontally.
+        private static void BuildBase(bool vertical)
+        {
+            GameObject themeManager = new GameObject("ThemeManager");
+            ThemeSettings_BASE theme = themeManager.AddComponent<ThemeSettings_BASE>();
+            theme.verticalOrientation = vertical;
+            theme.textModeSettings = new ThemeSettings.ListSetting { textureWidth = 512f, textureHeight = 64f, textFont = "Fonts/ListFont", textSize = 36f };
+            theme.imageModeSettings = new ThemeSettings.ListSetting { textureWidth = 400f, textureHeight = 150f, textFont = "Fonts/ListFont", textSize = 36f };
+            theme.listItems_Text = ListItems(themeManager, "ListText");
+            theme.listItems_Image = ListItems(themeManager, "ListImage");
+
+            GameObject panel = Child(themeManager, "Theme_Panel");
+            foreach (string name in BaseSliders)
+            {
+                Slider slider = Child<Slider>(panel, name);
+                Child<Image>(slider.gameObject, "Background");
+            }
+            foreach (string name in BaseToggles)
+                Child<Toggle>(panel, name);
+            theme.Theme_Panel = panel;
+            theme.panelScript = panel.AddComponent<PanelSettings_BASE>();
+            theme.panelScript.panelName = "Theme";
+            panel.SetActive(false);
+        }
+
+        // The theme's list: nine slots (the two at the edges take the items scrolling in and out).
+        private static GameObject[] ListItems(GameObject parent, string name)
+        {
+            GameObject list = Child(parent, name);
+            GameObject[] items = new GameObject[9];
+            for (int i = 0; i < items.Length; i++)
+            {
+                items[i] = Child(list, name + "_" + i);
+                items[i].AddComponent<RawImage>();
+            }
+            return items;
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,89 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Xml;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    /// <summary>
+    /// An app folder of its own for a test (InstallFiles, and a Data folder as a first install
+    /// leaves it), started through the host's scene builders.
+    /// </summary>
+    public sealed class TestApp : IDisposable
+    {
+        public readonly string Root = Path.Combine(Path.GetTempPath(), "app_" + Guid.NewGuid().ToString("N"));
+        public string App => Path.Combine(Root, "App") + Path.DirectorySeparatorChar;
+        public string Roaming => Path.Combine(Root, "Roaming", "App") + Path.DirectorySeparatorChar;
+        public string Data => Path.Combine(App, "Data") + Path.DirectorySeparatorChar;
+
+        // The errors and exceptions the program logged.
+        public readonly List<string> Errors = new List<string>();
+
+        public TestApp(bool installed = true)
+        {
+            CopyFolder(Path.Combine(AppContext.BaseDirectory, "InstallFiles"), Path.Combine(App, "InstallFiles"));
+            if (installed)
+                CopyFolder(Path.Combine(App, "InstallFiles"), Data);
+        }
+
+        public void Dispose()
+        {
+            UnityEngine.EngineLoop.Reset();
+            Directory.Delete(Root, true);
+        }
+
+        private static void CopyFolder(string source, string target)
+        {
+            foreach (string file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
+            {
+                string copy = Path.Combine(target, Path.GetRelativePath(source, file));
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.Copy(file, copy, true);
+            }
+        }
+
+        /// <summary>
+        /// Activates a system of UserSystems.xml with a ROM folder holding the given files.
+        /// </summary>
+        public string AddSystem(string name, params string[] roms)
+        {
+            string romPath = Path.Combine(Root, "roms", name);
+            Directory.CreateDirectory(romPath);
+            foreach (string rom in roms)
+                File.WriteAllText(Path.Combine(romPath, rom), "");
+
+            string file = Path.Combine(Data, "User", "UserSystems.xml");
+            XmlDocument doc = new XmlDocument();
+            doc.Load(file);
+            XmlNode system = doc.SelectSingleNode("/Systems/System[@name='" + name + "']");
+            system["Active"].InnerText = "True";
+            system["RomPath"].InnerText = romPath;
+            doc.Save(file);
+            return system.Attributes["guid"].Value;
+        }
+
+        public void Start(float seconds = 5f)
+        {
+            Host.Scenes.Start(App, Roaming, Host.Program.InstalledVersion(App), true, (condition, stackTrace, type) =>
+            {
+                if (type == LogType.Error || type == LogType.Exception)
+                    Errors.Add(condition + "\n" + stackTrace);
+            });
+            EngineLoop.Run(seconds);
+        }
+
+        public string Screen()
+        {
+            return Host.Program.Screen();
+        }
+
+        public void Do(string command)
+        {
+            Host.Program.Execute(command, TextWriter.Null);
+        }
+    }
+}
