@@ -99,6 +99,8 @@ namespace Host
                     shows = text.text;
                 else if (c is TMPro.TMP_Text tmp && tmp.enabled)
                     shows = tmp.text;
+                else if (c is Image image && image.enabled)
+                    shows = "<image" + (image.sprite != null ? " " + image.sprite.name : "") + ">";
                 else if (c is RawImage raw && raw.enabled && raw.texture != null)
                     shows = raw.texture.renderedText != null ? "[" + raw.texture.renderedText + "]" : "<image " + raw.texture.name + ">";
 

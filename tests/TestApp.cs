@@ -66,6 +66,47 @@ namespace Tests
             return system.Attributes["guid"].Value;
         }
 
+        /// <summary>
+        /// Sets a preference in Data/Settings.xml.
+        /// </summary>
+        public void SetPref(string name, string value)
+        {
+            string file = Path.Combine(Data, "Settings.xml");
+            XmlDocument doc = new XmlDocument();
+            doc.Load(file);
+            doc.SelectSingleNode("/Settings/Preferences/" + name).InnerText = value;
+            doc.Save(file);
+        }
+
+        /// <summary>
+        /// Sets a system's value (a child element of its System in UserSystems.xml).
+        /// </summary>
+        public void SetSystem(string name, string element, string value)
+        {
+            string file = Path.Combine(Data, "User", "UserSystems.xml");
+            XmlDocument doc = new XmlDocument();
+            doc.Load(file);
+            doc.SelectSingleNode("/Systems/System[@name='" + name + "']/" + element).InnerText = value;
+            doc.Save(file);
+        }
+
+        /// <summary>
+        /// Makes the emulator a shell script that writes its arguments, one a line, to the file
+        /// "launched" in the app folder.
+        /// </summary>
+        public string SetEmulatorScript(string emulator)
+        {
+            string script = Path.Combine(Root, "emulator.sh");
+            File.WriteAllText(script, "#!/bin/sh\nfor a in \"$@\"; do echo \"$a\"; done > \"" + Path.Combine(Root, "launched") + "\"\n");
+            File.SetUnixFileMode(script, UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
+            string file = Path.Combine(Data, "User", "UserEmulators.xml");
+            XmlDocument doc = new XmlDocument();
+            doc.Load(file);
+            ((XmlElement)doc.SelectSingleNode("/Emulators/Emulator[@name='" + emulator + "']")).SetAttribute("path", script);
+            doc.Save(file);
+            return Path.Combine(Root, "launched");
+        }
+
         public void Start(float seconds = 5f)
         {
             Host.Scenes.Start(App, Roaming, Host.Program.InstalledVersion(App), true, (condition, stackTrace, type) =>

@@ -17,12 +17,12 @@ namespace MudBun
 
     public class MudRenderer : MonoBehaviour
     {
-        private readonly List<MudBrush> brushes = new List<MudBrush>();
+        private List<MudBrush> brushes = new List<MudBrush>();
 
         // Collects the brushes under this renderer again after brushes were added or removed.
         public void RescanBrushes()
         {
-            brushes.Clear();
+            brushes = new List<MudBrush>();
             foreach (MudBrush b in GetComponentsInChildren<MudBrush>(true))
                 if (b != null) brushes.Add(b);
         }

@@ -18,16 +18,7 @@ namespace UnityEngine.UI.ProceduralImage
 
     public abstract class ProceduralImageModifier : MonoBehaviour
     {
-        private Graphic graphic;
-
-        protected Graphic Graphic
-        {
-            get
-            {
-                if (graphic == null) graphic = GetComponent<Graphic>();
-                return graphic;
-            }
-        }
+        protected Graphic Graphic => GetComponent<Graphic>();
 
         // The corner radii (x top-left, y top-right, z bottom-right, w bottom-left) for a rect.
         public abstract Vector4 CalculateRadius(Rect imageRect);

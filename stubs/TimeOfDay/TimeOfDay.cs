@@ -57,8 +57,6 @@ public class TOD_Sky : MonoBehaviour
     public TOD_CycleParameters Cycle = new TOD_CycleParameters();
     public TOD_WorldParameters World = new TOD_WorldParameters();
 
-    private TOD_SkyComponents components;
-
     // The sky enabled last.
     public static TOD_Sky Instance
     {
@@ -69,14 +67,7 @@ public class TOD_Sky : MonoBehaviour
         }
     }
 
-    public TOD_SkyComponents Components
-    {
-        get
-        {
-            if (components == null) components = new TOD_SkyComponents(this);
-            return components;
-        }
-    }
+    public TOD_SkyComponents Components => new TOD_SkyComponents(this);
 
     internal TOD_Time TimeComponent()
     {
