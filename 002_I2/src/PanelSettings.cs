@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Linq;
 using Rewired;
 using UnityEngine;
 using UnityEngine.UI;
@@ -31,7 +32,7 @@ public class PanelSettings : MonoBehaviour
     /// </summary>
     protected virtual void OnEnable()
     {
-        StartCoroutine(scrollToIndex(INDEX_TOP));
+        StartCoroutine(_SelectButton(firstObject));
     }
 
     protected virtual void Start()
@@ -46,9 +47,9 @@ public class PanelSettings : MonoBehaviour
         if (GameInput.GetButtonDown("UICancel"))
             PanelManager.instance.closePanel(panelName);
         else if (GameInput.GetButtonDown("Home"))
-            StartCoroutine(scrollToIndex(INDEX_TOP));
+            StartCoroutine(_SelectButton(firstObject));
         else if (GameInput.GetButtonDown("End"))
-            StartCoroutine(scrollToIndex(INDEX_BOTTOM));
+            StartCoroutine(_SelectButton(lastObject));
     }
 
     public virtual void openPanel()
@@ -78,23 +79,56 @@ public class PanelSettings : MonoBehaviour
         yield return new WaitForEndOfFrame();
     }
 
+    // The panel's entries that can take the focus, in order.
+    private Selectable[] Entries()
+    {
+        return GetComponentsInChildren<Selectable>().Where(s => s.IsInteractable()).ToArray();
+    }
+
+    protected Selectable firstObject => Entries().FirstOrDefault();
+
+    protected Selectable lastObject => Entries().LastOrDefault();
+
     /// <summary>
-    /// Selects the entry at index (INDEX_BOTTOM: the last one) among the panel's interactable
-    /// entries, and scrolls its list to the top or the bottom.
+    /// Focuses the entry at index (INDEX_BOTTOM: the last one).
     /// </summary>
     protected IEnumerator scrollToIndex(int index)
     {
-        yield return timeToFocus();
+        return _SelectButton(index == INDEX_BOTTOM ? lastObject : Entries().ElementAtOrDefault(index));
+    }
 
-        Selectable[] entries = GetComponentsInChildren<Selectable>();
-        if (entries.Length == 0)
+    /// <summary>
+    /// Focuses the entry that is on (a toggle), or else the first one.
+    /// </summary>
+    protected IEnumerator _SelectFocusedButton()
+    {
+        yield return timeToFocus();
+        yield return _SelectButton(Entries().OfType<Toggle>().FirstOrDefault(t => t.isOn) ?? firstObject);
+    }
+
+    /// <summary>
+    /// Selects the entry, once the entries are in place, and scrolls the panel's list to it.
+    /// </summary>
+    protected IEnumerator _SelectButton(Selectable entry)
+    {
+        yield return timeToFocus();
+        if (entry == null)
             yield break;
 
-        int position = index == INDEX_BOTTOM ? entries.Length - 1 : Mathf.Min(index, entries.Length - 1);
-        entries[position].Select();
+        entry.Select();
 
+        Selectable[] entries = Entries();
         ScrollRect scrollRect = GetComponentInChildren<ScrollRect>();
-        if (scrollRect != null)
-            scrollRect.verticalNormalizedPosition = index == INDEX_BOTTOM ? 0f : 1f;
+        if (scrollRect != null && entries.Length > 1)
+            scrollRect.verticalNormalizedPosition = 1f - (float)System.Array.IndexOf(entries, entry) / (entries.Length - 1);
+    }
+
+    /// <summary>
+    /// Lays the panel's entries out again, once those just added are in place.
+    /// </summary>
+    protected IEnumerator RebuildLayout()
+    {
+        yield return timeToFocus();
+        LayoutRebuilder.ForceRebuildLayoutImmediate((RectTransform)transform);
     }
 }

@@ -128,23 +128,23 @@ public class PanelSettings_Window_Systems : PanelSettings {
     public void Set_Genre_Group(bool value){
         gametimePref_showGroup = value;
         UpdateNavigation();
-        StartCoroutine(UpdateLayoutGroup());
+        StartCoroutine(RebuildLayout());
     }
 
     public void Set_Genre_Console(bool value) {
         gametimePref_showConsole = value;
         UpdateNavigation();
-        StartCoroutine(UpdateLayoutGroup());
+        StartCoroutine(RebuildLayout());
     }
     public void Set_Genre_Computer(bool value) {
         gametimePref_showComputer = value;
         UpdateNavigation();
-        StartCoroutine(UpdateLayoutGroup());
+        StartCoroutine(RebuildLayout());
     }
     public void Set_Genre_Arcade(bool value) {
         gametimePref_showArcade = value;
         UpdateNavigation();
-        StartCoroutine(UpdateLayoutGroup());
+        StartCoroutine(RebuildLayout());
     }
 
     protected Sprite LoadSprite(string path){

@@ -39,7 +39,7 @@ public class PanelSettings_Window_Top10 : PanelSettings {
             // by the group and starts no launch; it is set back once the toggle is in the list.
             newElement.GetComponent<Toggle>().group = null;
             UiValueSetter.SetValue(newElement.GetComponent<Toggle>(), false);
-            newElement.GetComponent<Button_Top10Window_Last_Object>().Setup(game.Platform.HasImage ? string.Format("{0}{1}{2}.png", game.Platform.ImagePath, Path.DirectorySeparatorChar, game.FileName) : null, game.Title);
+            newElement.GetComponent<Button_Top10Window_Last_Object>().Setup(game.ParentSystem.HasImage ? string.Format("{0}{1}{2}.png", game.ParentSystem.ImagePath, Path.DirectorySeparatorChar, game.FileName) : null, game.Title);
             newElement.GetComponent<Toggle>().onValueChanged.RemoveAllListeners();
             // The handler captures the foreach variable, which is a new variable each pass in C# 5
             // and later, so each toggle launches its own game.
@@ -69,10 +69,10 @@ public class PanelSettings_Window_Top10 : PanelSettings {
                 }
             }
             else if (GameInput.GetButtonDown("Home")){
-                StartCoroutine(MoveTo_Element(firstElement));
+                StartCoroutine(_SelectButton(firstObject));
             }
             else if (GameInput.GetButtonDown("End")){
-                StartCoroutine(MoveTo_Element(lastElement));
+                StartCoroutine(_SelectButton(lastObject));
             }
         }
     }

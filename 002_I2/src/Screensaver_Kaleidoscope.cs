@@ -73,8 +73,8 @@ public class Screensaver_Kaleidoscope : MonoBehaviour
 
         // When the image is missing or fails to load, the slot, blend and flag stay unchanged and
         // the current picture remains.
-        if (currGame.system.HasImage &&
-            loadTextureFromFile(currGame.system.ImagePath + System.IO.Path.DirectorySeparatorChar +
+        if (currGame.ParentSystem.HasImage &&
+            loadTextureFromFile(currGame.ParentSystem.ImagePath + System.IO.Path.DirectorySeparatorChar +
                 currGame.FileName + ".png", curLoadedTexture))
         {
             // Tiling is scaled by the aspect ratio so the image keeps its proportions; for example

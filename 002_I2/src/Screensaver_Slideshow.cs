@@ -88,7 +88,7 @@ public class Screensaver_Slideshow : MonoBehaviour
         {
             currGame = GameManager.instance.GetOneGame();
             // The chosen game is also sent to the marquee display.
-            GameManager.instance.sendPixelcade(string.Format("http://localhost:8080/arcade/stream/{0}/{1}?event=FEScreenSaver", currGame.system.PixelcadeId, currGame.FileName));
+            GameManager.instance.sendPixelcade(string.Format("http://localhost:8080/arcade/stream/{0}/{1}?event=FEScreenSaver", currGame.ParentSystem.PixelcadeId, currGame.FileName));
         }
         else
         {
@@ -97,12 +97,12 @@ public class Screensaver_Slideshow : MonoBehaviour
             string customImage = GameManager.instance.screensaverCustomFolderFileList[rnd2.Next(GameManager.instance.screensaverCustomFolderFileList.Count)];
             
             currGame = new GameManager.Game();
-            currGame.system = new GameManager.GameSystem();
-            currGame.system.Name = "Custom folder";
-            currGame.system.HasVideo = true;
-            currGame.system.HasImage = true;
-            currGame.system.VideoPath = Path.GetDirectoryName(customImage);
-            currGame.system.ImagePath = Path.GetDirectoryName(customImage);
+            currGame.ParentSystem = new GameManager.GameSystem();
+            currGame.ParentSystem.Name = "Custom folder";
+            currGame.ParentSystem.HasVideo = true;
+            currGame.ParentSystem.HasImage = true;
+            currGame.ParentSystem.VideoPath = Path.GetDirectoryName(customImage);
+            currGame.ParentSystem.ImagePath = Path.GetDirectoryName(customImage);
             currGame.FileName = Path.GetFileNameWithoutExtension(customImage);
             currGame.Title = Path.GetFileName(customImage);
         }
@@ -116,14 +116,14 @@ public class Screensaver_Slideshow : MonoBehaviour
         {
             // A video takes priority over an image, and the nomedia texture is used when neither
             // is available.
-            if (currGame.system.HasVideo && (File.Exists(string.Format("{0}{1}{2}.mp4", currGame.system.VideoPath, Path.DirectorySeparatorChar, currGame.FileName))))
+            if (currGame.ParentSystem.HasVideo && (File.Exists(string.Format("{0}{1}{2}.mp4", currGame.ParentSystem.VideoPath, Path.DirectorySeparatorChar, currGame.FileName))))
             {
                 img2.enabled = false;
                 vid2.enabled = true;
-                vid2.url = string.Format("{0}{1}{2}.mp4", currGame.system.VideoPath, Path.DirectorySeparatorChar, currGame.FileName);
+                vid2.url = string.Format("{0}{1}{2}.mp4", currGame.ParentSystem.VideoPath, Path.DirectorySeparatorChar, currGame.FileName);
                 vid2.Prepare();
             }
-            else if (currGame.system.HasImage && loadTextureFromFile(string.Format("{0}{1}{2}.png", currGame.system.ImagePath, Path.DirectorySeparatorChar, currGame.FileName), texture02))
+            else if (currGame.ParentSystem.HasImage && loadTextureFromFile(string.Format("{0}{1}{2}.png", currGame.ParentSystem.ImagePath, Path.DirectorySeparatorChar, currGame.FileName), texture02))
             {
                 img2.texture = texture02;
                 ImageFader.ShowAspectFitted(img2, 0);
@@ -136,7 +136,7 @@ public class Screensaver_Slideshow : MonoBehaviour
                 img2.enabled = true;
                 vid2.enabled = false;
             }
-            descript2.text = GameManager.instance.CleanUpName(currGame.Title) + " (" + currGame.system.Name + ")";
+            descript2.text = GameManager.instance.CleanUpName(currGame.Title) + " (" + currGame.ParentSystem.Name + ")";
             switch (index)
             {
                 case 0:
@@ -191,14 +191,14 @@ public class Screensaver_Slideshow : MonoBehaviour
             // duration as the transition.
             StartCoroutine(FadeAudio(vid1, vid2));
         } else { 
-            if (currGame.system.HasVideo && (File.Exists(string.Format("{0}{1}{2}.mp4", currGame.system.VideoPath, Path.DirectorySeparatorChar, currGame.FileName))))
+            if (currGame.ParentSystem.HasVideo && (File.Exists(string.Format("{0}{1}{2}.mp4", currGame.ParentSystem.VideoPath, Path.DirectorySeparatorChar, currGame.FileName))))
             {
                 img1.enabled = false;
                 vid1.enabled = true;
-                vid1.url = string.Format("{0}{1}{2}.mp4", currGame.system.VideoPath, Path.DirectorySeparatorChar, currGame.FileName);
+                vid1.url = string.Format("{0}{1}{2}.mp4", currGame.ParentSystem.VideoPath, Path.DirectorySeparatorChar, currGame.FileName);
                 vid1.Prepare();
             }
-            else if (currGame.system.HasImage && loadTextureFromFile(string.Format("{0}{1}{2}.png", currGame.system.ImagePath, Path.DirectorySeparatorChar, currGame.FileName), texture01))
+            else if (currGame.ParentSystem.HasImage && loadTextureFromFile(string.Format("{0}{1}{2}.png", currGame.ParentSystem.ImagePath, Path.DirectorySeparatorChar, currGame.FileName), texture01))
             {
                 img1.texture = texture01;
                 ImageFader.ShowAspectFitted(img1, 0);
@@ -212,7 +212,7 @@ public class Screensaver_Slideshow : MonoBehaviour
                 img1.enabled = true;
                 vid1.enabled = false;
             }
-            descript1.text = GameManager.instance.CleanUpName(currGame.Title) + " (" + currGame.system.Name + ")";
+            descript1.text = GameManager.instance.CleanUpName(currGame.Title) + " (" + currGame.ParentSystem.Name + ")";
             switch (index)
             {
                 case 0:

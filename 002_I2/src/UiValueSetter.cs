@@ -16,6 +16,11 @@ public static class UiValueSetter
         slider.SetValueWithoutNotify(value);
     }
 
+    public static void SetValue(InputField inputField, string value)
+    {
+        inputField.SetTextWithoutNotify(value);
+    }
+
     public static void SetValue(InputField inputField, int value)
     {
         inputField.SetTextWithoutNotify(value.ToString());
