@@ -30,6 +30,8 @@ namespace Host
             SceneManager.Register("Loading", BuildLoading);
             SceneManager.Register("Base", () => BuildBase(true));
             SceneManager.Register("BaseVertical", () => BuildBase(false));
+            ThemeScenes.Register();
+            ScreensaverScenes.Register();
             SceneManager.LoadScene("Main");
         }
 
@@ -78,14 +80,14 @@ namespace Host
             data.AddKeyboardBinding(name, negative, Pole.Negative);
         }
 
-        private static GameObject Child(GameObject parent, string name)
+        internal static GameObject Child(GameObject parent, string name)
         {
             GameObject go = new GameObject(name);
             go.transform.SetParent(parent.transform, false);
             return go;
         }
 
-        private static T Child<T>(GameObject parent, string name) where T : Component
+        internal static T Child<T>(GameObject parent, string name) where T : Component
         {
             return Child(parent, name).AddComponent<T>();
         }
@@ -108,8 +110,11 @@ namespace Host
             gameManager.TextMeshBlock = Child<TMPro.TextMeshProUGUI>(gameManager.Cam_TextToImage.gameObject, "TextMeshBlock");
             gameManager.fadeOutUIImage = Child<Image>(gameManagerObject, "Fade");
 
-            new GameObject("PanelManager").AddComponent<PanelManager>();
-            new GameObject("PoolManager").AddComponent<PoolManager>();
+            GameObject panels = new GameObject("PanelManager");
+            panels.AddComponent<PanelManager>();
+            PoolManager pools = new GameObject("PoolManager").AddComponent<PoolManager>();
+            PreferencePanels.Build(panels, pools);
+            WindowPanels.Build(panels, pools);
 
             // The AudioManager's sources, in the order the scripts take them by index.
             GameObject audioObject = new GameObject("AudioManager");

@@ -1,0 +1,12 @@
+namespace Host
+{
+    /// <summary>
+    /// The screensaver scenes.
+    /// </summary>
+    public static class ScreensaverScenes
+    {
+        public static void Register()
+        {
+        }
+    }
+}
