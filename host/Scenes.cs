@@ -98,7 +98,9 @@ namespace Host
         {
             new GameObject("PreferencesManager").AddComponent<PreferencesManager>();
             new GameObject("LicenseManager").AddComponent<LicenseManager>();
-            new GameObject("EventSystem").AddComponent<UnityEngine.EventSystems.EventSystem>();
+            GameObject eventSystem = new GameObject("EventSystem");
+            eventSystem.AddComponent<UnityEngine.EventSystems.EventSystem>();
+            eventSystem.AddComponent<Rewired.Integration.UnityUI.RewiredStandaloneInputModule>();
 
             InputManager input = new GameObject("Rewired Input Manager").AddComponent<InputManager>();
             AddInputActions(input.userData);

@@ -4,7 +4,6 @@ namespace Rewired.Components { internal static class NamespaceMarker { } }
 namespace Rewired.ControllerExtensions { internal static class NamespaceMarker { } }
 namespace Rewired.Data.Mapping { internal static class NamespaceMarker { } }
 namespace Rewired.Dev { internal static class NamespaceMarker { } }
-namespace Rewired.Integration.UnityUI { internal static class NamespaceMarker { } }
 namespace Rewired.Interfaces { internal static class NamespaceMarker { } }
 namespace Rewired.UI.ControlMapper { internal static class NamespaceMarker { } }
 namespace Rewired.Utils { internal static class NamespaceMarker { } }
