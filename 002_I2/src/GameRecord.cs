@@ -9,16 +9,16 @@ public class GameRecord
 	public BoolHandler HiddenChanged;
 	public EnabledHandler VerifiedChanged;
 	public ActiveHandler OwnedChanged;
-	public FlagChangedHandler RecommendedChanged;
+	public BoolHandler RecommendedChanged;
 	public VisibleHandler CompletedChanged;
-	public BCCIOBJKHJE LockedChanged;
+	public BoolHandler LockedChanged;
 	public ValueHandler PinnedChanged;
 	public ChangedHandler ArchivedChanged;
 	public FlagHandler PrivateChanged;
 	public ToggleHandler ScannedChanged;
 	public VisibilityHandler BackedUpChanged;
-	public MessageHandler DescriptionChanged;
-	public FlagSetHandler SelectedChanged;
+	public StringHandler DescriptionChanged;
+	public BoolHandler SelectedChanged;
 	
 	private string title;
 	private string platform;

@@ -43,7 +43,7 @@ public class ItemBinding
 
     private string tag;
 
-    private ExportScope options;
+    private Scope options;
 
     public ItemSource Source
     {
@@ -285,7 +285,7 @@ public class ItemBinding
         }
     }
 
-    public ExportScope Options
+    public Scope Options
     {
         get
         {
@@ -301,7 +301,7 @@ public class ItemBinding
     /// Every field is assigned through its property setter; the setters store the value unchanged,
     /// so no argument is validated or copied here.
     /// </summary>
-    public ItemBinding(ItemSource source, IntRecord target, int index, bool isEnabled, bool isVisible, bool isInteractable, bool isLooping, bool isMuted, bool isLocked, bool isHidden, bool isSelectable, bool isDirty, bool isReady, bool isReversed, bool isPending, string name, string description, string path, string url, string tag, ExportScope options)
+    public ItemBinding(ItemSource source, IntRecord target, int index, bool isEnabled, bool isVisible, bool isInteractable, bool isLooping, bool isMuted, bool isLocked, bool isHidden, bool isSelectable, bool isDirty, bool isReady, bool isReversed, bool isPending, string name, string description, string path, string url, string tag, Scope options)
     {
         Source = source;
         Target = target;

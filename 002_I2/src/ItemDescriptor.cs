@@ -17,7 +17,7 @@ public class ItemDescriptor
 
     public LabelHandler statusChanged;
 
-    public FlagToggledHandler selectedChanged;
+    public BoolHandler selectedChanged;
 
     private string m3uIcon;
 

@@ -76,9 +76,9 @@ public class ItemSource {
         }
     }
 
-    public TextHandler TitleChanged;
+    public StringHandler TitleChanged;
     public StringHandler EmulatorChanged;
-    public SelectedChangedHandler ActiveChanged;
+    public BoolHandler ActiveChanged;
     public ItemSource() { }
 
     /// <summary>

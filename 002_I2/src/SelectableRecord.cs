@@ -26,7 +26,7 @@ public class SelectableRecord
 
     public string Note;
 
-    public SystemSelectedChangedHandler activeChanged;
+    public BoolHandler activeChanged;
 
     private bool isActive;
 

@@ -11,11 +11,11 @@ public class TextFieldModel
     /// <summary>
     /// Handlers are public fields and may be null; each setter checks before invoking.
     /// </summary>
-    public EmulatorPathChangedHandler TextChanged;
+    public StringHandler TextChanged;
 
-    public EmulatorSelectedChangedHandler ToggleChanged;
+    public BoolHandler ToggleChanged;
 
-    public EmulatorUsedChangedHandler StateChanged;
+    public BoolHandler StateChanged;
 
     public string Text
     {

@@ -11,7 +11,7 @@ public class UserGroupSystemsCellView : EnhancedScrollerCellView
 
 	public int CellIndex { get; private set; }
 
-	public CellViewRefresher selected;
+	public CellViewRefreshHandler selected;
 
 	/// <summary>
 	/// Rebinds a recycled view: the old entry is unhooked and duplicate subscription is avoided.
