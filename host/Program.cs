@@ -18,6 +18,14 @@ namespace Host
     {
         public static int Main(string[] args)
         {
+            // "--web CATALOGUE [PORT]": runs the replacement of the outside web services instead.
+            if (args.Length > 1 && args[0] == "--web")
+            {
+                WebServices.Server web = new WebServices.Server(args[1], args.Length > 2 ? int.Parse(args[2]) : 0);
+                Console.WriteLine("Web services replacement at " + web.Url + " (use it as http_proxy)");
+                System.Threading.Thread.Sleep(System.Threading.Timeout.Infinite);
+            }
+
             string appFolder = Path.GetFullPath(args.Length > 0 ? args[0] : AppContext.BaseDirectory);
             string roaming = Path.Combine(appFolder, "Roaming", "App");
             Scenes.Start(appFolder, roaming, InstalledVersion(appFolder), false, PrintError);

@@ -131,6 +131,8 @@ namespace Host
             audioManager.UIsounds = sources[2];
             audioManager.videoSound = sources[3];
             audioManager.themeSounds = sources[4];
+            // The music starts at launch.
+            audioManager.PlayOnStart = true;
 
             new GameObject("SoundManager").AddComponent<SoundManager>();
             new GameObject("MusicBrainzBrowser").AddComponent<MusicBrainz.MusicBrainzBrowser>();

@@ -1,11 +1,13 @@
 // Stand-in for UnityEngine.Networking: UnityWebRequest does the request for real at the start of the
-// next frame (file:// URLs and plain paths read the file; http and https go through HttpClient,
-// which honours the http_proxy/https_proxy environment variables), then its result, error, response
-// code and download handler are set. Textures are sized from the image header and audio clips take
-// a WAV header's length; nothing is decoded.
+// next frame (file:// URLs and plain paths read the file; http and https go through HttpClient, to
+// the proxy the http_proxy environment variable names when set, read at each request; https URLs go
+// to it as plain http requests too, as the stand-in makes no TLS tunnel), then its result, error,
+// response code and download handler are set. Textures are sized from the image header and audio
+// clips take a WAV header's length; nothing is decoded.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Net;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
@@ -16,7 +18,8 @@ namespace UnityEngine.Networking
     {
         public enum Result { InProgress, Success, ConnectionError, ProtocolError, DataProcessingError }
 
-        private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(60) };
+        private static HttpClient client;
+        private static string clientProxy;
         private readonly List<KeyValuePair<string, string>> headers = new List<KeyValuePair<string, string>>();
 
         public string url { get; set; }
@@ -84,9 +87,17 @@ namespace UnityEngine.Networking
             }
             else
             {
+                string proxy = Environment.GetEnvironmentVariable("http_proxy");
+                if (client == null || proxy != clientProxy)
+                {
+                    clientProxy = proxy;
+                    bool useProxy = !string.IsNullOrEmpty(proxy);
+                    client = new HttpClient(new HttpClientHandler { UseProxy = useProxy, Proxy = useProxy ? new WebProxy(proxy) : null }) { Timeout = TimeSpan.FromSeconds(60) };
+                }
+                string target = !string.IsNullOrEmpty(proxy) && url.StartsWith("https://", StringComparison.OrdinalIgnoreCase) ? "http://" + url.Substring(8) : url;
                 try
                 {
-                    using (HttpRequestMessage request = new HttpRequestMessage(new HttpMethod(method ?? "GET"), url))
+                    using (HttpRequestMessage request = new HttpRequestMessage(new HttpMethod(method ?? "GET"), target))
                     {
                         foreach (KeyValuePair<string, string> h in headers)
                             request.Headers.TryAddWithoutValidation(h.Key, h.Value);

@@ -1,8 +1,8 @@
 // Stand-in for Crosstales OnlineCheck (Crosstales.OnlineCheck.OnlineCheck): answers whether the
 // internet is reachable from a real, short request to the endpoint in ONLINECHECK_URL (an http(s)
 // URL, or host:port for a TCP connect; default a well-known connectivity-check URL). The proxy in
-// http_proxy/https_proxy is used. The first answer waits for the check (3 s at most); after that the
-// answer is cached and refreshed in the background once a minute.
+// http_proxy/https_proxy is used. An instance's first answer waits for the check (3 s at most);
+// after that the answer is cached and refreshed in the background once a minute.
 using System;
 using System.Diagnostics;
 using System.Net.Http;
@@ -17,11 +17,11 @@ namespace Crosstales.OnlineCheck
         private static readonly TimeSpan Timeout = TimeSpan.FromSeconds(3);
         private static readonly TimeSpan RefreshInterval = TimeSpan.FromSeconds(60);
 
-        private static readonly object sync = new object();
-        private static bool available;
-        private static bool checkedOnce;
-        private static bool refreshing;
-        private static readonly Stopwatch sinceCheck = new Stopwatch();
+        private readonly object sync = new object();
+        private bool available;
+        private bool checkedOnce;
+        private bool refreshing;
+        private readonly Stopwatch sinceCheck = new Stopwatch();
 
         public bool isInternetAvailable
         {
