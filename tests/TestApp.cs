@@ -20,6 +20,13 @@ namespace Tests
         public string Roaming => Path.Combine(Root, "Roaming", "App") + Path.DirectorySeparatorChar;
         public string Data => Path.Combine(App, "Data") + Path.DirectorySeparatorChar;
 
+        // No test reaches outside this machine: unless a test starts the replacement of the web
+        // services, the web and the online check go to a local port nothing listens on.
+        static TestApp()
+        {
+            WebReplacement.PointAt(WebReplacement.ClosedPort());
+        }
+
         // The errors and exceptions the program logged.
         public readonly List<string> Errors = new List<string>();
 

@@ -34,16 +34,29 @@ namespace Tests
             }
             else
             {
-                TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-                free.Start();
-                url = "http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port;
-                free.Stop();
+                url = ClosedPort();
             }
+            PointAt(url);
+        }
+
+        // Points the program's web requests and online check at url.
+        public static void PointAt(string url)
+        {
             Environment.SetEnvironmentVariable("http_proxy", url);
             Environment.SetEnvironmentVariable("ONLINECHECK_URL", url + "/generate_204");
             // .NET reads http_proxy once a process; a test's start is a new start in the same one.
             HttpClient.DefaultProxy = new WebProxy(url);
             WebRequest.DefaultWebProxy = new WebProxy(url);
+        }
+
+        // The address of a local port that nothing listens on.
+        public static string ClosedPort()
+        {
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            string url = "http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            return url;
         }
 
         public void Recording(string artist, string title, string releases)
