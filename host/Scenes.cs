@@ -104,6 +104,8 @@ namespace Host
 
             InputManager input = new GameObject("Rewired Input Manager").AddComponent<InputManager>();
             AddInputActions(input.userData);
+            // Kept with the Input Manager when the Loading scene replaces this one.
+            eventSystem.transform.SetParent(input.transform, false);
 
             GameObject gameManagerObject = new GameObject("GameManager");
             GameManager gameManager = gameManagerObject.AddComponent<GameManager>();
@@ -135,7 +137,8 @@ namespace Host
             new GameObject("SoundManager").AddComponent<SoundManager>();
             new GameObject("MusicBrainzBrowser").AddComponent<MusicBrainz.MusicBrainzBrowser>();
 
-            GameObject tooltipObject = new GameObject("TooltipSystem");
+            // On the panels' canvas, which stays when the Loading scene replaces this one.
+            GameObject tooltipObject = Child(panels, "TooltipSystem");
             tooltipObject.AddComponent<TooltipSystem>().tooltip = Child<Tooltip>(tooltipObject, "Tooltip");
         }
 

@@ -215,23 +215,19 @@ namespace UnityEngine
 
         #region Frame
 
-        // One frame: scene operations, Start, Update, Invoke, coroutines, LateUpdate, end-of-frame
-        // coroutines, then the objects destroyed during the frame go.
+        // One frame: scene operations, Start, Update, Start of the scripts enabled during Update,
+        // Invoke, coroutines, LateUpdate, end-of-frame coroutines, then the objects destroyed
+        // during the frame go.
         public static void Frame()
         {
             Time.Advance(FrameStep);
             FrameStarted?.Invoke();
             AsyncOperation.CompletePending();
 
-            foreach (MonoBehaviour b in Behaviours())
-            {
-                if (b.started || !b.awoken || !b.isActiveAndEnabled) continue;
-                b.started = true;
-                Send(b, "Start");
-            }
-
+            RunStarts();
             foreach (MonoBehaviour b in Behaviours())
                 if (b.started && b.isActiveAndEnabled) Send(b, "Update");
+            RunStarts();
 
             Updated?.Invoke();
             RunInvokes();
@@ -242,6 +238,16 @@ namespace UnityEngine
 
             RunCoroutines(true);
             RunDestroys();
+        }
+
+        private static void RunStarts()
+        {
+            foreach (MonoBehaviour b in Behaviours())
+            {
+                if (b.started || !b.awoken || !b.isActiveAndEnabled) continue;
+                b.started = true;
+                Send(b, "Start");
+            }
         }
 
         public static void Frames(int count)
