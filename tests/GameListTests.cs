@@ -13,11 +13,13 @@ namespace Tests
         private const string Nes = "6f0d1f0e-3b1a-4c2e-9a51-0a0000000002";
         private const string Snes = "6f0d1f0e-3b1a-4c2e-9a51-0a0000000003";
 
-        private static TestApp TwoSystems()
+        internal static TestApp TwoSystems()
         {
             TestApp app = new TestApp();
             app.AddSystem("Nintendo NES", "Alpha.nes", "Apple.nes", "Bravo.nes", "Charlie.nes", "Delta.nes");
             app.AddSystem("Nintendo SNES", "Sierra.sfc", "Tango.sfc");
+            // Past the first two starts, whose welcome opens the Controllers panel over the list.
+            app.SetPref("advanced_launchnumber", "2");
             return app;
         }
 
@@ -250,7 +252,7 @@ namespace Tests
                     Assert.True(File.Exists(app.Data + "User/" + Nes + "/" + list), list);
                 Assert.Equal("Delta", File.ReadAllLines(app.Data + "User/" + Nes + "/lastSelected.ini")[0]);
                 string settings = File.ReadAllText(app.Data + "Settings.xml");
-                Assert.Contains("<advanced_launchnumber>1</advanced_launchnumber>", settings);
+                Assert.Contains("<advanced_launchnumber>3</advanced_launchnumber>", settings);
                 Assert.Contains("<system_current>", settings);
                 Assert.Contains("version=\"10.0\"", settings);
                 Assert.Contains("<Languages ui=\"en\"", settings);
@@ -263,6 +265,7 @@ namespace Tests
             using (TestApp app = TwoSystems())
             {
                 // No network: its message shows over the welcome, which stays until UICancel.
+                app.SetPref("advanced_launchnumber", "0");
                 app.Start();
                 Assert.Contains(StringResources.NotConnected, app.Screen());
                 EngineLoop.Run(6f);
