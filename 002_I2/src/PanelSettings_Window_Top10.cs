@@ -22,8 +22,7 @@ public class PanelSettings_Window_Top10 : PanelSettings {
     protected override void Start () {
     }
     /// <summary>
-    /// The list is rebuilt from the pool each time the panel is enabled. Base OnEnable is not
-    /// called here.
+    /// The list is rebuilt from the pool each time the panel is enabled.
     /// </summary>
     protected override void OnEnable(){
         VerticalLayOutParent_Last.transform.DetachChildren();
@@ -48,7 +47,7 @@ public class PanelSettings_Window_Top10 : PanelSettings {
             newElement.GetComponent<Toggle>().group = toggleGroup_Last;
         }
 
-        StartCoroutine(RebuildLayout());
+        StartCoroutine(Restart());
     }
 
     IEnumerator Restart(){

@@ -24,9 +24,9 @@ public class TooltipTrigger : MonoBehaviour, IPointerEnterHandler, IEventSystemH
 
     public void OnPointerExit(PointerEventData eventData)
     {
-        // Kill(true) completes the delayed call, so Show runs and is then hidden immediately;
-        // throws if no enter occurred first.
-        tween.Kill(true);
+        // Kill drops the delayed call, so a tooltip not yet shown never shows; throws if no enter
+        // occurred first.
+        tween.Kill();
         TooltipSystem.Hide();
     }
 }
