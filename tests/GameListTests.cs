@@ -18,8 +18,6 @@ namespace Tests
             TestApp app = new TestApp();
             app.AddSystem("Nintendo NES", "Alpha.nes", "Apple.nes", "Bravo.nes", "Charlie.nes", "Delta.nes");
             app.AddSystem("Nintendo SNES", "Sierra.sfc", "Tango.sfc");
-            // Past the first two starts, whose welcome opens the Controllers panel over the list.
-            app.SetPref("advanced_launchnumber", "2");
             return app;
         }
 

@@ -30,7 +30,6 @@ namespace Tests
             app.SetPref("ssaver_selected", screensaver);
             app.SetPref("ssaver_start", "30");
             app.SetPref("ssaver_switch", "10");
-            app.SetPref("advanced_launchnumber", "2");
             return app;
         }
 

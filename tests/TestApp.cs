@@ -22,7 +22,8 @@ namespace Tests
 
         // No test reaches outside this machine: unless a test starts the replacement of the web
         // services, the web and the online check go to a local port nothing listens on.
-        static TestApp()
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void StayOnThisMachine()
         {
             WebReplacement.PointAt(WebReplacement.ClosedPort());
         }
@@ -34,7 +35,11 @@ namespace Tests
         {
             CopyFolder(Path.Combine(AppContext.BaseDirectory, "InstallFiles"), Path.Combine(App, "InstallFiles"));
             if (installed)
+            {
                 CopyFolder(Path.Combine(App, "InstallFiles"), Data);
+                // Past the first two starts, whose welcome opens the Controllers panel.
+                SetPref("advanced_launchnumber", "2");
+            }
         }
 
         public void Dispose()

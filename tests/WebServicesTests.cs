@@ -85,8 +85,6 @@ namespace Tests
         {
             TestApp app = new TestApp();
             app.AddSystem("Nintendo NES", "Alpha.nes");
-            // Past the first launches' welcome.
-            app.SetPref("advanced_launchnumber", "5");
             return app;
         }
 
