@@ -672,7 +672,7 @@ public class ThemeSettings_MGBA : ThemeSettings
 	/// </summary>
 	private void SetManualTime()
 	{
-		TOD_Sky.Instance.Components.TimeObject.ProgressTime = false;
+		TOD_Sky.Instance.Components.TimeController.ProgressTime = false;
 		TOD_rotator.GetComponent<FaceSun>().enabled = false;
 
 		TOD_Sky.Instance.World.Latitude = 0f;
@@ -739,7 +739,7 @@ public class ThemeSettings_MGBA : ThemeSettings
 
 	private void SetRealtimeTime()
 	{
-		TOD_Sky.Instance.Components.TimeObject.ProgressTime = true;
+		TOD_Sky.Instance.Components.TimeController.ProgressTime = true;
 		TOD_rotator.GetComponent<FaceSun>().enabled = true;
 
 		TOD_Sky.Instance.World.Latitude = latitude;

@@ -1089,7 +1089,7 @@ public class ThemeSettings_MSNES : ThemeSettings
     /// </summary>
     void update_TOD_Timer_Manual()
     {
-        TOD_Sky.Instance.Components.Time.ProgressTime = false;
+        TOD_Sky.Instance.Components.TimeController.ProgressTime = false;
         TOD_rotator.GetComponent<FaceSun>().enabled = false;
         TOD_Sky.Instance.World.Latitude = 0;
         TOD_Sky.Instance.World.Longitude = 0;
@@ -1164,7 +1164,7 @@ public class ThemeSettings_MSNES : ThemeSettings
 
     void update_TOD_Timer_Realtime()
     {
-        TOD_Sky.Instance.Components.Time.ProgressTime = true;
+        TOD_Sky.Instance.Components.TimeController.ProgressTime = true;
         TOD_rotator.GetComponent<FaceSun>().enabled = true;
 
         TOD_Sky.Instance.World.Latitude = VAR_TOD_Latitude;

@@ -584,7 +584,7 @@ public class ThemeSettings_MVR : ThemeSettings
 	/// </summary>
 	private void EnableManualLighting()
 	{
-		TOD_Sky.Instance.Components.Time.ProgressTime = false;
+		TOD_Sky.Instance.Components.TimeController.ProgressTime = false;
 		((Behaviour)TOD_rotator.GetComponent<FaceSun>()).enabled = false;
 		TOD_Sky.Instance.World.Latitude = 0f;
 		TOD_Sky.Instance.World.Longitude = 0f;
@@ -644,7 +644,7 @@ public class ThemeSettings_MVR : ThemeSettings
 
 	private void EnableRealtimeLighting()
 	{
-		TOD_Sky.Instance.Components.Time.ProgressTime = true;
+		TOD_Sky.Instance.Components.TimeController.ProgressTime = true;
 		((Behaviour)TOD_rotator.GetComponent<FaceSun>()).enabled = true;
 		TOD_Sky.Instance.World.Latitude = gameBox_Latitude;
 		TOD_Sky.Instance.World.Longitude = gameBox_Longitude;

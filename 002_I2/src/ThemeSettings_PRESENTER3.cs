@@ -183,7 +183,7 @@ public class ThemeSettings_PRESENTER3 : ThemeSettings
             // Restore logo picture:
             if(this.focusedGameInfo != null)
             {
-                UiElement_Logo_Update(focusedGameInfo.Logo);
+                UiElement_Logo_Update(focusedGameInfo.LogoPath);
             }
 
             this.LogoCanvas.Visible = true;
@@ -209,7 +209,7 @@ public class ThemeSettings_PRESENTER3 : ThemeSettings
             // Restore cover picture:
             if(this.focusedGameInfo != null)
             {
-                UiElement_Cover_Update(focusedGameInfo.Cover);
+                UiElement_Cover_Update(focusedGameInfo.CoverPath);
             }
 
             this.CoverCanvas.Visible = true;

@@ -73,16 +73,6 @@ namespace AmazingAssets.TextureAdjustments
             return tex;
         }
 
-        // The mean of all the texture's pixels.
-        public static Color GetAverageColor(this Texture texture)
-        {
-            if (texture == null) return Color.clear;
-            PixelImage image = Read(texture);
-            Color sum = Color.clear;
-            foreach (Color c in image.pixels) sum += c;
-            return sum / image.pixels.Length;
-        }
-
         internal static PixelImage Read(Texture source)
         {
             if (source == null) return new PixelImage(1, 1);

@@ -1,7 +1,8 @@
 // Stand-in for the Time of Day package (TOD_Sky and its components): the sky keeps its world
 // position and the date and hour of its cycle; TOD_Time moves the cycle on over simulated time
-// while ProgressTime is set. Nothing is rendered. TOD_Components and TOD_Billboard are the
-// program's own files.
+// while ProgressTime is set. Nothing is rendered. The package's TOD_Components ships as the
+// program's copy (002_I2/src/TOD_Components.cs), built into this assembly (Stubs.csproj) so that
+// TOD_Sky.Components can give it; TOD_Billboard is the program's own file.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -39,17 +40,7 @@ public class TOD_WorldParameters
     public float UTC;
 }
 
-// What TOD_Sky.Components gives: the sky's companion components.
-public class TOD_SkyComponents
-{
-    private readonly TOD_Sky sky;
-
-    internal TOD_SkyComponents(TOD_Sky sky) { this.sky = sky; }
-
-    public TOD_Time Time => sky.TimeComponent();
-    public TOD_Time TimeObject => sky.TimeComponent();
-}
-
+[RequireComponent(typeof(TOD_Components))]
 public class TOD_Sky : MonoBehaviour
 {
     private static readonly List<TOD_Sky> instances = new List<TOD_Sky>();
@@ -67,17 +58,13 @@ public class TOD_Sky : MonoBehaviour
         }
     }
 
-    public TOD_SkyComponents Components => new TOD_SkyComponents(this);
-
-    internal TOD_Time TimeComponent()
-    {
-        TOD_Time t = GetComponent<TOD_Time>();
-        if (t == null) t = gameObject.AddComponent<TOD_Time>();
-        return t;
-    }
+    // The sky's components (its time controller among them), found when it is enabled.
+    public TOD_Components Components { get; private set; }
 
     private void OnEnable()
     {
+        Components = GetComponent<TOD_Components>();
+        Components.Initialize();
         instances.Remove(this);
         instances.Add(this);
     }
