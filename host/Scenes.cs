@@ -101,6 +101,8 @@ namespace Host
             GameObject eventSystem = new GameObject("EventSystem");
             eventSystem.AddComponent<UnityEngine.EventSystems.EventSystem>();
             eventSystem.AddComponent<Rewired.Integration.UnityUI.RewiredStandaloneInputModule>();
+            // The panels are driven through it in every scene the program loads.
+            Object.DontDestroyOnLoad(eventSystem);
 
             InputManager input = new GameObject("Rewired Input Manager").AddComponent<InputManager>();
             AddInputActions(input.userData);
@@ -147,21 +149,44 @@ namespace Host
         #endregion
         #region Base
 
-        // The sliders and toggles the Base theme's panel finds by name; each slider has a
-        // "Background" image its gradient is drawn on.
-        private static readonly string[] BaseSliders =
+        // The sliders and toggles the Base theme's panel finds by name, each with the theme's Set_*
+        // method it calls; the presets' buttons follow.
+        private static void BaseControls(GameObject panel, ThemeSettings_BASE theme)
         {
-            "Slider_Hue_Back", "Slider_Sat_Back", "Slider_Val_Back",
-            "Slider_Hue_Front", "Slider_Sat_Front", "Slider_Val_Front",
-            "Slider_Hue_Amb", "Slider_Sat_Amb", "Slider_Val_Amb", "Slider_HueCycleSpeed",
-            "Slider_Hue_Scr", "Slider_Sat_Scr", "Slider_Val_Scr",
-            "Slider_Hue_GroupA", "Slider_Sat_GroupA", "Slider_Val_GroupA",
-            "Slider_Hue_GroupB", "Slider_Sat_GroupB", "Slider_Val_GroupB",
-            "Slider_Hue_ListText", "Slider_Sat_ListText", "Slider_Val_ListText",
-            "Slider_Gamma"
-        };
-
-        private static readonly string[] BaseToggles = { "Toggle_Amb_Hue_CycleOnOff", "Toggle_List_UseImageOnOff", "Toggle_List_ScrollAnimate" };
+            ThemeScenes.Slider(panel, "Slider_Hue_Back", theme.Set_Back_H);
+            ThemeScenes.Slider(panel, "Slider_Sat_Back", theme.Set_Back_S);
+            ThemeScenes.Slider(panel, "Slider_Val_Back", theme.Set_Back_V);
+            ThemeScenes.Slider(panel, "Slider_Hue_Front", theme.Set_Front_H);
+            ThemeScenes.Slider(panel, "Slider_Sat_Front", theme.Set_Front_S);
+            ThemeScenes.Slider(panel, "Slider_Val_Front", theme.Set_Front_V);
+            ThemeScenes.Slider(panel, "Slider_Hue_Amb", theme.Set_Ambient_H);
+            ThemeScenes.Slider(panel, "Slider_Sat_Amb", theme.Set_Ambient_S);
+            ThemeScenes.Slider(panel, "Slider_Val_Amb", theme.Set_Ambient_V);
+            ThemeScenes.Slider(panel, "Slider_HueCycleSpeed", theme.Set_CycleSpeed, 0f, 10f, true);
+            ThemeScenes.Slider(panel, "Slider_Hue_Scr", theme.Set_Screen_H);
+            ThemeScenes.Slider(panel, "Slider_Sat_Scr", theme.Set_Screen_S);
+            ThemeScenes.Slider(panel, "Slider_Val_Scr", theme.Set_Screen_V);
+            ThemeScenes.Slider(panel, "Slider_Hue_GroupA", theme.Set_GroupA_H);
+            ThemeScenes.Slider(panel, "Slider_Sat_GroupA", theme.Set_GroupA_S);
+            ThemeScenes.Slider(panel, "Slider_Val_GroupA", theme.Set_GroupA_V);
+            ThemeScenes.Slider(panel, "Slider_Hue_GroupB", theme.Set_GroupB_H);
+            ThemeScenes.Slider(panel, "Slider_Sat_GroupB", theme.Set_GroupB_S);
+            ThemeScenes.Slider(panel, "Slider_Val_GroupB", theme.Set_GroupB_V);
+            ThemeScenes.Slider(panel, "Slider_Hue_ListText", theme.Set_ListText_H);
+            ThemeScenes.Slider(panel, "Slider_Sat_ListText", theme.Set_ListText_S);
+            ThemeScenes.Slider(panel, "Slider_Val_ListText", theme.Set_ListText_V);
+            ThemeScenes.Slider(panel, "Slider_Gamma", theme.Set_Gamma, 0.5f, 1.5f);
+            Child<Toggle>(panel, "Toggle_Amb_Hue_CycleOnOff").onValueChanged.AddListener(theme.Set_HueCycle_OnOff);
+            Child<Toggle>(panel, "Toggle_List_UseImageOnOff").onValueChanged.AddListener(theme.Set_UseImage_OnOff);
+            Child<Toggle>(panel, "Toggle_List_ScrollAnimate").onValueChanged.AddListener(theme.Set_ScrollAnimate_OnOff);
+            UnityEngine.Events.UnityAction[] presets =
+            {
+                theme.Set_Preset_01, theme.Set_Preset_02, theme.Set_Preset_03, theme.Set_Preset_04,
+                theme.Set_Preset_05, theme.Set_Preset_06, theme.Set_Preset_07, theme.Set_Preset_08
+            };
+            for (int i = 0; i < presets.Length; i++)
+                Child<Button>(panel, "Button_Preset_0" + (i + 1)).onClick.AddListener(presets[i]);
+        }
 
         // Base (landscape screens) lists the games vertically; BaseVertical (portrait screens)
         // horizontally.
@@ -176,13 +201,7 @@ namespace Host
             theme.listItems_Image = ListItems(themeManager, "ListImage");
 
             GameObject panel = Child(themeManager, "Theme_Panel");
-            foreach (string name in BaseSliders)
-            {
-                Slider slider = Child<Slider>(panel, name);
-                Child<Image>(slider.gameObject, "Background");
-            }
-            foreach (string name in BaseToggles)
-                Child<Toggle>(panel, name);
+            BaseControls(panel, theme);
             theme.Theme_Panel = panel;
             theme.panelScript = panel.AddComponent<PanelSettings_BASE>();
             theme.panelScript.panelName = "Theme";
