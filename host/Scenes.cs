@@ -162,7 +162,7 @@ namespace Host
             ThemeScenes.Slider(panel, "Slider_Hue_Amb", theme.Set_Ambient_H);
             ThemeScenes.Slider(panel, "Slider_Sat_Amb", theme.Set_Ambient_S);
             ThemeScenes.Slider(panel, "Slider_Val_Amb", theme.Set_Ambient_V);
-            ThemeScenes.Slider(panel, "Slider_HueCycleSpeed", theme.Set_CycleSpeed, 0f, 10f, true);
+            ThemeScenes.Slider(panel, "Slider_HueCycleSpeed", theme.Set_CycleSpeed);
             ThemeScenes.Slider(panel, "Slider_Hue_Scr", theme.Set_Screen_H);
             ThemeScenes.Slider(panel, "Slider_Sat_Scr", theme.Set_Screen_S);
             ThemeScenes.Slider(panel, "Slider_Val_Scr", theme.Set_Screen_V);
@@ -175,7 +175,7 @@ namespace Host
             ThemeScenes.Slider(panel, "Slider_Hue_ListText", theme.Set_ListText_H);
             ThemeScenes.Slider(panel, "Slider_Sat_ListText", theme.Set_ListText_S);
             ThemeScenes.Slider(panel, "Slider_Val_ListText", theme.Set_ListText_V);
-            ThemeScenes.Slider(panel, "Slider_Gamma", theme.Set_Gamma, 0.5f, 1.5f);
+            ThemeScenes.Slider(panel, "Slider_Gamma", theme.Set_Gamma);
             Child<Toggle>(panel, "Toggle_Amb_Hue_CycleOnOff").onValueChanged.AddListener(theme.Set_HueCycle_OnOff);
             Child<Toggle>(panel, "Toggle_List_UseImageOnOff").onValueChanged.AddListener(theme.Set_UseImage_OnOff);
             Child<Toggle>(panel, "Toggle_List_ScrollAnimate").onValueChanged.AddListener(theme.Set_ScrollAnimate_OnOff);
@@ -209,7 +209,7 @@ namespace Host
         }
 
         // The theme's list: nine slots (the two at the edges take the items scrolling in and out).
-        private static GameObject[] ListItems(GameObject parent, string name)
+        internal static GameObject[] ListItems(GameObject parent, string name)
         {
             GameObject list = Child(parent, name);
             GameObject[] items = new GameObject[9];

@@ -3,6 +3,7 @@ using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -74,6 +75,100 @@ namespace Tests
                 app.Do("Theme[Lockable]");
                 app.Do("wait 1");
                 Assert.Equal(0.56f, GameObject.Find("Slider_Hue_Back").GetComponent<Slider>().value, 3);
+                Assert.True(app.Errors.Count == 0, string.Join("\n---\n", app.Errors));
+            }
+        }
+
+        [Fact]
+        public void ASystemSetToALicensedThemeRunsBase()
+        {
+            using (TestApp app = new TestApp())
+            {
+                app.AddSystem("Nintendo NES", "Alpha.nes");
+                app.SetSystem("Nintendo NES", "Theme", "MAR");
+                app.Start();
+
+                Assert.IsType<ThemeSettings_BASE>(GameManager.instance.ThemeSettings);
+                Assert.Null(Object.FindObjectOfType<ThemeSettings_MAR>());
+            }
+        }
+
+        private static GameManager.ListUpdateData ListData(int first, int count)
+        {
+            string[] titles = Enumerable.Range(first, count).Select(i => "Game " + i).ToArray();
+            return new GameManager.ListUpdateData
+            {
+                Titles = titles,
+                FileNames = titles,
+                Logos = new string[count],
+                Covers = new string[count],
+                Images = new string[count]
+            };
+        }
+
+        // The titles drawn into the textures the screen's raw images show (their own, or their
+        // material's).
+        private static string[] DrawnTitles()
+        {
+            return Object.FindObjectsOfType<RawImage>()
+                .Select(r => (r.texture ?? r.material.GetTexture("_MainTex"))?.renderedText)
+                .Where(t => t != null).ToArray();
+        }
+
+        [Theory]
+        [InlineData("ARC_VID")]
+        [InlineData("MAR")]
+        [InlineData("MGBA")]
+        [InlineData("MSNES")]
+        [InlineData("MVR")]
+        [InlineData("MVR2")]
+        [InlineData("PRESENTER")]
+        [InlineData("PRESENTER2")]
+        [InlineData("PRESENTER3")]
+        [InlineData("STRIPE")]
+        public void ALicensedThemeRunsFromItsScene(string name)
+        {
+            using (TestApp app = new TestApp())
+            {
+                app.AddSystem("Nintendo NES", "Alpha.nes");
+                app.Start();
+
+                // Without a licence the program runs Base: the theme's scene is loaded in its
+                // place and handed to the GameManager and the PanelManager as a theme load does
+                // (the list's reload on a format change is left out).
+                SceneManager.UnloadSceneAsync("Base");
+                app.Do("wait 0.1");
+                SceneManager.LoadScene(name, LoadSceneMode.Additive);
+                ThemeSettings theme = GameObject.Find("ThemeManager").GetComponent<ThemeSettings>();
+                GameManager.instance.ThemeSettings = theme;
+                PanelManager.instance.SetThemePanel(theme.GetThemePanel());
+                theme.UpdateListFormat += () => { };
+                app.Do("wait 0.1");
+
+                Dictionary<string, string> saved = new Dictionary<string, string> { { "ListText_Hue", "0.5" }, { "Gamma", "1.2" } };
+                theme.StartCoroutine(theme.SetThemeSettings(saved));
+                app.Do("wait 1");
+                Assert.Equal("0.5", theme.GetThemeSettings()["ListText_Hue"]);
+                Assert.Equal("1.2", theme.GetThemeSettings()["Gamma"]);
+
+                // The list's columns, then one more game scrolled in at the end.
+                int columns = theme.UiElement_GetListFormat().ColumnCount;
+                theme.UiElement_ListUpdate(ListData(1, columns));
+                theme.UiElement_Scroll(false, ListData(columns + 1, 1));
+                theme.UiElement_Update(new GameManager.GameDetails { Index = 2, Count = 20, Title = "Game 2", SystemName = "Nintendo NES" });
+                app.Do("wait 1");
+                Assert.Contains("Game " + (columns + 1), DrawnTitles());
+                Assert.Contains("ThemeManager/uiElement_Descript: Game 2 | Nintendo NES", app.Screen());
+
+                // Its panel opens showing the saved values, and closes.
+                app.Do("Theme[Lockable]");
+                app.Do("wait 1");
+                Assert.True(theme.GetThemePanel().activeSelf);
+                Assert.Equal(0.5f, GameObject.Find("Slider_Hue_ListText").GetComponent<Slider>().value, 3);
+                Assert.Equal(1.2f, GameObject.Find("Slider_Gamma").GetComponent<Slider>().value, 3);
+                app.Do("UICancel");
+                app.Do("wait 1");
+                Assert.False(theme.GetThemePanel().activeSelf);
                 Assert.True(app.Errors.Count == 0, string.Join("\n---\n", app.Errors));
             }
         }
