@@ -101,6 +101,8 @@ namespace Host
             GameObject eventSystem = new GameObject("EventSystem");
             eventSystem.AddComponent<UnityEngine.EventSystems.EventSystem>();
             eventSystem.AddComponent<Rewired.Integration.UnityUI.RewiredStandaloneInputModule>();
+            // Kept, like the panels it drives, when the Loading scene replaces the main one.
+            Object.DontDestroyOnLoad(eventSystem);
 
             InputManager input = new GameObject("Rewired Input Manager").AddComponent<InputManager>();
             AddInputActions(input.userData);
@@ -126,6 +128,7 @@ namespace Host
             audioObject.AddComponent<Crosstales.Radio.RadioPlayer>();
             audioObject.AddComponent<Crosstales.DJ.Turntable>();
             AudioManager audioManager = audioObject.AddComponent<AudioManager>();
+            audioManager.PlayOnStart = true;
             audioManager.backMusic_Radio = sources[0];
             audioManager.backMusic_Resource = sources[1];
             audioManager.UIsounds = sources[2];

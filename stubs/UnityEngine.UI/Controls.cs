@@ -1,6 +1,7 @@
 // Stand-in for the value controls of UnityEngine.UI (Slider, InputField, ScrollRect): values are
-// clamped and rounded as the engine does and the change events fire only on a change; a scroll
-// position moves the content within the view.
+// clamped and rounded as the engine does and the change events fire only on a change; a selected
+// input field takes the typed characters until it loses the selection; a scroll position moves the
+// content within the view.
 using System;
 using UnityEngine.Events;
 
@@ -86,17 +87,49 @@ namespace UnityEngine.UI
         [Serializable]
         public class OnChangeEvent : UnityEvent<string> { }
 
+        [Serializable]
+        public class SubmitEvent : UnityEvent<string> { }
+
         [SerializeField] private Text m_TextComponent;
         [SerializeField] private string m_Text = "";
         [SerializeField] private OnChangeEvent m_OnValueChanged = new OnChangeEvent();
+        [SerializeField] private SubmitEvent m_OnEndEdit = new SubmitEvent();
+        private bool editing;
 
         // The Text that shows the field's value; it follows the value.
         public Text textComponent { get { return m_TextComponent; } set { m_TextComponent = value; } }
         public OnChangeEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
+        public SubmitEvent onEndEdit { get { return m_OnEndEdit; } set { m_OnEndEdit = value; } }
 
         public string text { get { return m_Text; } set { SetText(value, true); } }
 
         public void SetTextWithoutNotify(string input) { SetText(input, false); }
+
+        // Selected, the field is being edited and takes the characters typed; the edit ends when it
+        // loses the selection or is disabled.
+        void Update()
+        {
+            if (EventSystems.EventSystem.current.currentSelectedGameObject == gameObject && IsInteractable())
+            {
+                editing = true;
+                text += Input.inputString;
+            }
+            else
+                EndEdit();
+        }
+
+        protected override void OnDisable()
+        {
+            EndEdit();
+            base.OnDisable();
+        }
+
+        private void EndEdit()
+        {
+            if (!editing) return;
+            editing = false;
+            m_OnEndEdit.Invoke(m_Text);
+        }
 
         private void SetText(string value, bool sendCallback)
         {

@@ -411,6 +411,8 @@ namespace UnityEngine
                 root.name = original.name + "(Clone)";
                 foreach (KeyValuePair<Object, Object> pair in map.ToList())
                     if (pair.Key is Component from) CopyFields(from, (Component)pair.Value, map);
+                // The copy of an object below another starts at the root, not below the same parent.
+                root.transform.parentRef = null;
                 if (parent != null) root.transform.SetParent(parent, false);
             }
             finally
