@@ -19,7 +19,7 @@ namespace Tests
         public PreferencesPanelTests()
         {
             // The online check asks this machine, where nothing answers: offline.
-            Environment.SetEnvironmentVariable("ONLINECHECK_URL", "localhost:9");
+            Environment.SetEnvironmentVariable("ONLINECHECK_URL", "localhost:1");
         }
 
         private static TestApp NesApp(params string[] roms)
