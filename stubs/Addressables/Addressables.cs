@@ -51,7 +51,6 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
 
         public AsyncOperationStatus Status => op == null ? AsyncOperationStatus.None : op.status;
         public TObject Result => op == null ? default(TObject) : op.result;
-        public bool IsDone => op != null && op.done;
         public Exception OperationException => op?.exception;
 
         public event Action<AsyncOperationHandle<TObject>> Completed

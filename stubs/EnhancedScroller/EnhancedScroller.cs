@@ -59,10 +59,6 @@ namespace EnhancedUI.EnhancedScroller
             }
         }
 
-        public int StartCellViewsDataIndex => _startIndex;
-
-        public int EndCellViewsDataIndex => _endIndex;
-
         private float ViewportSize
         {
             get
@@ -152,13 +148,6 @@ namespace EnhancedUI.EnhancedScroller
             cellView.cellIdentifier = cellPrefab.cellIdentifier;
             cellView.sourcePrefab = cellPrefab;
             return cellView;
-        }
-
-        // The shown view of a data index, or null; a reload still pending from a new Delegate is done first.
-        public EnhancedScrollerCellView GetCellViewAtDataIndex(int dataIndex)
-        {
-            if (_reloadData) ReloadData();
-            return ActiveCellView(dataIndex);
         }
 
         private EnhancedScrollerCellView ActiveCellView(int dataIndex)

@@ -22,14 +22,9 @@ namespace Rewired
         public int id { get; private set; }
         public string name { get; private set; }
         public ControllerHelper controllers { get; private set; }
-
-        public bool GetButton(string actionName) { return Positive(actionName).down; }
         public bool GetButtonDown(string actionName) { return Positive(actionName).Pressed; }
-        public bool GetButtonUp(string actionName) { return Positive(actionName).Released; }
         public bool GetButtonRepeating(string actionName) { return Positive(actionName).repeating; }
         public bool GetButtonTimedPressDown(string actionName, float time) { return Positive(actionName).HeldFor(time); }
-        public bool GetNegativeButton(string actionName) { return Negative(actionName).down; }
-        public bool GetNegativeButtonDown(string actionName) { return Negative(actionName).Pressed; }
         public bool GetNegativeButtonRepeating(string actionName) { return Negative(actionName).repeating; }
 
         public float GetAxis(string actionName)
@@ -121,7 +116,6 @@ namespace Rewired
             private float nextRepeat;
 
             public bool Pressed { get { return down && !wasDown; } }
-            public bool Released { get { return !down && wasDown; } }
 
             // True in the one frame in which the button has been held for the given time.
             public bool HeldFor(float seconds)

@@ -59,12 +59,6 @@ namespace UnityEngine.UI
             set { Set(value, true); }
         }
 
-        public float normalizedValue
-        {
-            get { return Mathf.Approximately(minValue, maxValue) ? 0f : Mathf.InverseLerp(minValue, maxValue, value); }
-            set { this.value = Mathf.Lerp(minValue, maxValue, value); }
-        }
-
         public virtual void SetValueWithoutNotify(float input) { Set(input, false); }
 
         private float ClampValue(float input)
@@ -152,7 +146,6 @@ namespace UnityEngine.UI
         [SerializeField] private Vector2 m_Normalized = new Vector2(0f, 1f);
 
         public ScrollRectEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
-        public Vector2 velocity { get; set; }
 
         // A scroll view without content gets a blank "Content" child, so callers can fill it.
         public RectTransform content
@@ -178,19 +171,11 @@ namespace UnityEngine.UI
             set { SetNormalized(value); }
         }
 
-        public float horizontalNormalizedPosition
-        {
-            get { return m_Normalized.x; }
-            set { SetNormalized(new Vector2(value, m_Normalized.y)); }
-        }
-
         public float verticalNormalizedPosition
         {
             get { return m_Normalized.y; }
             set { SetNormalized(new Vector2(m_Normalized.x, value)); }
         }
-
-        public void StopMovement() { velocity = Vector2.zero; }
 
         // Moves the content so that the given part of it shows in the view (0 = left/bottom,
         // 1 = right/top), then reports the new position.

@@ -29,7 +29,6 @@ namespace UnityEngine.UI
 
         public virtual Material materialForRendering => material;
         public virtual Texture mainTexture => null;
-        public virtual bool raycastTarget { get { return m_RaycastTarget; } set { m_RaycastTarget = value; } }
         public RectTransform rectTransform => (RectTransform)transform;
 
         public virtual void SetVerticesDirty() { }
@@ -87,7 +86,6 @@ namespace UnityEngine.UI
 
         public Sprite sprite { get { return m_Sprite; } set { m_Sprite = value; } }
         public override Texture mainTexture => m_Sprite != null ? m_Sprite.texture : null;
-        public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
     }
 
     public class RawImage : MaskableGraphic
@@ -97,7 +95,6 @@ namespace UnityEngine.UI
 
         public Texture texture { get { return m_Texture; } set { m_Texture = value; } }
         public override Texture mainTexture => m_Texture;
-        public Rect uvRect { get { return m_UVRect; } set { m_UVRect = value; } }
     }
 
     public class Text : MaskableGraphic

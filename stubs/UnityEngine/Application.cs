@@ -69,8 +69,6 @@ namespace UnityEngine
         public int height;
     }
 
-    public enum FullScreenMode { ExclusiveFullScreen, FullScreenWindow, MaximizedWindow, Windowed }
-
     public static class Screen
     {
         private static Resolution current = new Resolution { width = 1920, height = 1080, refreshRate = 60 };
@@ -107,12 +105,10 @@ namespace UnityEngine
         }
     }
 
-    public enum CursorMode { Auto, ForceSoftware }
 
     public static class Cursor
     {
         public static bool visible { get; set; } = true;
-        public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode) { }
     }
 
     public enum ShadowResolution { Low, Medium, High, VeryHigh }

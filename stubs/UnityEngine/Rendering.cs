@@ -128,10 +128,6 @@ namespace UnityEngine
         public void SetTextureScale(int nameID, Vector2 value) { scales[nameID] = value; }
         public Vector2 GetTextureScale(string name) { return GetTextureScale(Shader.PropertyToID(name)); }
         public Vector2 GetTextureScale(int nameID) { return scales.TryGetValue(nameID, out Vector2 v) ? v : Vector2.one; }
-
-        public void EnableKeyword(string keyword) { keywords.Add(keyword); }
-        public void DisableKeyword(string keyword) { keywords.Remove(keyword); }
-        public bool IsKeywordEnabled(string keyword) { return keywords.Contains(keyword); }
     }
 
     public class Renderer : Component

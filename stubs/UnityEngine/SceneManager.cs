@@ -14,7 +14,6 @@ namespace UnityEngine
 
         public bool isDone { get; private set; }
         public float progress => isDone ? 1f : 0f;
-        public bool allowSceneActivation { get; set; } = true;
         public int priority { get; set; }
         public event Action<AsyncOperation> completed;
 
@@ -64,10 +63,7 @@ namespace UnityEngine.SceneManagement
         internal Scene(SceneData data) { this.data = data; }
 
         public string name => data?.name;
-        public bool isLoaded => data != null && data.loaded;
-        public int buildIndex => data?.index ?? -1;
         public bool IsValid() { return data != null; }
-        public int rootCount => GetRootGameObjects().Length;
 
         public GameObject[] GetRootGameObjects()
         {
@@ -122,12 +118,6 @@ namespace UnityEngine.SceneManagement
             sceneUnloaded = null;
             AsyncOperation.Reset();
         }
-
-        public static int sceneCount => loaded.Count;
-        public static Scene GetActiveScene() { return SceneForNewObjects; }
-        public static Scene GetSceneAt(int index) { return new Scene(loaded[index]); }
-        public static Scene GetSceneByName(string name) { return new Scene(loaded.FirstOrDefault(s => s.name == name)); }
-        public static bool SetActiveScene(Scene scene) { if (!scene.isLoaded) return false; active = scene.data; return true; }
 
         public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
 
