@@ -26,24 +26,38 @@ namespace Host
                 System.Threading.Thread.Sleep(System.Threading.Timeout.Infinite);
             }
 
+            // "--screen WIDTHxHEIGHT": the display's size (1920x1080 when not given).
+            int screen = Array.IndexOf(args, "--screen");
+            string display = screen >= 0 ? args[screen + 1] : "1920x1080";
+            args = args.Where((a, i) => screen < 0 || (i != screen && i != screen + 1)).ToArray();
+
             string appFolder = Path.GetFullPath(args.Length > 0 ? args[0] : AppContext.BaseDirectory);
             string roaming = Path.Combine(appFolder, "Roaming", "App");
-            Scenes.Start(appFolder, roaming, InstalledVersion(appFolder), false, PrintError);
+            Scenes.Start(appFolder, roaming, InstalledVersion(), false, PrintError, display);
+            // When the program quits on its own, its last screen is printed.
+            bool asked = false;
+            EngineLoop.Quitting += () => { if (!asked) Console.Write(Screen()); };
+            // As in the engine, the first frame runs before any input.
+            EngineLoop.Frame();
 
             string line;
             while (!EngineLoop.QuitRequested && (line = Console.ReadLine()) != null)
+            {
+                asked = line.Trim() == "quit";
                 Execute(line.Trim(), Console.Out);
+            }
 
+            asked = true;
             if (!EngineLoop.QuitRequested)
                 Application.Quit();
             return 0;
         }
 
-        // The version the InstallFiles Settings.xml carries.
-        public static string InstalledVersion(string appFolder)
+        // The version the build's own InstallFiles Settings.xml carries.
+        public static string InstalledVersion()
         {
             XmlDocument settings = new XmlDocument { XmlResolver = null };
-            settings.Load(Path.Combine(appFolder, "InstallFiles", "Settings.xml"));
+            settings.Load(Path.Combine(AppContext.BaseDirectory, "InstallFiles", "Settings.xml"));
             return settings.DocumentElement.GetAttribute("version");
         }
 

@@ -14,11 +14,14 @@ namespace Host
     {
         /// <summary>
         /// Sets the application's paths and version, registers the scenes and loads the main one;
-        /// log (if any) hears the program's log from the start.
+        /// log (if any) hears the program's log from the start; display is the display's size
+        /// ("WIDTHxHEIGHT").
         /// </summary>
-        public static void Start(string appFolder, string roamingFolder, string version, bool isEditor, Application.LogCallback log = null)
+        public static void Start(string appFolder, string roamingFolder, string version, bool isEditor, Application.LogCallback log = null, string display = "1920x1080")
         {
             EngineLoop.Reset();
+            string[] size = display.Split('x');
+            Screen.SetDisplay(int.Parse(size[0]), int.Parse(size[1]));
             if (log != null)
                 Application.logMessageReceived += log;
             Application.dataPath = appFolder.TrimEnd('/', '\\');
@@ -142,6 +145,7 @@ namespace Host
             // On the panels' canvas, which stays when the Loading scene replaces this one.
             GameObject tooltipObject = Child(panels, "TooltipSystem");
             tooltipObject.AddComponent<TooltipSystem>().tooltip = Child<Tooltip>(tooltipObject, "Tooltip");
+            panels.AddComponent<CheckWindowSize>().scaler = panels.AddComponent<CanvasScaler>();
         }
 
         private static void BuildLoading()

@@ -62,17 +62,16 @@ namespace Tests
         {
             using (TestApp app = TwoSystems())
             {
-                // A portrait screen gets the BaseVertical theme, whose list runs horizontally.
-                UnityEngine.Screen.resolutions = new[] { new Resolution { width = 1080, height = 1920 } };
-                app.SetPref("screen_width", "1080");
-                app.SetPref("screen_height", "1920");
+                // A portrait display gets the BaseVertical theme, whose list runs horizontally.
+                app.Display = "1080x1920";
                 app.Start();
+                Assert.False(Object.FindObjectOfType<ThemeSettings_BASE>().verticalOrientation);
+                Assert.Equal(1080, Screen.width);
 
                 app.Do("UIHorizontal");
                 Assert.Equal("Apple", Selected(app));
                 app.Do("UIVertical-");
                 Assert.Equal("Delta", Selected(app));
-                UnityEngine.Screen.resolutions = new[] { new Resolution { width = 1920, height = 1080 } };
             }
         }
 

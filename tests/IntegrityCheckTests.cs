@@ -9,7 +9,8 @@ namespace Tests
     {
         private readonly string root = Path.Combine(Path.GetTempPath(), "ic_" + Guid.NewGuid().ToString("N"));
         private string App => Path.Combine(root, "App") + Path.DirectorySeparatorChar;
-        private string Roaming => Path.Combine(root, "Roaming", "App");
+        // As PreferencesManager gives it: ending in a separator.
+        private string Roaming => Path.Combine(root, "Roaming", "App") + Path.DirectorySeparatorChar;
         private string Data => Path.Combine(App, "Data");
 
         public IntegrityCheckTests()
@@ -66,8 +67,8 @@ namespace Tests
             Assert.True(File.Exists(Path.Combine(Data, "Definition", "Emulators[Mac].xml")));
             Assert.True(File.Exists(Path.Combine(Data, "User", "UserSystems.xml")));
             Assert.False(File.Exists(Path.Combine(Data, "leftover.txt")));
-            // The Data folder that was there is backed up beside the roaming folder.
-            Assert.True(File.Exists(Path.Combine(root, "Roaming", "Backup", "Unknown version", "leftover.txt")));
+            // The Data folder that was there is backed up in the roaming folder.
+            Assert.True(File.Exists(Path.Combine(Roaming, "Backup", "Unknown version", "leftover.txt")));
             Assert.Contains("zenrario started!", result._log);
         }
 
@@ -93,7 +94,7 @@ namespace Tests
             Assert.DoesNotContain("[Error]", result._log);
             Assert.False(Directory.Exists(Path.Combine(Data, "UserSystems")));
             Assert.False(Directory.Exists(Path.Combine(Data, "GroupSystems")));
-            Assert.True(File.Exists(Path.Combine(root, "Roaming", "Backup", "6.0.0.0", "Settings.xml")));
+            Assert.True(File.Exists(Path.Combine(Roaming, "Backup", "6.0.0.0", "Settings.xml")));
 
             XmlElement settings = Load(Path.Combine(Data, "Settings.xml")).DocumentElement;
             Assert.Equal("10.0", settings.GetAttribute("version"));

@@ -321,34 +321,26 @@ namespace Tests
         [Fact]
         public void ResolutionsApplyTheResolution()
         {
-            Resolution[] resolutions = Screen.resolutions;
-            Screen.resolutions = new[]
+            using (TestApp app = NesApp())
             {
-                new Resolution { width = 1280, height = 720, refreshRate = 60 },
-                new Resolution { width = 1280, height = 720, refreshRate = 50 },
-                new Resolution { width = 1600, height = 900, refreshRate = 60 },
-                new Resolution { width = 1920, height = 1080, refreshRate = 60 }
-            };
-            try
-            {
-                using (TestApp app = NesApp())
+                OpenPreferences(app);
+                // A display offering a size at two refresh rates.
+                Screen.resolutions = new[]
                 {
-                    OpenPreferences(app);
-                    Pick(app, "Button_Settings_Resolution");
-                    Assert.Equal(1, app.Screen().Split("1280 x 720").Length - 1);
-                    Pick(app, Labelled("1600 x 900"));
-                    Assert.Equal(1600, Screen.width);
-                    Assert.Equal(900, Screen.height);
-                    Assert.Contains("ResolutionTextBox: 1600 x 900", app.Screen());
-                    Quit(app);
-                    Assert.Equal("1600", Setting(app, "screen_width"));
-                    Assert.Equal("900", Setting(app, "screen_height"));
-                }
-            }
-            finally
-            {
-                Screen.resolutions = resolutions;
-                Screen.SetResolution(1920, 1080, true);
+                    new Resolution { width = 1280, height = 720, refreshRate = 60 },
+                    new Resolution { width = 1280, height = 720, refreshRate = 50 },
+                    new Resolution { width = 1600, height = 900, refreshRate = 60 },
+                    new Resolution { width = 1920, height = 1080, refreshRate = 60 }
+                };
+                Pick(app, "Button_Settings_Resolution");
+                Assert.Equal(1, app.Screen().Split("1280 x 720").Length - 1);
+                Pick(app, Labelled("1600 x 900"));
+                Assert.Equal(1600, Screen.width);
+                Assert.Equal(900, Screen.height);
+                Assert.Contains("ResolutionTextBox: 1600 x 900", app.Screen());
+                Quit(app);
+                Assert.Equal("1600", Setting(app, "screen_width"));
+                Assert.Equal("900", Setting(app, "screen_height"));
             }
         }
     }

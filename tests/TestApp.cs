@@ -119,13 +119,16 @@ namespace Tests
             return Path.Combine(Root, "launched");
         }
 
+        // The display's size, as the host's --screen gives it.
+        public string Display = "1920x1080";
+
         public void Start(float seconds = 5f)
         {
-            Host.Scenes.Start(App, Roaming, Host.Program.InstalledVersion(App), true, (condition, stackTrace, type) =>
+            Host.Scenes.Start(App, Roaming, Host.Program.InstalledVersion(), true, (condition, stackTrace, type) =>
             {
                 if (type == LogType.Error || type == LogType.Exception)
                     Errors.Add(condition + "\n" + stackTrace);
-            });
+            }, Display);
             EngineLoop.Run(seconds);
         }
 

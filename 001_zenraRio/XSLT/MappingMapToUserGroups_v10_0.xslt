@@ -18,7 +18,8 @@
         <xsl:apply-templates select="Keys/Key[@name = $name][1]" />
       </xsl:when>
       <xsl:otherwise>
-        <Key name="{$name}" operator="="><xsl:value-of select="$default" /></Key>
+        <!-- An empty value writes nothing: an empty text would be saved as a line break. -->
+        <Key name="{$name}" operator="="><xsl:if test="string($default)"><xsl:value-of select="$default" /></xsl:if></Key>
       </xsl:otherwise>
     </xsl:choose>
   </xsl:template>
@@ -27,7 +28,7 @@
     <Group>
       <xsl:apply-templates select="@*" />
       <Active><xsl:value-of select="Active" /><xsl:if test="not(Active)">False</xsl:if></Active>
-      <UserName><xsl:value-of select="UserName" /></UserName>
+      <UserName><xsl:if test="string(UserName)"><xsl:value-of select="UserName" /></xsl:if></UserName>
       <Theme><xsl:value-of select="Theme" /><xsl:if test="not(Theme)">Base</xsl:if></Theme>
       <Systems>
         <xsl:apply-templates select="Systems/System" />

@@ -17,8 +17,9 @@
         <xsl:apply-templates select="*[local-name() = $name][1]" />
       </xsl:when>
       <xsl:otherwise>
+        <!-- An empty default writes nothing: an empty text would be saved as a line break. -->
         <xsl:element name="{$name}">
-          <xsl:value-of select="$default" />
+          <xsl:if test="string($default)"><xsl:value-of select="$default" /></xsl:if>
         </xsl:element>
       </xsl:otherwise>
     </xsl:choose>

@@ -12,9 +12,13 @@
   <xsl:template name="child">
     <xsl:param name="name" />
     <xsl:param name="default" />
-    <xsl:element name="{$name}">
+    <xsl:variable name="value">
       <xsl:value-of select="*[local-name() = $name]" />
       <xsl:if test="not(*[local-name() = $name])"><xsl:value-of select="$default" /></xsl:if>
+    </xsl:variable>
+    <!-- An empty value writes nothing: an empty text would be saved as a line break. -->
+    <xsl:element name="{$name}">
+      <xsl:if test="string($value)"><xsl:value-of select="$value" /></xsl:if>
     </xsl:element>
   </xsl:template>
 

@@ -71,24 +71,34 @@ namespace UnityEngine
 
     public static class Screen
     {
-        private static Resolution current = new Resolution { width = 1920, height = 1080, refreshRate = 60 };
+        private static Resolution display;
 
-        public static Resolution[] resolutions { get; set; } =
+        static Screen() { SetDisplay(1920, 1080); }
+
+        // The display the host gives the program: its size is the current resolution; it offers
+        // two thirds of that size and the size itself. The window (width, height) starts at the
+        // display's size and is set apart from it by SetResolution.
+        public static void SetDisplay(int width, int height)
         {
-            new Resolution { width = 1280, height = 720, refreshRate = 60 },
-            new Resolution { width = 1920, height = 1080, refreshRate = 60 }
-        };
+            display = new Resolution { width = width, height = height, refreshRate = 60 };
+            resolutions = new[] { new Resolution { width = width * 2 / 3, height = height * 2 / 3, refreshRate = 60 }, display };
+            displays = new List<DisplayInfo> { new DisplayInfo { name = "Display 1", width = width, height = height } };
+            Screen.width = width;
+            Screen.height = height;
+        }
 
-        public static List<DisplayInfo> displays { get; set; } = new List<DisplayInfo> { new DisplayInfo { name = "Display 1", width = 1920, height = 1080 } };
+        public static Resolution[] resolutions { get; set; }
+        public static List<DisplayInfo> displays { get; set; }
         public static DisplayInfo mainWindowDisplayInfo { get; private set; }
-        public static Resolution currentResolution { get { return current; } set { current = value; } }
-        public static int width => current.width;
-        public static int height => current.height;
+        public static Resolution currentResolution => display;
+        public static int width { get; private set; }
+        public static int height { get; private set; }
         public static bool fullScreen { get; set; } = true;
 
         public static void SetResolution(int width, int height, bool fullscreen)
         {
-            current = new Resolution { width = width, height = height, refreshRate = current.refreshRate };
+            Screen.width = width;
+            Screen.height = height;
             fullScreen = fullscreen;
         }
 

@@ -13,12 +13,16 @@ namespace UnityEngine
     {
         public static float FrameStep = 1f / 30f;
         public static bool QuitRequested;
+        private static bool inFrame, quitSent;
 
         // Runs at the start of each frame, before Start and Update (input devices hang off it).
         public static event Action FrameStarted;
 
         // Runs after the Update messages of each frame (tween engines hang off it).
         public static event Action Updated;
+
+        // Runs when the program quits, before the scripts hear OnApplicationQuit.
+        public static event Action Quitting;
 
         private static readonly List<GameObject> objects = new List<GameObject>();
         private static readonly List<Coroutine> running = new List<Coroutine>();
@@ -50,9 +54,10 @@ namespace UnityEngine
             running.Clear();
             pendingDestroy.Clear();
             deferred = null;
-            QuitRequested = false;
+            QuitRequested = quitSent = false;
             Updated = null;
             FrameStarted = null;
+            Quitting = null;
             Time.Reset();
             SceneManagement.SceneManager.Reset();
             Application.Reset();
@@ -220,6 +225,7 @@ namespace UnityEngine
         // during the frame go.
         public static void Frame()
         {
+            inFrame = true;
             Time.Advance(FrameStep);
             FrameStarted?.Invoke();
             AsyncOperation.CompletePending();
@@ -238,6 +244,8 @@ namespace UnityEngine
 
             RunCoroutines(true);
             RunDestroys();
+            inFrame = false;
+            if (QuitRequested) Quit();
         }
 
         private static void RunStarts()
@@ -262,10 +270,14 @@ namespace UnityEngine
             while (Time.time < end && !QuitRequested) Frame();
         }
 
-        // Sends OnApplicationQuit to every script, as the engine does when it quits.
+        // Sends OnApplicationQuit to every script, as the engine does when it quits: a quit asked
+        // during a frame comes at the frame's end.
         public static void Quit()
         {
             QuitRequested = true;
+            if (inFrame || quitSent) return;
+            quitSent = true;
+            Quitting?.Invoke();
             foreach (MonoBehaviour b in Behaviours())
                 if (b.awoken) Send(b, "OnApplicationQuit");
         }
