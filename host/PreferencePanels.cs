@@ -42,44 +42,35 @@ namespace Host
             screensaverTile.gameObject.AddComponent<Button_VisualEffects_Object>();
 
             BuildPreferences(panels);
-            Panel<PanelSettings_Window_Genres>(panels, "Genres");
-            Panel<PanelSettings_Window_Directories>(panels, "Directories");
-            PanelSettings_Window_Radios radios = Panel<PanelSettings_Window_Radios>(panels, "Radios");
+            Scenes.Panel<PanelSettings_Window_Genres>(panels, "Genres");
+            Scenes.Panel<PanelSettings_Window_Directories>(panels, "Directories");
+            PanelSettings_Window_Radios radios = Scenes.Panel<PanelSettings_Window_Radios>(panels, "Radios");
             // Stations join their group switched off: the group lets all be off.
             radios.toggleGroup_Station = Scenes.Child<ToggleGroup>(radios.gameObject, "toggleGroup_Station");
             radios.toggleGroup_Station.allowSwitchOff = true;
 
-            PanelSettings_Window_Sounds sounds = Panel<PanelSettings_Window_Sounds>(panels, "Sounds");
+            PanelSettings_Window_Sounds sounds = Scenes.Panel<PanelSettings_Window_Sounds>(panels, "Sounds");
             // The user's own ambient sound (Data/Sounds/Ambiance.wav), then the built-in ones
             // (Resources/AmbientSounds).
             foreach (string sound in new[] { "User", "ArcadeGameRoom", "Fireplace", "Forest", "HeavyRain", "JapaneseGarden", "LightRain", "Night", "SummerGarden" })
                 Scenes.Child<Button>(sounds.gameObject, "Button_Sound_" + sound).onClick.AddListener(() => sounds.soundSelect(sound));
 
-            Panel<PanelSettings_Window_Screensaver>(panels, "Screensaver").togglePrefab = screensaverTile.gameObject;
-            Panel<PanelSettings_Window_Screensaver_Start>(panels, "Screensaver_Start").togglePrefab = labelToggle.gameObject;
-            Panel<PanelSettings_Window_Screensaver_Switch>(panels, "Screensaver_Switch").togglePrefab = labelToggle.gameObject;
-            Panel<PanelSettings_Window_Resolutions>(panels, "Resolutions").togglePrefab = labelToggle.gameObject;
-        }
-
-        private static T Panel<T>(GameObject panels, string name) where T : PanelSettings
-        {
-            GameObject panel = Scenes.Child(panels, name);
-            panel.SetActive(false);
-            T script = panel.AddComponent<T>();
-            script.panelName = name;
-            return script;
+            Scenes.Panel<PanelSettings_Window_Screensaver>(panels, "Screensaver").togglePrefab = screensaverTile.gameObject;
+            Scenes.Panel<PanelSettings_Window_Screensaver_Start>(panels, "Screensaver_Start").togglePrefab = labelToggle.gameObject;
+            Scenes.Panel<PanelSettings_Window_Screensaver_Switch>(panels, "Screensaver_Switch").togglePrefab = labelToggle.gameObject;
+            Scenes.Panel<PanelSettings_Window_Resolutions>(panels, "Resolutions").togglePrefab = labelToggle.gameObject;
         }
 
         private static void BuildPreferences(GameObject panels)
         {
-            PanelSettings_Window_Preferences p = Panel<PanelSettings_Window_Preferences>(panels, "Preferences");
+            PanelSettings_Window_Preferences p = Scenes.Panel<PanelSettings_Window_Preferences>(panels, "Preferences");
             GameObject g = p.gameObject;
 
             Toggle(g, "Toggle_Show_AvailableRoms", p.Set_Show_Available);
             Toggle(g, "Toggle_Show_Clones", p.Set_Show_Clones);
             Toggle(g, "Toggle_Show_Favorites", p.Set_Show_Favorites);
             Toggle(g, "Toggle_Show_Reset", p.Set_Show_Reset);
-            p.GenreTextBox = Label(Button(g, "Button_Show_Genre", p.Set_Show_Select), "GenreTextBox");
+            p.GenreTextBox = Label(Scenes.AddButton(g, "Button_Show_Genre", p.Set_Show_Select), "GenreTextBox");
             for (int i = 1; i <= 4; i++)
             {
                 int count = i;
@@ -91,7 +82,7 @@ namespace Host
 
             foreach (string source in new[] { "None", "Folder", "Radio", "Sound" })
                 Toggle(g, "Toggle_Music_" + source, on => p.Set_Music_Source(source));
-            p.musicSourceSelect = Button(g, "Button_Music_Select", p.Set_Directories_Music_Select);
+            p.musicSourceSelect = Scenes.AddButton(g, "Button_Music_Select", p.Set_Directories_Music_Select);
             p.musicSourceInputField = InputField(g, "InputField_Music", p.Set_Directories_TextInput);
             Slider(g, "Slider_Vol_Emulator", 0f, 1f, p.Set_Vol_Emulator, p.Set_Vol_Emulator_Minus, p.Set_Vol_Emulator_Plus);
             Slider(g, "Slider_Vol_Interface", 0f, 1f, p.Set_Vol_Interface, p.Set_Vol_Interface_Minus, p.Set_Vol_Interface_Plus);
@@ -99,12 +90,12 @@ namespace Host
             Slider(g, "Slider_Vol_Video", 0f, 1f, p.Set_Vol_Video, p.Set_Vol_Video_Minus, p.Set_Vol_Video_Plus);
             Toggle(g, "Toggle_Vol_Fade", p.Set_AudioVol_FadeMusic);
 
-            p.SsaverSelectedTextBox = Label(Button(g, "Button_Screensaver_Selected", p.Set_Screensaver_Selected), "SsaverSelectedTextBox");
-            p.SsaverStartTextBox = Label(Button(g, "Button_Screensaver_Start", p.Set_Screensaver_Start), "SsaverStartTextBox");
-            p.SsaverSwitchTextBox = Label(Button(g, "Button_Screensaver_Switch", p.Set_Screensaver_Switch), "SsaverSwitchTextBox");
+            p.SsaverSelectedTextBox = Label(Scenes.AddButton(g, "Button_Screensaver_Selected", p.Set_Screensaver_Selected), "SsaverSelectedTextBox");
+            p.SsaverStartTextBox = Label(Scenes.AddButton(g, "Button_Screensaver_Start", p.Set_Screensaver_Start), "SsaverStartTextBox");
+            p.SsaverSwitchTextBox = Label(Scenes.AddButton(g, "Button_Screensaver_Switch", p.Set_Screensaver_Switch), "SsaverSwitchTextBox");
             Toggle(g, "Toggle_SsaverMediaSource_Default", on => p.Set_Screensaver_DefaultMediaSource(true));
             Toggle(g, "Toggle_SsaverMediaSource_Custom", on => p.Set_Screensaver_DefaultMediaSource(false));
-            p.SsaverMediaSourceSelect = Button(g, "Button_SsaverMediaSource_Select", p.Set_Directories_Screensaver_Select);
+            p.SsaverMediaSourceSelect = Scenes.AddButton(g, "Button_SsaverMediaSource_Select", p.Set_Directories_Screensaver_Select);
             p.SsaverMediaSourceInputField = InputField(g, "InputField_SsaverMediaSource", p.Set_Directories_Screensaver_TextInput);
             Slider(g, "Slider_Ssaver_Music", 0f, 1f, p.Set_Ssaver_Music, p.Set_Ssaver_Music_Minus, p.Set_Ssaver_Music_Plus);
             Slider(g, "Slider_Ssaver_Video", 0f, 1f, p.Set_Ssaver_Video, p.Set_Ssaver_Video_Minus, p.Set_Ssaver_Video_Plus);
@@ -112,19 +103,12 @@ namespace Host
             Toggle(g, "Toggle_Settings_Snap", p.Set_Settings_Snaps);
             Toggle(g, "Toggle_Settings_Video", p.Set_Settings_Video);
             Toggle(g, "Toggle_Settings_Shutdown", p.Set_Settings_Shutdown);
-            p.ResolutionTextBox = Label(Button(g, "Button_Settings_Resolution", p.Set_Settings_Select), "ResolutionTextBox");
+            p.ResolutionTextBox = Label(Scenes.AddButton(g, "Button_Settings_Resolution", p.Set_Settings_Select), "ResolutionTextBox");
         }
 
         private static void Toggle(GameObject parent, string name, UnityAction<bool> onValueChanged)
         {
             Scenes.Child<Toggle>(parent, name).onValueChanged.AddListener(onValueChanged);
-        }
-
-        private static Button Button(GameObject parent, string name, UnityAction onClick)
-        {
-            Button button = Scenes.Child<Button>(parent, name);
-            button.onClick.AddListener(onClick);
-            return button;
         }
 
         private static Text Label(Component parent, string name)
@@ -143,13 +127,13 @@ namespace Host
         // A slider between its - and + buttons.
         private static void Slider(GameObject parent, string name, float min, float max, UnityAction<float> onValueChanged, UnityAction minus, UnityAction plus)
         {
-            Button(parent, name + "_Minus", minus);
+            Scenes.AddButton(parent, name + "_Minus", minus);
             Slider slider = Scenes.Child<Slider>(parent, name);
             slider.minValue = min;
             slider.maxValue = max;
             slider.wholeNumbers = max > 1f;
             slider.onValueChanged.AddListener(onValueChanged);
-            Button(parent, name + "_Plus", plus);
+            Scenes.AddButton(parent, name + "_Plus", plus);
         }
     }
 }

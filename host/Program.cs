@@ -69,8 +69,9 @@ namespace Host
 
         /// <summary>
         /// One command: an input action's name presses it for one frame ("UIVertical-" for the
-        /// negative direction), "hold NAME SECONDS", "type TEXT", "wait SECONDS", "screen" (prints
-        /// the active texts and images), "quit".
+        /// negative direction), "hold NAME SECONDS", "type TEXT", "point PATH" (the pointer moves
+        /// onto the object at that path), "wait SECONDS", "screen" (prints the active texts and
+        /// images), "quit".
         /// </summary>
         public static void Execute(string command, TextWriter output)
         {
@@ -89,6 +90,10 @@ namespace Host
                     break;
                 case "wait":
                     EngineLoop.Run(float.Parse(argument, CultureInfo.InvariantCulture));
+                    break;
+                case "point":
+                    UnityEngine.EventSystems.EventSystem.current.MovePointer(GameObject.Find(argument));
+                    EngineLoop.Frames(2);
                     break;
                 case "type":
                     HostInput.Type(argument);

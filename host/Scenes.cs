@@ -38,6 +38,23 @@ namespace Host
             SceneManager.LoadScene("Main");
         }
 
+        // A panel: a hidden child of the PanelManager, under the name PanelManager opens it by.
+        internal static T Panel<T>(GameObject panels, string name) where T : PanelSettings
+        {
+            GameObject panel = Scenes.Child(panels, "Panel_" + name);
+            panel.SetActive(false);
+            T script = panel.AddComponent<T>();
+            script.panelName = name;
+            return script;
+        }
+
+        internal static Button AddButton(GameObject parent, string name, UnityEngine.Events.UnityAction onClick)
+        {
+            Button button = Scenes.Child<Button>(parent, name);
+            button.onClick.AddListener(onClick);
+            return button;
+        }
+
         // The input actions of the Input Manager: name, type, category (0: listed in the
         // Controllers panel), whether the user may rebind them, and their default keys (positive,
         // then negative for an axis).

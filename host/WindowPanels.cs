@@ -27,23 +27,6 @@ namespace Host
             BuildQuit(panels);
         }
 
-        // A panel: a hidden child of the PanelManager, under the name PanelManager opens it by.
-        private static T Panel<T>(GameObject panels, string name) where T : PanelSettings
-        {
-            GameObject panel = Scenes.Child(panels, "Panel_" + name);
-            panel.SetActive(false);
-            T script = panel.AddComponent<T>();
-            script.panelName = name;
-            return script;
-        }
-
-        private static Button AddButton(GameObject parent, string name, UnityAction onClick)
-        {
-            Button button = Scenes.Child<Button>(parent, name);
-            button.onClick.AddListener(onClick);
-            return button;
-        }
-
         // A pool's prefab: an inactive template below the PoolManager.
         private static GameObject PoolPrefab(PoolManager pools, string name, int amount)
         {
@@ -57,9 +40,9 @@ namespace Host
         // toggle. The templates wait in a hidden holder; their copies show in the panel's columns.
         private static void BuildControllers(GameObject panels)
         {
-            PanelSettings_Window_Controllers controllers = Panel<PanelSettings_Window_Controllers>(panels, "Controllers");
+            PanelSettings_Window_Controllers controllers = Scenes.Panel<PanelSettings_Window_Controllers>(panels, "Controllers");
             GameObject panel = controllers.gameObject;
-            controllers.Button_RestoreDefault = AddButton(panel, "Button_RestoreDefault", controllers.OnRestoreDefault);
+            controllers.Button_RestoreDefault = Scenes.AddButton(panel, "Button_RestoreDefault", controllers.OnRestoreDefault);
 
             GameObject prefabs = Scenes.Child(panel, "Prefabs");
             prefabs.SetActive(false);
@@ -73,17 +56,17 @@ namespace Host
         // The keyword display and the virtual keyboard.
         private static void BuildSearch(GameObject panels)
         {
-            PanelSettings_Window_Search search = Panel<PanelSettings_Window_Search>(panels, "Search");
+            PanelSettings_Window_Search search = Scenes.Panel<PanelSettings_Window_Search>(panels, "Search");
             GameObject keyboard = Scenes.Child(search.gameObject, "VirtualKeyboard");
             foreach (string key in new[] { "A", "B", "C", "D", "E", "F", "G", "H", "I", "J", "K", "L", "M", "N", "O", "P", "Q", "R", "S",
                 "T", "U", "V", "W", "X", "Y", "Z", "0", "1", "2", "3", "4", "5", "6", "7", "8", "9", "SPACE", "CLEAR", "DELETE" })
-                AddButton(keyboard, "Key_" + key, () => search.VirtualKeyboard_KeyPressed(key));
+                Scenes.AddButton(keyboard, "Key_" + key, () => search.VirtualKeyboard_KeyPressed(key));
         }
 
         // The last played games, as toggles that may all be off.
         private static void BuildTop10(GameObject panels, PoolManager pools)
         {
-            PanelSettings_Window_Top10 top10 = Panel<PanelSettings_Window_Top10>(panels, "Top10");
+            PanelSettings_Window_Top10 top10 = Scenes.Panel<PanelSettings_Window_Top10>(panels, "Top10");
             top10.toggleGroup_Last = Scenes.Child<ToggleGroup>(top10.gameObject, "toggleGroup_Last");
             top10.toggleGroup_Last.allowSwitchOff = true;
 
@@ -95,14 +78,14 @@ namespace Host
         // The systems' entries, the type filters (all on) and the quit button.
         private static void BuildSystems(GameObject panels, PoolManager pools)
         {
-            PanelSettings_Window_Systems systems = Panel<PanelSettings_Window_Systems>(panels, "Systems");
+            PanelSettings_Window_Systems systems = Scenes.Panel<PanelSettings_Window_Systems>(panels, "Systems");
             systems.HorizontalLayOutParent = Scenes.Child(systems.gameObject, "HorizontalLayOutParent");
             systems.GenreGroup = Scenes.Child(systems.gameObject, "GenreGroup");
             AddFilter(systems.GenreGroup, "Toggle_Group", systems.Set_Genre_Group);
             AddFilter(systems.GenreGroup, "Toggle_Console", systems.Set_Genre_Console);
             AddFilter(systems.GenreGroup, "Toggle_Computer", systems.Set_Genre_Computer);
             AddFilter(systems.GenreGroup, "Toggle_Arcade", systems.Set_Genre_Arcade);
-            AddButton(systems.gameObject, "Button_Quit", systems.Set_Quit);
+            Scenes.AddButton(systems.gameObject, "Button_Quit", systems.Set_Quit);
 
             GameObject prefab = PoolPrefab(pools, "SystemList", 10);
             prefab.AddComponent<Button>();
@@ -119,20 +102,22 @@ namespace Host
         // One entry per panel, each with its tooltip.
         private static void BuildMenu(GameObject panels)
         {
-            PanelSettings_Window_Menu menu = Panel<PanelSettings_Window_Menu>(panels, "Menu");
+            PanelSettings_Window_Menu menu = Scenes.Panel<PanelSettings_Window_Menu>(panels, "Menu");
             for (int i = 0; i < MenuEntries.GetLength(0); i++)
             {
                 string panel = MenuEntries[i, 0];
-                Button entry = AddButton(menu.gameObject, "Button_" + panel, () => menu.panelSelect(panel));
+                Button entry = Scenes.AddButton(menu.gameObject, "Button_" + panel, () => menu.panelSelect(panel));
                 entry.gameObject.AddComponent<TooltipTrigger>().content = MenuEntries[i, 1];
+                // Its icon, which the pointer rests on.
+                entry.gameObject.AddComponent<Image>();
             }
         }
 
         private static void BuildQuit(GameObject panels)
         {
-            PanelSettings_Window_Quit quit = Panel<PanelSettings_Window_Quit>(panels, "Quit");
-            AddButton(quit.gameObject, "Button_Yes", quit.Set_Quit_Yes);
-            AddButton(quit.gameObject, "Button_No", quit.Set_Quit_No);
+            PanelSettings_Window_Quit quit = Scenes.Panel<PanelSettings_Window_Quit>(panels, "Quit");
+            Scenes.AddButton(quit.gameObject, "Button_Yes", quit.Set_Quit_Yes);
+            Scenes.AddButton(quit.gameObject, "Button_No", quit.Set_Quit_No);
         }
     }
 }

@@ -2,6 +2,7 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Tests.TestApp;
 
 namespace Tests
 {
@@ -10,8 +11,6 @@ namespace Tests
     /// </summary>
     public class GameListTests
     {
-        private const string Nes = "6f0d1f0e-3b1a-4c2e-9a51-0a0000000002";
-        private const string Snes = "6f0d1f0e-3b1a-4c2e-9a51-0a0000000003";
 
         internal static TestApp TwoSystems()
         {
@@ -51,8 +50,10 @@ namespace Tests
                 Assert.Equal("Delta", Selected(app));
                 app.Do("UIHorizontal-");
                 Assert.Equal("Alpha", Selected(app));
-                app.Do("RandomGame");
-                Assert.Contains(Selected(app), new[] { "Alpha", "Apple", "Bravo", "Charlie", "Delta" });
+                // A random pick may be the same game: some of twenty presses move away from it.
+                for (int i = 0; i < 20 && Selected(app) == "Alpha"; i++)
+                    app.Do("RandomGame");
+                Assert.NotEqual("Alpha", Selected(app));
                 Assert.Empty(app.Errors);
             }
         }
@@ -216,6 +217,9 @@ namespace Tests
                 Assert.Equal("Zip Game", Selected(app));
                 app.Do("UISubmit");
                 Assert.Contains("Nestopia : " + StringResources.EmulatorError, app.Screen());
+                // It goes after the program's usual message time.
+                app.Do("wait 6");
+                Assert.DoesNotContain(StringResources.EmulatorError, app.Screen());
             }
         }
 

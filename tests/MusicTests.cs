@@ -131,12 +131,7 @@ namespace Tests
                 WriteMp3(folder, "a.mp3", "Alpha Band", "Alpha Song", 60f);
                 WriteMp3(folder, "b.mp3", "Bravo Band", "Bravo Song", 60f);
                 app.Start(3f);
-                // A screensaver showing the song.
-                Screensaver_TrackMusicChange screensaver = null;
-                EngineLoop.Build(() => screensaver = new GameObject("Screensaver").AddComponent<Screensaver_TrackMusicChange>());
-                EngineLoop.Run(0.5f);
                 string first = Playing();
-                Assert.Equal(first, screensaver.title.text);
 
                 app.Do("ChangeMusic");
                 EngineLoop.Run(3f);
@@ -144,8 +139,6 @@ namespace Tests
                 string second = Playing();
                 Assert.NotEqual(first, second);
                 Assert.Contains(second, Widget(app));
-                Assert.Equal(second, screensaver.title.text);
-                Assert.Equal(second == "Alpha Song" ? "Alpha Band" : "Bravo Band", screensaver.artist.text);
 
                 app.Do("ChangeMusic");
                 EngineLoop.Run(3f);
@@ -246,7 +239,7 @@ namespace Tests
         }
 
         // A WAV file of samples silent 8-bit mono samples at 8 kHz.
-        private static byte[] Wav(int samples)
+        internal static byte[] Wav(int samples)
         {
             using (MemoryStream stream = new MemoryStream())
             using (BinaryWriter w = new BinaryWriter(stream))

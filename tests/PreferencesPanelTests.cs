@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Text;
 using System.Xml;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -67,15 +66,15 @@ namespace Tests
         }
 
         // In the Directories panel, from the drives: opens each folder of the path with its entry's
-        // right arrow, then selects the last one.
+        // right arrow, then selects the last one, each clicked as the pointer clicks it (a folder on
+        // the way may hold any number of entries).
         private static void Browse(TestApp app, string path)
         {
             string[] folders = new[] { "/" }.Concat(path.Split('/', StringSplitOptions.RemoveEmptyEntries)).ToArray();
             for (int i = 0; i < folders.Length; i++)
             {
-                string button = i < folders.Length - 1 ? "Right" : "Select";
-                FocusOn(app, e => e.name == button && e.transform.parent.GetComponent<Button_DirectoriesWindow_Object>().pathText.text == folders[i], 300);
-                app.Do("UISubmit");
+                Button_DirectoriesWindow_Object entry = UnityEngine.Object.FindObjectsOfType<Button_DirectoriesWindow_Object>().Single(e => e.pathText.text == folders[i]);
+                (i < folders.Length - 1 ? entry.rightButton : entry.selectButton).onClick.Invoke();
                 app.Do("wait 0.2");
             }
         }
@@ -145,22 +144,7 @@ namespace Tests
             using (TestApp app = NesApp())
             {
                 // The user's ambient sound: a short silent WAV.
-                using (BinaryWriter wav = new BinaryWriter(File.Create(app.Data + "Sounds/Ambiance.wav")))
-                {
-                    wav.Write(Encoding.ASCII.GetBytes("RIFF"));
-                    wav.Write(52);
-                    wav.Write(Encoding.ASCII.GetBytes("WAVEfmt "));
-                    wav.Write(16);
-                    wav.Write((short)1);
-                    wav.Write((short)1);
-                    wav.Write(8000);
-                    wav.Write(16000);
-                    wav.Write((short)2);
-                    wav.Write((short)16);
-                    wav.Write(Encoding.ASCII.GetBytes("data"));
-                    wav.Write(16);
-                    wav.Write(new byte[16]);
-                }
+                File.WriteAllBytes(app.Data + "Sounds/Ambiance.wav", MusicTests.Wav(16));
                 OpenPreferences(app);
 
                 Pick(app, "Toggle_Music_Sound");
@@ -186,7 +170,7 @@ namespace Tests
             using (TestApp app = NesApp("Alpha.nes", "Bravo.nes"))
             {
                 app.SetSystem("Nintendo NES", "Database", "True");
-                File.WriteAllText(app.Data + "User/6f0d1f0e-3b1a-4c2e-9a51-0a0000000002/xmlout.xml", "<dbase version=\"10.0\">" +
+                File.WriteAllText(app.Data + "User/" + TestApp.Nes + "/xmlout.xml", "<dbase version=\"10.0\">" +
                     "<game name=\"Alpha\" emuselected=\"Default\" cloneof=\"\" hidden=\"False\"><description>Alpha Game</description><genre>Action</genre><players>1</players></game>" +
                     "<game name=\"Bravo\" emuselected=\"Default\" cloneof=\"\" hidden=\"False\"><description>Bravo Game</description><genre>Puzzle</genre><players>1</players></game></dbase>");
                 OpenPreferences(app);
@@ -211,42 +195,33 @@ namespace Tests
         [Fact]
         public void DirectoriesSetTheMusicAndScreensaverFolders()
         {
-            // Folders on a short way from the root (the temp folder holds too many to move through).
-            string folders = Path.Combine(AppContext.BaseDirectory, "Folders_" + Guid.NewGuid().ToString("N"));
-            string music = Path.Combine(folders, "Music");
-            string screensaver = Path.Combine(folders, "Screensaver");
-            Directory.CreateDirectory(music);
-            Directory.CreateDirectory(screensaver);
-            File.WriteAllText(Path.Combine(music, "Song.mp3"), "");
-            try
+            using (TestApp app = NesApp())
             {
-                using (TestApp app = NesApp())
-                {
-                    app.SetPref("music_source", "Folder");
-                    app.SetPref("ssaver_media_default", "False");
-                    OpenPreferences(app);
+                string music = Path.Combine(app.Root, "Music");
+                string screensaver = Path.Combine(app.Root, "Screensaver");
+                Directory.CreateDirectory(music);
+                Directory.CreateDirectory(screensaver);
+                File.WriteAllText(Path.Combine(music, "Song.mp3"), "");
+                app.SetPref("music_source", "Folder");
+                app.SetPref("ssaver_media_default", "False");
+                OpenPreferences(app);
 
-                    Pick(app, "Button_Music_Select");
-                    Browse(app, music);
-                    Assert.Contains(StringResources.MusicFolderScanWarning, app.Screen());
-                    // The folder's song plays.
-                    app.Do("wait 1");
-                    Assert.Contains("uiElement_Music: Song", app.Screen());
-                    Back(app);
-                    Assert.Contains("InputField_Music/Text: " + music, app.Screen());
+                Pick(app, "Button_Music_Select");
+                Browse(app, music);
+                Assert.Contains(StringResources.MusicFolderScanWarning, app.Screen());
+                // The folder's song plays.
+                app.Do("wait 1");
+                Assert.Contains("uiElement_Music: Song", app.Screen());
+                Back(app);
+                Assert.Contains("InputField_Music/Text: " + music, app.Screen());
 
-                    Pick(app, "Button_SsaverMediaSource_Select");
-                    Browse(app, screensaver);
-                    Back(app);
-                    Assert.Contains("InputField_SsaverMediaSource/Text: " + screensaver, app.Screen());
-                    Quit(app);
-                    Assert.Equal(music, Setting(app, "music_folder"));
-                    Assert.Equal(screensaver, Setting(app, "ssaver_media_path"));
-                }
-            }
-            finally
-            {
-                Directory.Delete(folders, true);
+                Pick(app, "Button_SsaverMediaSource_Select");
+                Browse(app, screensaver);
+                Back(app);
+                Assert.Contains("InputField_SsaverMediaSource/Text: " + screensaver, app.Screen());
+                Quit(app);
+                Assert.Equal(music, Setting(app, "music_folder"));
+                Assert.Equal(screensaver, Setting(app, "ssaver_media_path"));
             }
         }
     

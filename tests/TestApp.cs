@@ -20,6 +20,10 @@ namespace Tests
         public string Roaming => Path.Combine(Root, "Roaming", "App") + Path.DirectorySeparatorChar;
         public string Data => Path.Combine(App, "Data") + Path.DirectorySeparatorChar;
 
+        // The guids of the NES and SNES systems in InstallFiles' UserSystems.xml.
+        public const string Nes = "6f0d1f0e-3b1a-4c2e-9a51-0a0000000002";
+        public const string Snes = "6f0d1f0e-3b1a-4c2e-9a51-0a0000000003";
+
         // No test reaches outside this machine: unless a test starts the replacement of the web
         // services, the web and the online check go to a local port nothing listens on.
         [System.Runtime.CompilerServices.ModuleInitializer]

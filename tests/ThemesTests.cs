@@ -6,6 +6,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static Tests.TestApp;
 
 namespace Tests
 {
@@ -15,8 +16,6 @@ namespace Tests
     /// </summary>
     public class ThemesTests
     {
-        private const string Nes = "6f0d1f0e-3b1a-4c2e-9a51-0a0000000002";
-        private const string Snes = "6f0d1f0e-3b1a-4c2e-9a51-0a0000000003";
 
         // The values a system's themeSettings.xml holds.
         private static Dictionary<string, string> Saved(TestApp app, string system)

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using Xunit;
 
 namespace Tests
@@ -171,8 +170,9 @@ namespace Tests
                 Assert.Equal(256, apple.image.texture.width);
                 Assert.Equal(Color.black, entries.Single(e => e.description.text == "Bravo").image.color);
 
-                // The focus is on the last played game.
+                // Home focuses the last played game.
                 File.Delete(launched);
+                app.Do("Home");
                 app.Do("UISubmit");
                 Assert.EndsWith("Bravo.nes", File.ReadAllLines(launched).Last());
                 Assert.Empty(app.Errors);
@@ -185,14 +185,15 @@ namespace Tests
             using (TestApp app = GameListTests.TwoSystems())
             {
                 app.Start();
+                app.Do("NextSystem[Lockable]");
+                EngineLoop.Run(3f);
                 app.Do("Systems[Lockable]");
                 Assert.Equal(new[] { "Nintendo NES", "Nintendo SNES" }, Lines(app, "PanelManager/Panel_Systems/HorizontalLayOutParent/SystemList(Clone)/_text"));
                 Assert.Equal(new[] { "<image Base>", "<image Base>" }, Lines(app, "PanelManager/Panel_Systems/HorizontalLayOutParent/SystemList(Clone)/_image_theme"));
-                app.Do("Home");
-                app.Do("UIVertical-");
+                // On its first opening, the first listed system has the focus.
                 app.Do("UISubmit");
                 EngineLoop.Run(3f);
-                Assert.Contains("uiElement_System: Nintendo SNES", app.Screen());
+                Assert.Contains("uiElement_System: Nintendo NES", app.Screen());
 
                 // The filters (Group, Console, Computer, Arcade) come before the quit button.
                 app.Do("End");
@@ -246,26 +247,23 @@ namespace Tests
             {
                 app.Start();
                 app.Do("Menu[Lockable]");
-                TooltipTrigger trigger = GameObject.Find("Button_Controllers").GetComponent<TooltipTrigger>();
                 CanvasGroup tooltip = UnityEngine.Object.FindObjectOfType<Tooltip>().canvasgroup;
-                PointerEventData pointer = new PointerEventData(EventSystem.current);
 
-                // The pointer rests on the entry, then leaves it.
-                trigger.OnPointerEnter(pointer);
-                EngineLoop.Run(1f);
+                // The pointer rests on an entry, then leaves it.
+                app.Do("point PanelManager/Panel_Menu/Button_Controllers");
+                app.Do("wait 1");
                 Assert.Equal(new[] { StringResources.ControllersWindow }, Lines(app, "PanelManager/TooltipSystem/Tooltip/content"));
-                trigger.OnPointerExit(pointer);
+                app.Do("point PanelManager/Panel_Menu");
                 Assert.Equal(0f, tooltip.alpha);
 
-                // It passes over the entry: no tooltip.
-                trigger.OnPointerEnter(pointer);
-                EngineLoop.Run(0.2f);
-                trigger.OnPointerExit(pointer);
-                EngineLoop.Run(1f);
+                // It passes over an entry: no tooltip.
+                app.Do("point PanelManager/Panel_Menu/Button_Search");
+                app.Do("point PanelManager/Panel_Menu");
+                app.Do("wait 1");
                 Assert.Equal(0f, tooltip.alpha);
 
-                trigger.OnPointerEnter(pointer);
-                EngineLoop.Run(1f);
+                app.Do("point PanelManager/Panel_Menu/Button_Search");
+                app.Do("wait 1");
                 Assert.Equal(1f, tooltip.alpha);
                 Assert.Empty(app.Errors);
             }

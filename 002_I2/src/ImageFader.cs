@@ -18,22 +18,13 @@ public static class ImageFader
     }
 
     /// <summary>
-    /// Fits the texture inside a width x height box, keeping its aspect.
+    /// Fits the texture inside a width x height box, keeping its aspect: the box is the image's
+    /// parent, given that size.
     /// </summary>
     public static void ShowFitted(RawImage image, float width, float height, float padding)
     {
-        if (image.texture == null)
-            return;
-
-        float aspect = (float)image.texture.width / image.texture.height;
-        float w = width * (1f - padding);
-        float h = w / aspect;
-        if (h > height * (1f - padding))
-        {
-            h = height * (1f - padding);
-            w = h * aspect;
-        }
-        image.rectTransform.sizeDelta = new Vector2(w, h);
+        ((RectTransform)image.transform.parent).sizeDelta = new Vector2(width, height);
+        image.FitRawImageInside(padding);
     }
 
     public static void SetUiElementOpacity(Graphic element, float opacity)

@@ -49,7 +49,7 @@ public class PanelManager : MonoBehaviour
 
     void Update()
     {
-        if (messages.RemoveAll(m => m.endTime > 0f && Time.time >= m.endTime) > 0)
+        if (messages.RemoveAll(m => Time.time >= m.endTime) > 0)
             ShowLastMessage();
     }
 
@@ -114,13 +114,13 @@ public class PanelManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows a message; one with the same id is replaced. A duration of 0 keeps it until it is
-    /// stopped or replaced. kind and icon say what sort of message it is (info or error).
+    /// Shows a message; one with the same id is replaced. A duration of 0 gives it the program's
+    /// usual message time (6 s). kind and icon say what sort of message it is (info or error).
     /// </summary>
     public void displayMsg(string id, int kind, int icon, float duration, string title, string text)
     {
         messages.RemoveAll(m => m.id == id);
-        messages.Add(new Message { id = id, title = title, text = text, endTime = duration > 0f ? Time.time + duration : 0f });
+        messages.Add(new Message { id = id, title = title, text = text, endTime = Time.time + (duration > 0f ? duration : 6f) });
         ShowLastMessage();
     }
 

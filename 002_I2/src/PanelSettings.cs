@@ -28,11 +28,18 @@ public class PanelSettings : MonoBehaviour
     }
 
     /// <summary>
-    /// Each time the panel is shown, the focus goes to its first entry.
+    /// Each time the panel is shown, the focus goes to its first entry, taken a frame later: on
+    /// the first opening, once the panel's own Start has made its entries.
     /// </summary>
     protected virtual void OnEnable()
     {
-        StartCoroutine(_SelectButton(firstObject));
+        StartCoroutine(SelectFirstEntry());
+    }
+
+    private IEnumerator SelectFirstEntry()
+    {
+        yield return null;
+        yield return _SelectButton(firstObject);
     }
 
     protected virtual void Start()

@@ -22,7 +22,8 @@ public class PanelSettings_Window_Top10 : PanelSettings {
     protected override void Start () {
     }
     /// <summary>
-    /// The list is rebuilt from the pool each time the panel is enabled.
+    /// The list is rebuilt from the pool each time the panel is enabled. Base OnEnable is not
+    /// called here.
     /// </summary>
     protected override void OnEnable(){
         VerticalLayOutParent_Last.transform.DetachChildren();
@@ -47,7 +48,7 @@ public class PanelSettings_Window_Top10 : PanelSettings {
             newElement.GetComponent<Toggle>().group = toggleGroup_Last;
         }
 
-        StartCoroutine(Restart());
+        StartCoroutine(RebuildLayout());
     }
 
     IEnumerator Restart(){

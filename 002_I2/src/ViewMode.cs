@@ -1,3 +1,6 @@
+/// <summary>
+/// The one theme that has an identifier here (see SingleThemeIdExtensions).
+/// </summary>
 public enum ViewMode
 {
 	Default

@@ -95,12 +95,6 @@ namespace EnhancedUI.EnhancedScroller
             UpdateActiveCells();
         }
 
-        public void RefreshActiveCellViews()
-        {
-            foreach (EnhancedScrollerCellView cellView in _activeCellViews.ToArray())
-                if (cellView != null) cellView.RefreshCellView();
-        }
-
         // Scrolls so that the point at cellOffset (0 top, 1 bottom) of the cell sits at scrollerOffset
         // (0 top, 1 bottom) of the view; tweens are immediate.
         public void JumpToDataIndex(int dataIndex, float scrollerOffset = 0, float cellOffset = 0, bool useSpacing = true,

@@ -16,8 +16,5 @@ namespace EnhancedUI.EnhancedScroller
 
         // The prefab this view was made from, to recycle views whose identifier is empty.
         [NonSerialized] internal EnhancedScrollerCellView sourcePrefab;
-
-        // Called by EnhancedScroller.RefreshActiveCellViews on every shown view.
-        public virtual void RefreshCellView() { }
     }
 }

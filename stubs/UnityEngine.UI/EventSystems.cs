@@ -2,6 +2,7 @@
 // keeps the selected object, and the pointer event data and handler interfaces. No input is read
 // here; the host selects and clicks through the components' own members.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine.EventSystems
 {
@@ -38,6 +39,8 @@ namespace UnityEngine.EventSystems
             }
         }
 
+        private GameObject pointed;
+
         public GameObject currentSelectedGameObject => selected;
         public bool alreadySelecting => selecting;
 
@@ -47,6 +50,26 @@ namespace UnityEngine.EventSystems
             selecting = true;
             this.selected = selected;
             selecting = false;
+        }
+
+        // The pointer moves onto target, as the input module moves it: the objects left (target's
+        // ancestors that were pointed at stay) hear exit, then the new ones enter.
+        public void MovePointer(GameObject target)
+        {
+            PointerEventData data = new PointerEventData(this);
+            List<GameObject> left = Chain(pointed), entered = Chain(target);
+            foreach (GameObject g in left.Except(entered))
+                foreach (IPointerExitHandler h in g.GetComponents<IPointerExitHandler>()) h.OnPointerExit(data);
+            pointed = target;
+            foreach (GameObject g in entered.Except(left))
+                foreach (IPointerEnterHandler h in g.GetComponents<IPointerEnterHandler>()) h.OnPointerEnter(data);
+        }
+
+        private static List<GameObject> Chain(GameObject g)
+        {
+            List<GameObject> chain = new List<GameObject>();
+            for (Transform t = g == null ? null : g.transform; t != null; t = t.parent) chain.Add(t.gameObject);
+            return chain;
         }
 
         protected override void OnEnable()

@@ -1,6 +1,5 @@
 // Stand-in for the UI graphics of UnityEngine.UI (Graphic, MaskableGraphic, Image, RawImage,
 // Text): they keep colour, sprite, texture, font and the like; nothing is drawn.
-// CrossFadeAlpha/CrossFadeColor move the colour over simulated time.
 using System;
 
 namespace UnityEngine.UI
@@ -10,7 +9,6 @@ namespace UnityEngine.UI
         [SerializeField] private Color m_Color = Color.white;
         [SerializeField] private Material m_Material;
         [SerializeField] private bool m_RaycastTarget = true;
-        [NonSerialized] private Action fade;
         private static Material defaultMaterial;
 
         public virtual Color color { get { return m_Color; } set { m_Color = value; } }
@@ -32,47 +30,6 @@ namespace UnityEngine.UI
         public RectTransform rectTransform => (RectTransform)transform;
 
         public virtual void SetVerticesDirty() { }
-
-        public virtual void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha)
-        {
-            Color to = targetColor;
-            if (!useAlpha) to.a = color.a;
-            FadeTo(to, duration);
-        }
-
-        public virtual void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale)
-        {
-            Color to = color;
-            to.a = alpha;
-            FadeTo(to, duration);
-        }
-
-        // Moves the colour to the target over simulated time, one step per frame.
-        private void FadeTo(Color to, float duration)
-        {
-            if (fade != null) EngineLoop.Updated -= fade;
-            fade = null;
-            if (duration <= 0f)
-            {
-                color = to;
-                return;
-            }
-            Color from = color;
-            float start = Time.time;
-            Action step = null;
-            step = () =>
-            {
-                float t = this == null ? 1f : Mathf.Clamp01((Time.time - start) / duration);
-                if (this != null) color = Color.Lerp(from, to, t);
-                if (t >= 1f)
-                {
-                    EngineLoop.Updated -= step;
-                    if (fade == step) fade = null;
-                }
-            };
-            fade = step;
-            EngineLoop.Updated += step;
-        }
     }
 
     public class MaskableGraphic : Graphic

@@ -154,15 +154,6 @@ namespace UnityEngine
 
         public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
 
-        public static Quaternion LookRotation(Vector3 forward)
-        {
-            if (forward.sqrMagnitude < 1e-10f) return identity;
-            Vector3 f = forward.normalized;
-            float yaw = (float)(Math.Atan2(f.x, f.z) * 180 / Math.PI);
-            float pitch = (float)(-Math.Asin(f.y) * 180 / Math.PI);
-            return Euler(pitch, yaw, 0);
-        }
-
         public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
         {
             t = Mathf.Clamp01(t);

@@ -221,7 +221,7 @@ namespace UnityEngine
         // The first enabled camera tagged "MainCamera".
         public static Camera main
         {
-            get { return FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.CompareTag("MainCamera")); }
+            get { return FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.tag == "MainCamera"); }
         }
 
         // Draws the texts below the camera into its target texture (as their text only).

@@ -19,11 +19,9 @@ namespace UnityEngine.Video
     public sealed class VideoPlayer : Behaviour
     {
         public delegate void EventHandler(VideoPlayer source);
-        public delegate void ErrorEventHandler(VideoPlayer source, string message);
 
         public event EventHandler prepareCompleted;
         public event EventHandler loopPointReached;
-        public event ErrorEventHandler errorReceived;
 
         private string urlValue;
         private VideoClip clipValue;
@@ -130,12 +128,10 @@ namespace UnityEngine.Video
             if (preparing && Time.frameCount > prepareFrame)
             {
                 preparing = false;
-                string error = Load();
-                if (error != null)
+                if (Load() != null)
                 {
                     playing = false;
                     Unsubscribe();
-                    Raise(() => errorReceived?.Invoke(this, error));
                     return;
                 }
                 prepared = true;
