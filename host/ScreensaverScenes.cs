@@ -39,6 +39,8 @@ namespace Host
         {
             Camera camera = Scenes.Child<Camera>(root, name);
             video = camera.gameObject.AddComponent<VideoPlayer>();
+            // Disabled until the slideshow shows a game's video.
+            video.enabled = false;
             GameObject canvas = Scenes.Child(camera.gameObject, "Canvas");
             image = Scenes.Child<RawImage>(canvas, "Image");
             caption = Scenes.Child<TextMeshProUGUI>(canvas, "Caption");

@@ -178,22 +178,21 @@ namespace Tests
             using (WebReplacement web = new WebReplacement())
             using (TestApp app = new TestApp())
             {
+                File.WriteAllText(Path.Combine(web.Catalogue, "radio.txt"), "4\tChip Band\tStage One\n4\tChip Band\tStage Two\n4\tBit Duo\tBoss\n");
                 app.AddSystem("Nintendo NES", "Alpha.nes");
                 app.SetPref("music_source", "Radio");
                 app.SetPref("music_radio", "http://radio.example/stream");
 
                 app.Start(3f);
-
-                RadioPlayer radio = AudioManager.instance.GetComponent<RadioPlayer>();
-                Assert.True(radio.isPlaying);
-                Assert.Equal("http://radio.example/stream", radio.Station.Url);
-                radio.Station.Name = "Game Radio";
-
-                radio.SetRecord("Stage One", "Chip Band");
-                EngineLoop.Run(3f);
-
+                Assert.True(AudioManager.instance.GetComponent<RadioPlayer>().isPlaying);
                 Assert.Equal("Chip Band - Stage One", Widget(app));
-                Assert.Contains("Artist: Chip Band - Title: Stage One  (Source: Radio - Station: Game Radio)", File.ReadAllText(app.Roaming + "MusicPlaylist.log"));
+
+                // The next song after the first one's four seconds.
+                EngineLoop.Run(4f);
+                Assert.Equal("Chip Band - Stage Two", Widget(app));
+                string log = File.ReadAllText(app.Roaming + "MusicPlaylist.log");
+                Assert.Contains("Artist: Chip Band - Title: Stage One  (Source: Radio", log);
+                Assert.Contains("Artist: Chip Band - Title: Stage Two  (Source: Radio", log);
                 Assert.Empty(app.Errors);
             }
         }

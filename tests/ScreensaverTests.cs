@@ -127,14 +127,14 @@ namespace Tests
             }
         }
 
-        // What a camera of the slideshow shows: its caption, then its video's file, or its
-        // image's size (or "nomedia").
+        // What a camera of the slideshow shows: its caption, then its video's file (playing), or
+        // its image's size (or "nomedia").
         private static string Slide(string camera)
         {
             Transform set = GameObject.Find("Screensaver_Slideshow/" + camera).transform;
             VideoPlayer video = set.GetComponent<VideoPlayer>();
             RawImage image = set.Find("Canvas/Image").GetComponent<RawImage>();
-            string shows = video.enabled ? Path.GetFileName(video.url) + (video.isPrepared ? "" : " (not prepared)")
+            string shows = video.enabled ? Path.GetFileName(video.url) + (video.isPrepared && video.isPlaying ? "" : " (not playing)")
                 : image.texture.name == "nomedia" ? "nomedia" : image.texture.width + "x" + image.texture.height;
             Assert.False(video.enabled && image.enabled);
             return set.Find("Canvas/Caption").GetComponent<TMPro.TextMeshProUGUI>().text + ": " + shows;
@@ -154,7 +154,10 @@ namespace Tests
                 for (int i = 0; i < 30; i++)
                 {
                     string camera = i % 2 == 0 ? "Camera1" : "Camera2", other = i % 2 == 0 ? "Camera2" : "Camera1";
-                    shown.Add(Slide(camera));
+                    // A game's first slide (a video shown again on the same player is not replayed).
+                    string slide = Slide(camera);
+                    if (!shown.Any(s => s.Split(':')[0] == slide.Split(':')[0]))
+                        shown.Add(slide);
                     Assert.True(GameObject.Find("Screensaver_Slideshow/" + camera).GetComponent<Camera>().enabled);
                     Assert.False(GameObject.Find("Screensaver_Slideshow/" + other).GetComponent<Camera>().enabled);
                     EngineLoop.Run(10f);

@@ -3,7 +3,6 @@ using System.IO;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
-using Crosstales.Radio;
 using UnityEngine;
 using Xunit;
 
@@ -88,9 +87,10 @@ namespace Tests
             return app;
         }
 
-        // A recording on two releases; the first has no art in the archive.
+        // A recording on no release, then one on two releases; the first has no art in the archive.
         private static void Catalogue(WebReplacement web)
         {
+            web.Recording("Bravo Band", "Bravo Song", "");
             web.Recording("Bravo Band", "Bravo Song", "rel-0,rel-1");
             File.WriteAllBytes(Path.Combine(web.Catalogue, "releases", "rel-1.png"), MusicTests.ReleasePng);
         }
@@ -123,18 +123,15 @@ namespace Tests
             using (TestApp app = App())
             {
                 Catalogue(web);
+                // The station plays a song of the catalogue, then one it has not.
+                File.WriteAllText(Path.Combine(web.Catalogue, "radio.txt"), "4\tBravo Band\tBravo Song\n4\tBravo Band\tOther Song\n");
                 app.SetPref("music_source", "Radio");
                 app.SetPref("music_radio", "http://radio.example/stream");
                 app.Start(3f);
-                RadioPlayer radio = AudioManager.instance.GetComponent<RadioPlayer>();
-
-                radio.SetRecord("Bravo Song", "Bravo Band");
-                EngineLoop.Run(3f);
                 Assert.Equal(3, AudioManager.instance.getMusicLink().Cover.texture.width);
 
                 // A title the catalogue has not: no cover.
-                radio.SetRecord("Other Song", "Bravo Band");
-                EngineLoop.Run(3f);
+                EngineLoop.Run(4f);
                 Assert.Null(AudioManager.instance.getMusicLink().Cover);
                 Assert.Contains("ThemeManager/uiElement_Music: Bravo Band - Other Song", app.Screen());
             }

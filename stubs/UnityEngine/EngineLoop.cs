@@ -104,6 +104,7 @@ namespace UnityEngine
 
         internal static void ComponentAdded(Component c)
         {
+            if (c is Behaviour d && !(c is MonoBehaviour) && c.gameObject.activeInHierarchy) d.Enabled();
             if (!(c is MonoBehaviour b)) return;
             if (deferred != null) deferred.Add(b);
             else if (c.gameObject.activeInHierarchy) Wake(b);

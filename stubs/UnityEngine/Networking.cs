@@ -67,6 +67,21 @@ namespace UnityEngine.Networking
             return url.Contains("://") ? null : url;
         }
 
+        // The client for an http(s) URL, to the proxy http_proxy names when set, and the URL to ask
+        // it (an https URL goes to the proxy as plain http).
+        internal static HttpClient Client(string url, out string target)
+        {
+            string proxy = Environment.GetEnvironmentVariable("http_proxy");
+            if (client == null || proxy != clientProxy)
+            {
+                clientProxy = proxy;
+                bool useProxy = !string.IsNullOrEmpty(proxy);
+                client = new HttpClient(new HttpClientHandler { UseProxy = useProxy, Proxy = useProxy ? new WebProxy(proxy) : null }) { Timeout = TimeSpan.FromSeconds(60) };
+            }
+            target = !string.IsNullOrEmpty(proxy) && url.StartsWith("https://", StringComparison.OrdinalIgnoreCase) ? "http://" + url.Substring(8) : url;
+            return client;
+        }
+
         private void Perform()
         {
             byte[] data = null;
@@ -87,21 +102,14 @@ namespace UnityEngine.Networking
             }
             else
             {
-                string proxy = Environment.GetEnvironmentVariable("http_proxy");
-                if (client == null || proxy != clientProxy)
-                {
-                    clientProxy = proxy;
-                    bool useProxy = !string.IsNullOrEmpty(proxy);
-                    client = new HttpClient(new HttpClientHandler { UseProxy = useProxy, Proxy = useProxy ? new WebProxy(proxy) : null }) { Timeout = TimeSpan.FromSeconds(60) };
-                }
-                string target = !string.IsNullOrEmpty(proxy) && url.StartsWith("https://", StringComparison.OrdinalIgnoreCase) ? "http://" + url.Substring(8) : url;
                 try
                 {
+                    HttpClient http = Client(url, out string target);
                     using (HttpRequestMessage request = new HttpRequestMessage(new HttpMethod(method ?? "GET"), target))
                     {
                         foreach (KeyValuePair<string, string> h in headers)
                             request.Headers.TryAddWithoutValidation(h.Key, h.Value);
-                        using (HttpResponseMessage response = client.SendAsync(request).GetAwaiter().GetResult())
+                        using (HttpResponseMessage response = http.SendAsync(request).GetAwaiter().GetResult())
                         {
                             responseCode = (long)response.StatusCode;
                             data = response.Content.ReadAsByteArrayAsync().GetAwaiter().GetResult();

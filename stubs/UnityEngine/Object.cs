@@ -281,8 +281,12 @@ namespace UnityEngine
                 if (enabledFlag == value) return;
                 enabledFlag = value;
                 EngineLoop.EnabledChanged(this);
+                if (value) Enabled();
             }
         }
+
+        // What a built-in component does when it wakes enabled or is enabled.
+        internal virtual void Enabled() { }
 
         public bool isActiveAndEnabled => enabledFlag && gameObject != null && gameObject.activeInHierarchy;
     }

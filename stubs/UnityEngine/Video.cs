@@ -1,7 +1,8 @@
 // Stand-in for UnityEngine.Video: the VideoPlayer keeps its source and settings and follows playback
-// in simulated time. Prepare checks the file and reads the video's length and size from the MP4
-// header ('mvhd' and 'tkhd' boxes), then reports on a later frame; once the length has passed while
-// playing, loopPointReached fires (and playback starts over when looping). Nothing is decoded.
+// in simulated time (playing once enabled, with playOnAwake). Prepare checks the file and reads the
+// video's length and size from the MP4 header ('mvhd' and 'tkhd' boxes), then reports on a later
+// frame; once the length has passed while playing, loopPointReached fires (and playback starts over
+// when looping). Nothing is decoded.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -38,6 +39,14 @@ namespace UnityEngine.Video
         // The player in a scene draws into a render texture.
         public RenderTexture targetTexture { get; set; } = new RenderTexture(256, 256, 0) { name = "VideoTexture" };
         public bool isLooping { get; set; }
+
+        // As in the engine, the player plays when it wakes enabled or is enabled.
+        public bool playOnAwake { get; set; } = true;
+
+        internal override void Enabled()
+        {
+            if (playOnAwake && isActiveAndEnabled) Play();
+        }
 
         public string url
         {

@@ -1,6 +1,7 @@
 // Replacement for the outside web services the program asks, which cannot be reached here:
 // MusicBrainz's recording search, the Cover Art Archive, the program's update server (version.txt),
-// ip-api.com's location lookup and a connectivity check (any host's /generate_204). A small HTTP
+// ip-api.com's location lookup, a connectivity check (any host's /generate_204) and the radio
+// stations (any stream request, one asking for metadata, plays radio.txt). A small HTTP
 // server on 127.0.0.1 that does their work on a catalogue folder it is given, read at each request.
 // Clients reach it as their HTTP proxy (http_proxy), so it answers by the host and path a request
 // names. The catalogue folder holds:
@@ -10,6 +11,8 @@
 //   version.txt                the program's latest version
 //   location.txt               the machine's location, a name=value line each: country, lat, lon,
 //                              offset
+//   radio.txt                  the station's songs, a line each: seconds, artist and title,
+//                              separated by tabs; played in a loop
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -79,16 +82,20 @@ namespace WebServices
                     StreamReader reader = new StreamReader(stream, Encoding.ASCII);
                     string[] requestLine = (reader.ReadLine() ?? "").Split(' ');
                     string host = "";
+                    bool stationStream = false;
                     string line;
                     while (!string.IsNullOrEmpty(line = reader.ReadLine()))
                     {
                         if (line.StartsWith("Host:", StringComparison.OrdinalIgnoreCase))
                             host = line.Substring(5).Trim();
+                        stationStream |= line.Replace(" ", "").Equals("Icy-MetaData:1", StringComparison.OrdinalIgnoreCase);
                     }
                     if (requestLine.Length < 3)
                         return;
                     // A proxy request names the whole URL; a direct one only the path.
                     Uri uri = requestLine[1].Contains("://") ? new Uri(requestLine[1]) : new Uri("http://" + host + requestLine[1]);
+                    if (stationStream && uri.AbsolutePath != "/generate_204" && Station(stream))
+                        return;
                     Answer answer = Ask(uri);
                     string head = "HTTP/1.1 " + answer.Status + "\r\nContent-Type: " + answer.Type + "\r\nContent-Length: " + answer.Body.Length + "\r\nConnection: close\r\n\r\n";
                     byte[] headBytes = Encoding.ASCII.GetBytes(head);
@@ -98,6 +105,36 @@ namespace WebServices
                 catch (IOException)
                 {
                 }
+            }
+        }
+
+        // A station at 128 kbit/s: silent audio with a metadata block after each second of it, whose
+        // StreamTitle ("artist - title") is the radio.txt song playing at that second. False, and
+        // nothing sent, without songs.
+        private bool Station(Stream stream)
+        {
+            const int bytesPerSecond = 16000;
+            string file = Path.Combine(catalogue, "radio.txt");
+            string[][] songs = System.IO.File.Exists(file) ? System.IO.File.ReadAllLines(file).Select(l => l.Split('\t')).Where(s => s.Length >= 3).ToArray() : new string[0][];
+            double Seconds(string[] song) => double.Parse(song[0], System.Globalization.CultureInfo.InvariantCulture);
+            double total = songs.Sum(Seconds);
+            if (total <= 0)
+                return false;
+            byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Type: audio/mpeg\r\nicy-br: 128\r\nicy-metaint: " + bytesPerSecond + "\r\nConnection: close\r\n\r\n");
+            stream.Write(head, 0, head.Length);
+            byte[] audio = new byte[bytesPerSecond];
+            for (long second = 1; ; second++)
+            {
+                stream.Write(audio, 0, audio.Length);
+                double at = second % total;
+                int i = 0;
+                while (i < songs.Length - 1 && at >= Seconds(songs[i]))
+                    at -= Seconds(songs[i++]);
+                byte[] title = Encoding.UTF8.GetBytes("StreamTitle='" + songs[i][1] + " - " + songs[i][2] + "';");
+                byte[] block = new byte[1 + (title.Length + 15) / 16 * 16];
+                block[0] = (byte)((block.Length - 1) / 16);
+                title.CopyTo(block, 1);
+                stream.Write(block, 0, block.Length);
             }
         }
 

@@ -115,13 +115,13 @@ namespace MusicBrainz
 
         /// <summary>
         /// Tries releases in search order and stops at the first release whose archive entry yields
-        /// a front image URL. A recording with a null releases list throws here.
+        /// a front image URL. A recording on no release (a null releases list) is skipped.
         /// </summary>
         private IEnumerator FindRecordings(RecordingSearchResult recordings)
         {
             for (int i = 0; i < recordings.recordings.Count; i++)
             {
-                for (int j = 0; j < recordings.recordings[i].releases.Count; j++)
+                for (int j = 0; recordings.recordings[i].releases != null && j < recordings.recordings[i].releases.Count; j++)
                 {
                     yield return StartCoroutine(GetCoverCoroutine(recordings.recordings[i].releases[j]));
                     if (!string.IsNullOrEmpty(urlAPICoverBis))
