@@ -41,7 +41,7 @@ namespace Host
         // A panel: a hidden child of the PanelManager, under the name PanelManager opens it by.
         internal static T Panel<T>(GameObject panels, string name) where T : PanelSettings
         {
-            GameObject panel = Scenes.Child(panels, "Panel_" + name);
+            GameObject panel = Child(panels, "Panel_" + name);
             panel.SetActive(false);
             T script = panel.AddComponent<T>();
             script.panelName = name;
@@ -50,7 +50,7 @@ namespace Host
 
         internal static Button AddButton(GameObject parent, string name, UnityEngine.Events.UnityAction onClick)
         {
-            Button button = Scenes.Child<Button>(parent, name);
+            Button button = Child<Button>(parent, name);
             button.onClick.AddListener(onClick);
             return button;
         }
