@@ -200,11 +200,12 @@ namespace zenraRio
                     // Backup previous 'Data' folder
                     if (!DirectoryCopy(path_Data, string.Format("{0}{1}{2}", path_Backup, vString, pathSeparator))) {
                         LogError("TreatDataFolder > Error while backing up previous 'Data' folder");
+                        if (version == null) return;
                     }
                 }
 
-                // A null version means a first install. Everything in Data is deleted here, and
-                // InitInstall then copies the defaults into it.
+                // A null version means a first install. Everything in Data is deleted here unless
+                // its backup failed, and InitInstall then copies the defaults into it.
                 if (version == null)
                 {
                     // Erase 'Data' folder
