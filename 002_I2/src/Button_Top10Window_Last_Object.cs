@@ -61,6 +61,14 @@ public class Button_Top10Window_Last_Object : MonoBehaviour
         tex.Reinitialize(width, height);
         tex.ReadPixels(texR, 0, 0, true);
         tex.Apply(true);
+
+        RenderTexture rtt = RenderTexture.active;
+        RenderTexture.active = null;
+        if (rtt != null)
+        {
+            rtt.Release();
+            Destroy(rtt);
+        }
     }
 
     static void _gpu_scale(Texture2D src, int width, int height, FilterMode fmode)
