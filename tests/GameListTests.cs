@@ -210,6 +210,14 @@ namespace Tests
                 app.Do("UISubmit");
                 Assert.Contains("RetroArch : " + StringResources.EmulatorPathError, app.Screen());
 
+                // Its program is gone.
+                app.SetEmulatorScript("RetroArch");
+                File.Delete(Path.Combine(app.Root, "emulator.sh"));
+                app.Start();
+                app.Do("UISubmit");
+                Assert.Contains("RetroArch : ", app.Screen());
+                Assert.DoesNotContain(StringResources.EmulatorPathError, app.Screen());
+
                 // An emulator that UserEmulators.xml does not hold (its games: the .zip files).
                 app.SetSystem("Nintendo NES", "Emulator", "Nestopia (Default)");
                 File.WriteAllText(Path.Combine(app.Root, "roms", "Nintendo NES", "Zip Game.zip"), "");

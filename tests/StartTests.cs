@@ -58,6 +58,7 @@ namespace Tests
                     app.Start(1f);
                     Assert.True(EngineLoop.QuitRequested);
                     Assert.Contains(StringResources.MgalaxyWillNowQuit, app.Screen());
+                    Assert.DoesNotContain("Emulators.xml", app.Screen());
                     Assert.Contains("DataFolder_Create_Error", File.ReadAllText(app.Roaming + "mGalaxy.log"));
                     Assert.Empty(Directory.GetFileSystemEntries(app.Root + "/cwd"));
                 }

@@ -452,7 +452,9 @@ public class GameManager : MonoBehaviour
 		{
 			LogRawText(result._log);
 
+			skipSaveOnQuit = true;
 			Lockdown(result._log);
+			return;
 		}
 
 		// Logger
@@ -528,7 +530,7 @@ public class GameManager : MonoBehaviour
 
 	void OnApplicationQuit()
 	{
-		// skipSaveOnQuit is set by ErrorQuit, so a failed startup does not overwrite user files
+		// skipSaveOnQuit is set by ErrorQuit and by Start, so a failed startup does not overwrite user files
 		// with empty lists.
 		if (!skipSaveOnQuit)
 		{
@@ -2229,8 +2231,8 @@ public class GameManager : MonoBehaviour
 		// The welcome message appears on the first two launches, when the counter is 0 or 1.
 		if (PreferencesManager.instance.mgPrefs.advanced_launchnumber < 2)
 		{
-			string cancelKey = player.controllers.maps.GetFirstElementMapWithAction(ControllerType.Keyboard, "UICancel", true).elementIdentifierName;
-			string controllersKey = player.controllers.maps.GetFirstElementMapWithAction(ControllerType.Keyboard, "Controllers[Lockable]", true).elementIdentifierName;
+			string cancelKey = player.controllers.maps.GetFirstElementMapWithAction(ControllerType.Keyboard, "UICancel", true)?.elementIdentifierName;
+			string controllersKey = player.controllers.maps.GetFirstElementMapWithAction(ControllerType.Keyboard, "Controllers[Lockable]", true)?.elementIdentifierName;
 
 			if (cancelKey == null)
 				cancelKey = "NA";
@@ -2871,11 +2873,13 @@ public class GameManager : MonoBehaviour
 
 		EmulatorDefinition emulator = emuDataDic[emulatorName];
 
+		// Prelaunch application
+		Process prelaunchProcess = new Process();
+		bool prelaunchStarted = false;
+		bool mediaStopped = false;
+
 		try
 		{
-			// Prelaunch application
-			Process prelaunchProcess = new Process();
-			bool prelaunchStarted = false;
 
 			// bool.Parse throws on anything other than "True"/"False". That lands in the catch
 			// below, and the launch is abandoned.
@@ -2946,6 +2950,7 @@ public class GameManager : MonoBehaviour
 			ThemeSettings.UiElement_AmbientSoundStop();
 			AudioManager.instance.setVideoVolume(0f);
 			ThemeSettings.UiElement_VideoStop();
+			mediaStopped = true;
 
 			Process emulatorProcess = new Process();
 			emulatorProcess.StartInfo.FileName = string.Format("{0}{1}{2}", workingDirectory, Path.DirectorySeparatorChar, executable);
@@ -3004,6 +3009,24 @@ public class GameManager : MonoBehaviour
 		catch (Exception ex)
 		{
 			UnityEngine.Debug.Log(ex.Message);
+			PanelManager.instance.displayMsg("LaunchGame_Error", 1, 2, 0f, StringResources.Error, emulatorName + " : " + ex.Message);
+
+			try
+			{
+				if (prelaunchStarted && !prelaunchProcess.HasExited)
+					prelaunchProcess.Kill();
+			}
+			catch (Exception)
+			{
+			}
+
+			if (mediaStopped)
+			{
+				AudioManager.instance.NextSong();
+				ThemeSettings.UiElement_VideoStart();
+				AudioManager.instance.setVideoVolumeSmoothly(4f);
+				ThemeSettings.UiElement_AmbientSoundStart();
+			}
 		}
 	}
 
