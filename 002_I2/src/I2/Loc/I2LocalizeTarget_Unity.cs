@@ -37,14 +37,13 @@ namespace I2.Loc
         public override void ApplyTerm(Localize cmp, string mainTranslation, string secondaryTranslation)
         {
             if (string.IsNullOrEmpty(mainTranslation)) return;
-            if (mTarget && mTarget.name==mainTranslation) return;
-
             //--[ Find the prefab ]--------------------
             Transform transf = cmp.transform;
 
             string ObjectName = mainTranslation;
             int idx = mainTranslation.LastIndexOfAny(LanguageSourceData.CategorySeparators);
             if (idx >= 0) ObjectName = ObjectName.Substring(idx+1);
+            if (mTarget && mTarget.name==ObjectName) return;
 
             Transform target = InstantiatePrefab_CheckingIfItExitsFirst( cmp, mainTranslation );
             if (target==null) return;
