@@ -58,7 +58,7 @@ public class ListGeneratorManager : MonoBehaviour
 
     /// <summary>
     /// Rebuilds the whole chain so the side elements are recomputed along the new axis with the
-    /// current count and scale.
+    /// current count and a scale derived from it.
     /// </summary>
     public void Set_IsVertical_Toggle(bool isVertical)
     {
@@ -231,7 +231,7 @@ public class ListGeneratorManager : MonoBehaviour
 
         FocusedElement.GetComponent<RectTransform>().sizeDelta = new Vector2(focusedAreaX, focusedAreaY);
 
-        this.Set_SideElements();
+        this.Set_SideElements_Slider();
 
     }
 
@@ -304,6 +304,11 @@ public class ListGeneratorManager : MonoBehaviour
             sideAreasPercentage = sideAreasSizeY / focusedAreaY;
         }
 
+        if (sideAreasPercentage < 0)
+        {
+            sideAreasPercentage = 0;
+        }
+
         Set_SideElements();
     }
 
@@ -354,7 +359,11 @@ public class ListGeneratorManager : MonoBehaviour
         }
 
 
-        if (!isVertical)
+        if (sideAreasPercentage <= 0)
+        {
+            // No free space for side copies at this scale, so none are drawn.
+        }
+        else if (!isVertical)
         {
             float sideAreasSize = ((workingAreaX / 2f) - (focusedAreaX / 2f) - (10 * sideAreasNumber)) / sideAreasNumber;
             for (int i = 0; i < sideAreasNumber; i++)
