@@ -221,11 +221,12 @@ public class PanelSettings_Window_Controllers : PanelSettings {
     {
         bool changed = false;
 
-        // Only one of the two values is updated per call: a change of type keeps the previous id,
-        // and the id is only stored when the type is unchanged.
+        // A change of type stores both the type and the id; otherwise the id is stored when it
+        // differs from the current one.
         if (controllerType != selectedControllerType)
         {
             selectedControllerType = controllerType;
+            selectedControllerId = id;
             changed = true;
         }
         else if (id != selectedControllerId)
