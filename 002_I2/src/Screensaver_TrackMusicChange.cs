@@ -63,7 +63,7 @@ public class Screensaver_TrackMusicChange : MonoBehaviour
         this.title.text = musicLink.Title;
         // The separator is added only when both artist and title are present.
         tmp = (musicLink.Artist == "") | (musicLink.Title == "") ? "" : " - ";
-        GameManager.instance.sendPixelcade("http://localhost:8080/text?t=" + musicLink.Artist + tmp + musicLink.Title + "&c=red&s=120&size=23&l=2&event=FEScreenSaver");
+        GameManager.instance.sendPixelcade("http://localhost:8080/text?t=" + System.Uri.EscapeDataString(musicLink.Artist + tmp + musicLink.Title) + "&c=red&s=120&size=23&l=2&event=FEScreenSaver");
 
     }
 }
