@@ -389,6 +389,14 @@ public class ScrollerController_DatabaseItem : MonoBehaviour, ICellDataSource
 			// refresh previous
 			groupName = groupSuffix;
 		}
+		// parse the last group, which no following entry closes
+		if (items.Count > 1 && items.Values.Any(v => v.Contains(searchValue)))
+		{
+			foreach (KeyValuePair<GameRecord, string> item in items)
+			{
+				item.Key.IsSelected = selectFirst ? item.Value.Contains(searchValue) : !item.Value.Contains(searchValue);
+			}
+		}
 		GameManager.instance.refreshViewAndStats();
 	}
 
