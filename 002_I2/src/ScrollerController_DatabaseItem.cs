@@ -56,7 +56,7 @@ public class ScrollerController_DatabaseItem : MonoBehaviour, ICellDataSource
 
 		}
 
-		if (indexChange)
+		if (indexChange && _data.Count > 0)
 		{
 			// Arrow navigation always leaves exactly one entry selected and drops any
 			// multi-selection.
