@@ -61,7 +61,7 @@ public class ScrollerController_UserSystem : MonoBehaviour, ICellDataSource
         }
 
 
-        if (changed)
+        if (changed && _data.Count > 0)
         {
             // Every row's flag is rewritten so that only the new index stays selected, and cells
             // bound to those rows update through their OnSelected handlers.
