@@ -128,7 +128,10 @@ public class ThemeSettings : MonoBehaviour
             musicSource = audioSources[3];
             // Routes the preview video's audio track 0 through the music source, so video sound
             // follows that source's settings.
-            uiElement_VideoPlayer.SetTargetAudioSource(0, musicSource);
+            if (uiElement_VideoPlayer != null)
+            {
+                uiElement_VideoPlayer.SetTargetAudioSource(0, musicSource);
+            }
         }
 
         // TryGetSettings leaves the field null when the profile lacks the effect, so subclasses
@@ -544,14 +547,15 @@ public class ThemeSettings : MonoBehaviour
     public virtual void UiElement_VideoStart()
     {
         // Playback also depends on the video preview preference, while stopping always happens.
-        if (PreferencesManager.instance.mgPrefs.video_preview)
+        if (PreferencesManager.instance.mgPrefs.video_preview && uiElement_VideoPlayer != null)
         {
             uiElement_VideoPlayer.Play();
         }
     }
     public virtual void UiElement_VideoStop()
     {
-        uiElement_VideoPlayer.Stop();
+        if (uiElement_VideoPlayer != null)
+            uiElement_VideoPlayer.Stop();
     }
 
     public virtual void UiElement_AmbientSoundStart()
@@ -632,6 +636,10 @@ public class ThemeSettings : MonoBehaviour
             if (pooledMaterials[x].name == "OFF")
             {
                 pooledMaterials[x].name = "ON";
+                // The slot's material is dropped only when the caller is replacing it; otherwise
+                // it is still on an item of the other list.
+                if (pooledMaterials[x] == originalMaterial)
+                    Destroy(pooledMaterials[x]);
                 pooledMaterials[x] = new Material(originalMaterial);
                 return pooledMaterials[x];
             }
