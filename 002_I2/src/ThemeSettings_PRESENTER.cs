@@ -130,6 +130,8 @@ public class ThemeSettings_PRESENTER : ThemeSettings{
                 
             }
 
+            SnapDisplay_Mat.SetTextureScale("_Texture2", new Vector2(vidScreenRatio, screenratio));
+            SnapDisplayReflect_Mat.SetTextureScale("_Texture2", new Vector2(vidScreenRatio, screenratio));
             SnapDisplay_Mat.SetTextureOffset("_Texture2", new Vector2(offsetX, offsetY));
             SnapDisplayReflect_Mat.SetTextureOffset("_Texture2", new Vector2(offsetX, offsetY));
 
@@ -1058,15 +1060,17 @@ public class ThemeSettings_PRESENTER : ThemeSettings{
 
         }
 
-        // The shorter side is scaled above 1 so that the image crops to fill the display. Example:
-        // a 100x200 snap gives an x scale of 2. The offsets stay at 0.
+        // The longer side is scaled below 1 and centred so that the image crops to fill the display.
+        // Example: a 100x200 snap gives a y scale of 0.5 and a y offset of 0.25.
         if(ratioHeight > ratioWidth){
 
-            xScaleSide = ratioHeight / ratioWidth;
+            yScaleSide = ratioWidth / ratioHeight;
+            yOffset = (1f - yScaleSide) / 2f;
 
         }else{
 
-            yScaleSide = ratioWidth / ratioHeight;
+            xScaleSide = ratioHeight / ratioWidth;
+            xOffset = (1f - xScaleSide) / 2f;
 
         }
 
