@@ -831,13 +831,15 @@ public class ThemeSettings_PRESENTER2 : ThemeSettings
 
         float scaleX = 1f;
         float scaleY = 1f;
+        float posOffsetX = 0f;
+        float posOffsetY = 0f;
         float textWidth = 1f;
         float textHeight = 1f;
 
         if (isNull)
         {
             // Dividing by 1.55 compares the image against the 1.55 by 1 display plane. For
-            // example, 640x480 gives 412.9 against 480, so scaleX is about 1.16.
+            // example, 640x480 gives 412.9 against 480, so scaleY is about 0.86.
             textWidth = NoSnap.width / 1.55f;
             textHeight = NoSnap.height / 1f;
         }
@@ -847,15 +849,17 @@ public class ThemeSettings_PRESENTER2 : ThemeSettings
             textHeight = pixelTextureA.height / 1f;
         }
 
-        // Only one axis is scaled above 1. The longer side relative to the plane is stretched in
-        // tiling, and the other stays at 1.
+        // The longer side relative to the plane is scaled below 1 and centred, so the image crops
+        // to fill the display.
         if (textHeight > textWidth)
         {
-            scaleX = (textHeight / textWidth);
+            scaleY = (textWidth / textHeight);
+            posOffsetY = (1f - scaleY) / 2f;
         }
         else
         {
-            scaleY = (textWidth / textHeight);
+            scaleX = (textHeight / textWidth);
+            posOffsetX = (1f - scaleX) / 2f;
         }
 
         //Apply texture
@@ -868,6 +872,7 @@ public class ThemeSettings_PRESENTER2 : ThemeSettings
             SnapDisplay_Mat.SetTexture("_MainTex", pixelTextureA); 
         }
         SnapDisplay_Mat.SetTextureScale("_MainTex", new Vector2(scaleX, scaleY));
+        SnapDisplay_Mat.SetTextureOffset("_MainTex", new Vector2(posOffsetX, posOffsetY));
     }
 
     IEnumerator UiElement_Snap_UpdatingCoroutine()
@@ -1218,6 +1223,7 @@ public class ThemeSettings_PRESENTER2 : ThemeSettings
             scaleY = (textHeight / textWidth);
             posOffsetY = (1f - scaleY) / 2f;
         }
+        SnapDisplay_Mat.SetTextureScale("_Texture2", new Vector2(scaleX, scaleY));
         SnapDisplay_Mat.SetTextureOffset("_Texture2", new Vector2(posOffsetX, posOffsetY));
 
         //Play and blend in the video
