@@ -256,6 +256,13 @@ namespace Tests
                 app.Do("point PanelManager/Panel_Menu");
                 Assert.Equal(0f, tooltip.alpha);
 
+                // It leaves while the tooltip fades in: the fade stops.
+                app.Do("point PanelManager/Panel_Menu/Button_Controllers");
+                app.Do("wait 0.6");
+                app.Do("point PanelManager/Panel_Menu");
+                app.Do("wait 1");
+                Assert.Equal(0f, tooltip.alpha);
+
                 // It passes over an entry: no tooltip.
                 app.Do("point PanelManager/Panel_Menu/Button_Search");
                 app.Do("point PanelManager/Panel_Menu");

@@ -1,4 +1,5 @@
 using UnityEngine;
+using DG.Tweening;
 
 public class TooltipSystem : MonoBehaviour
 {
@@ -22,8 +23,9 @@ public class TooltipSystem : MonoBehaviour
 
     public static void Hide()
     {
-        // Hides instantly without killing the fade, so a pending DOFade can still raise the alpha
+        // Hides instantly and stops any running fade on the canvas group, so it cannot raise the alpha
         // again.
+        current.tooltip.canvasgroup.DOKill();
         current.tooltip.canvasgroup.alpha = 0f;
     }
 }

@@ -18,6 +18,12 @@ namespace DG.Tweening
             return snapping ? new Vector3(Snap(v.x, true), Snap(v.y, true), Snap(v.z, true)) : v;
         }
 
+        // Kills the tweens on this target; with complete they first jump to their end.
+        public static int DOKill(this Component target, bool complete = false)
+        {
+            return DOTween.Kill(target, complete);
+        }
+
         public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
         {
             return TweenManager.Make(target, () => target.position, v => target.position = Snap(v, snapping), endValue, duration, LerpVector3);
