@@ -41,8 +41,8 @@ public class ScrollerController_UserGroup : MonoBehaviour, ICellDataSource
 				gameObject.GetComponent<EnhancedScroller>();
 			if (enhancedScroller != null && enhancedScroller == Scroller_UserGroup)
 			{
-				// Clamp keeps the index in range; with an empty list the upper bound is -1 and the
-				// result is -1, which the indexing below cannot take.
+				// Clamp keeps the index in range; with an empty list the upper bound is -1, and the
+				// selection below is skipped.
 				_selectedIndex = Mathf.Clamp(_selectedIndex - 1, 0, GetNumberOfCells(enhancedScroller) - 1);
 				changed = true;
 			}
@@ -61,7 +61,7 @@ public class ScrollerController_UserGroup : MonoBehaviour, ICellDataSource
 			}
 		}
 
-		if (changed)
+		if (changed && _data.Count > 0)
 		{
 			// Exactly one entry ends up selected; each cell redraws through its selectedChanged
 			// subscription.
