@@ -60,7 +60,7 @@ public class ScrollerController_EmulatorDefinition : MonoBehaviour, ICellDataSou
 				}
 			}
 
-		if(change)
+		if(change && _emulatorDefinitionData.Count > 0)
 			{
 			// Exactly one entry stays toggled, so GetSelected finds the same one.
 			for(int i = 0; i < _emulatorDefinitionData.Count; i++)
