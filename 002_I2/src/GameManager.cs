@@ -511,7 +511,7 @@ public class GameManager : MonoBehaviour
 		Application.logMessageReceivedThreaded += HandleLog;
 		AudioManager.instance.UpdateMusicTitle += OnMusicTitleChanged;
 
-		LocalizationHelper.CFHDLBDHHHA = GetUILanguage();
+		LocalizationHelper.CurrentLanguage = GetUILanguage();
 
 		player = ReInput.players.GetPlayer(0);
 

@@ -13,7 +13,7 @@ public static class LocalizationHelper
     /// <summary>
     /// The UI language, such as "en".
     /// </summary>
-    public static string CFHDLBDHHHA
+    public static string CurrentLanguage
     {
         get { return language; }
         set
