@@ -12,7 +12,7 @@ public static class ImageFader
         image.FitRawImageInside(padding);
     }
 
-    public static void NKLOPIMNJLF(RawImage image, float padding)
+    public static void ShowAspectFilled(RawImage image, float padding)
     {
         image.FillRawImage(padding);
     }

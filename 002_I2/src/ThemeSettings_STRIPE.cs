@@ -1425,7 +1425,7 @@ public class ThemeSettings_STRIPE : ThemeSettings
 
             if (fillSpace)
             {
-                ImageFader.NKLOPIMNJLF(cover.GetComponent<RawImage>(), 0f);
+                ImageFader.ShowAspectFilled(cover.GetComponent<RawImage>(), 0f);
             }
             else
             {
