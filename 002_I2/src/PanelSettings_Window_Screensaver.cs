@@ -20,14 +20,14 @@ public class PanelSettings_Window_Screensaver : PanelSettings
 
     protected override void Start()
     {
-        StartCoroutine("IPPILKNFEFM");
+        StartCoroutine("BuildTiles");
     }
 
     /// <summary>
     /// Builds the tiles one at a time, waiting for each preview image before making the next, so
     /// tiles fill in gradually over several frames.
     /// </summary>
-    private IEnumerator IPPILKNFEFM()
+    private IEnumerator BuildTiles()
     {
         // Key is both the saved preference value and the preview image file name; value is the
         // localization key and fallback label.
