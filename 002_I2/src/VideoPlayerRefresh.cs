@@ -6,10 +6,10 @@ public class VideoPlayerRefresh : MonoBehaviour {
 	
 	void Start () {
 		targetRenderer = GetComponent<Renderer>();
-		// Calls ELKFJIBCGMG by name every 0.1 s, so renaming it silently stops the refresh.
-		InvokeRepeating("ELKFJIBCGMG", 0.0f, 0.1f);
+		// Calls UpdateGIMaterials by name every 0.1 s, so renaming it silently stops the refresh.
+		InvokeRepeating("UpdateGIMaterials", 0.0f, 0.1f);
 		}
-	private void ELKFJIBCGMG() {
+	private void UpdateGIMaterials() {
 		targetRenderer.UpdateGIMaterials();
 	}
 }
