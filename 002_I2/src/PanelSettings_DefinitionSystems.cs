@@ -50,7 +50,7 @@ public class PanelSettings_DefinitionSystems : PanelSettings
         DOTween.Complete("panelin");
         // Slides left by the stored offset; the canvas is hidden only once the tween completes, so
         // the exit stays visible.
-        base.gameObject.transform.DOMoveX(PFCPABNBPEE.x * -1f, 0.3f).SetEase(Ease.InQuart).SetId("panelout").OnComplete(delegate
+        base.gameObject.transform.DOMoveX(PanelOffset.x * -1f, 0.3f).SetEase(Ease.InQuart).SetId("panelout").OnComplete(delegate
         {
             this.canvasVisibility.Visible = false;
         });
