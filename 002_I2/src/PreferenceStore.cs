@@ -15,7 +15,7 @@ public static class PreferenceStore
         {
             backend = new PreferenceBackend();
         }
-        backend.CKAFBHJFDMP(key, value);
+        backend.SetString(key, value);
     }
 
     public static string GetString(string key, string defaultValue)
@@ -24,7 +24,7 @@ public static class PreferenceStore
         {
             backend = new PreferenceBackend();
         }
-        return backend.KPNMNKKGFCC(key, defaultValue);
+        return backend.GetString(key, defaultValue);
     }
 
     public static void DeleteKey(string key)
@@ -33,7 +33,7 @@ public static class PreferenceStore
         {
             backend = new PreferenceBackend();
         }
-        backend.HAKDAILBFLE(key);
+        backend.DeleteKey(key);
     }
 
     public static bool HasKey(string key)
@@ -42,7 +42,7 @@ public static class PreferenceStore
         {
             backend = new PreferenceBackend();
         }
-        return backend.DOCJOLEAKKO(key);
+        return backend.HasKey(key);
     }
 
     public static void DeleteAll()
@@ -51,7 +51,7 @@ public static class PreferenceStore
         {
             backend = new PreferenceBackend();
         }
-        backend.IBPNBPBKOFK();
+        backend.DeleteAll();
     }
 
     public static bool Save()
@@ -60,7 +60,7 @@ public static class PreferenceStore
         {
             backend = new PreferenceBackend();
         }
-        return backend.GEHGEKNPHIA();
+        return backend.Save();
     }
 
     /// <summary>
@@ -84,7 +84,7 @@ public static class PreferenceStore
         {
             backend = new PreferenceBackend();
         }
-        return backend.NNENGNPGGPM(mode, path, content, encrypted);
+        return backend.SetValue(mode, path, content, encrypted);
     }
 
     /// <summary>
@@ -97,7 +97,7 @@ public static class PreferenceStore
         {
             backend = new PreferenceBackend();
         }
-        return backend.BFIPCDBGKNA(mode, path, encrypted);
+        return backend.GetValue(mode, path, encrypted);
     }
 
     public static bool DeleteValue(PreferenceStore.StorageMode mode, string path, bool encrypted = true)
@@ -106,7 +106,7 @@ public static class PreferenceStore
         {
             backend = new PreferenceBackend();
         }
-        return backend.ALIKCIAKBNI(mode, path, encrypted);
+        return backend.DeleteValue(mode, path, encrypted);
     }
 
     public static bool HasValue(PreferenceStore.StorageMode mode, string path, bool encrypted = true)
@@ -115,6 +115,6 @@ public static class PreferenceStore
         {
             backend = new PreferenceBackend();
         }
-        return backend.ADBGMIAOCIH(mode, path, encrypted);
+        return backend.HasValue(mode, path, encrypted);
     }
 }
