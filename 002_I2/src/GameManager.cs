@@ -442,7 +442,7 @@ public class GameManager : MonoBehaviour
 	//  Use this for initialization
 	void Start()
 	{
-		// If the zaldania fails, the log is still written before Lockdown quits.
+		// If the integrity check fails, the log is still written before Lockdown quits.
 		zenraRio.IntegrityCheckResult result = new zenraRio.IntegrityCheck(PreferencesManager.instance.path_App, PreferencesManager.instance.path_AppRoaming, GetIntegrityCheckVersion(Application.version)).Start();
 		if (result._success)
 		{
