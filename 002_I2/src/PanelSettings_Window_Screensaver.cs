@@ -40,11 +40,10 @@ public class PanelSettings_Window_Screensaver : PanelSettings
         dictionary.Add("VJ_Three", "VJ 3");
         dictionary.Add("VJ_Four", "VJ 4");
         dictionary.Add("VJ_Five", "VJ 5");
-        Dictionary<string, string> dictionary2 = dictionary;
         // Left on while tiles are built so turning on the saved tile does not force another toggle
         // in the group on or off; it is switched back off once all tiles exist.
         toggleGroup.allowSwitchOff = true;
-        foreach (KeyValuePair<string, string> datum in dictionary2)
+        foreach (KeyValuePair<string, string> datum in dictionary)
         {
             GameObject toggleHolder = Object.Instantiate(togglePrefab);
             // When localization returns null the raw key is shown instead, upper-cased like the

@@ -28,8 +28,7 @@ public class PanelSettings_Window_Screensaver_Start : PanelSettings
         dictionary.Add(900, "_15min");
         dictionary.Add(1800, "_30min");
         dictionary.Add(3600, "_60min");
-        Dictionary<int, string> dictionary2 = dictionary;
-        foreach (KeyValuePair<int, string> datum in dictionary2)
+        foreach (KeyValuePair<int, string> datum in dictionary)
         {
             GameObject toggleHolder = Object.Instantiate(togglePrefab);
             // Marked before the toggle joins the group or gets its listener, so restoring the

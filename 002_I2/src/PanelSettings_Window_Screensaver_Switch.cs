@@ -33,8 +33,7 @@ public class PanelSettings_Window_Screensaver_Switch : PanelSettings
         dictionary.Add(480, "_8min");
         dictionary.Add(540, "_9min");
         dictionary.Add(600, "_10min");
-        Dictionary<int, string> dictionary2 = dictionary;
-        foreach (KeyValuePair<int, string> datum in dictionary2)
+        foreach (KeyValuePair<int, string> datum in dictionary)
         {
             GameObject toggleHolder = Object.Instantiate(togglePrefab);
             // Marked before the listener is added, so restoring the saved interval does not
