@@ -121,8 +121,8 @@ public class ThemeSettings_MVR : ThemeSettings
 				color.a = textItemLayouts[i].Alpha;
 				((Graphic)listItems_Text[i].GetComponent<RawImage>()).color = color;
 			}
-			((Behaviour)Canvas_List_Text).enabled = true;
-			((Behaviour)Canvas_List_Image).enabled = false;
+			Canvas_List_Text.enabled = true;
+			Canvas_List_Image.enabled = false;
 			activeListItems2 = listItems_Text;
 			currentListSetting = textModeSettings;
 		}
@@ -136,8 +136,8 @@ public class ThemeSettings_MVR : ThemeSettings
 				color.a = imageItemLayouts[i].Alpha;
 				((Graphic)listItems_Image[i].GetComponent<RawImage>()).color = color;
 			}
-			((Behaviour)Canvas_List_Text).enabled = false;
-			((Behaviour)Canvas_List_Image).enabled = true;
+			Canvas_List_Text.enabled = false;
+			Canvas_List_Image.enabled = true;
 			activeListItems2 = listItems_Image;
 			currentListSetting = imageModeSettings;
 		}
@@ -524,9 +524,9 @@ public class ThemeSettings_MVR : ThemeSettings
 	private void update_SideLight()
 	{
 		if (this.sideLight_Show)
-			((Behaviour)((Component)SideLight).GetComponent<Light>()).enabled = true;
+			SideLight.GetComponent<Light>().enabled = true;
 		else
-			((Behaviour)((Component)SideLight).GetComponent<Light>()).enabled = false;
+			SideLight.GetComponent<Light>().enabled = false;
 		StartCoroutine(this.RefreshReflectionProbe());
 		if (this.Theme_Panel.activeSelf)
 			this.panelScript.update_ToogleSideLight(this.sideLight_Show);
@@ -585,7 +585,7 @@ public class ThemeSettings_MVR : ThemeSettings
 	private void EnableManualLighting()
 	{
 		TOD_Sky.Instance.Components.TimeController.ProgressTime = false;
-		((Behaviour)TOD_rotator.GetComponent<FaceSun>()).enabled = false;
+		TOD_rotator.GetComponent<FaceSun>().enabled = false;
 		TOD_Sky.Instance.World.Latitude = 0f;
 		TOD_Sky.Instance.World.Longitude = 0f;
 		TOD_Sky.Instance.World.UTC = 0f;
@@ -645,7 +645,7 @@ public class ThemeSettings_MVR : ThemeSettings
 	private void EnableRealtimeLighting()
 	{
 		TOD_Sky.Instance.Components.TimeController.ProgressTime = true;
-		((Behaviour)TOD_rotator.GetComponent<FaceSun>()).enabled = true;
+		TOD_rotator.GetComponent<FaceSun>().enabled = true;
 		TOD_Sky.Instance.World.Latitude = gameBox_Latitude;
 		TOD_Sky.Instance.World.Longitude = gameBox_Longitude;
 		// The stored offset is in seconds and the sky expects hours. For example, 3600 becomes 1.
@@ -830,7 +830,7 @@ public class ThemeSettings_MVR : ThemeSettings
 
 	private void ApplySongInfo(GameManager.MusicInfo songInfo)
 	{
-		((Behaviour)uiElement_AudioSpectrum).enabled = (PreferencesManager.instance.mgPrefs.music_source == "None" ? false : true);
+		uiElement_AudioSpectrum.enabled = (PreferencesManager.instance.mgPrefs.music_source == "None" ? false : true);
 		uiElement_Music.text = this.JoinWithSeparator(songInfo.Artist, songInfo.Title);
 		uiElement_AudioCover.sprite = songInfo.Cover;
 		Sequence sequence = DOTween.Sequence(); sequence.SetId("Music_Update_Completed");
@@ -1104,10 +1104,10 @@ public class ThemeSettings_MVR : ThemeSettings
 		RawImage component = item.GetComponent<RawImage>();
 		if (title == null)
 		{
-			((Behaviour)component).enabled = false;
+			component.enabled = false;
 			return;
 		}
-		((Behaviour)component).enabled = true;
+		component.enabled = true;
 		// The logo is only tried when list_TextOnly is true. In every other case, and whenever the
 		// logo file fails to load, the title is drawn as a text texture tinted with the list text
 		// HSV.
