@@ -894,34 +894,34 @@ public class ThemeSettings_MVR : ThemeSettings
 			useFallback = true;
         else if (!this.LoadImageFromFile(snapPath, this.pixelTextureA))
 			useFallback = true;
-		float num = 1f;
-		float num2 = 1f;
-		float num3 = 0f;
-		float num4 = 0f;
-		float Nexta = 1f;
-		float Nextb = 1f;
+		float scaleX = 1f;
+		float scaleY = 1f;
+		float offsetX = 0f;
+		float offsetY = 0f;
+		float ratioWidth = 1f;
+		float ratioHeight = 1f;
 		if (useFallback)
 		{
-			Nexta = (float)this.NoSnap.width / 640f;
-			Nextb = (float)this.NoSnap.height / 480f;
+			ratioWidth = this.NoSnap.width / 640f;
+			ratioHeight = this.NoSnap.height / 480f;
 		}
 		else
 		{
-			Nexta = (float)this.pixelTextureA.width / 640f;
-			Nextb = (float)this.pixelTextureA.height / 480f;
+			ratioWidth = this.pixelTextureA.width / 640f;
+			ratioHeight = this.pixelTextureA.height / 480f;
 		}
 		// The image is fitted to a 640x480 frame by stretching the tiling on the longer relative
-		// axis and centring it. For example, a 1280x480 snap gives a=2 and b=1, so the y scale
-		// becomes 2 and the y offset becomes -0.5.
-		if (Nextb > Nexta)
+		// axis and centring it. For example, a 1280x480 snap gives a width ratio of 2 and a height
+		// ratio of 1, so the y scale becomes 2 and the y offset becomes -0.5.
+		if (ratioHeight > ratioWidth)
 		{
-			num = Nextb / Nexta;
-			num3 = (1f - num) / 2f;
+			scaleX = ratioHeight / ratioWidth;
+			offsetX = (1f - scaleX) / 2f;
 		}
 		else
 		{
-			num2 = Nexta / Nextb;
-			num4 = (1f - num2) / 2f;
+			scaleY = ratioWidth / ratioHeight;
+			offsetY = (1f - scaleY) / 2f;
 		}
 
 		if (useFallback)
@@ -935,10 +935,10 @@ public class ThemeSettings_MVR : ThemeSettings
 			Screen_Mat_Emissive.SetTexture("_MainTex", pixelTextureA);
 		}
 
-		Screen_Mat_Unlit.SetTextureScale("_MainTex", new Vector2(num, num2));
-		Screen_Mat_Unlit.SetTextureOffset("_MainTex", new Vector2(num3, num4));
-		Screen_Mat_Emissive.SetTextureScale("_MainTex", new Vector2(num, num2));
-		Screen_Mat_Emissive.SetTextureOffset("_MainTex", new Vector2(num3, num4));
+		Screen_Mat_Unlit.SetTextureScale("_MainTex", new Vector2(scaleX, scaleY));
+		Screen_Mat_Unlit.SetTextureOffset("_MainTex", new Vector2(offsetX, offsetY));
+		Screen_Mat_Emissive.SetTextureScale("_MainTex", new Vector2(scaleX, scaleY));
+		Screen_Mat_Emissive.SetTextureOffset("_MainTex", new Vector2(offsetX, offsetY));
 		yield break;
 	}
 
@@ -1019,19 +1019,19 @@ public class ThemeSettings_MVR : ThemeSettings
 	private IEnumerator FadeInVideo()
 	{
 		yield return new WaitForSeconds(0.5f);
-		float num = 0f;
-		float num2 = 1f;
-		float num3 = 1.5f;
-		float num4 = 0f;
-		while (num4 < 1f)
+		float blendStart = 0f;
+		float blendEnd = 1f;
+		float duration = 1.5f;
+		float progress = 0f;
+		while (progress < 1f)
 		{
 			yield return null;
-			num4 += Time.deltaTime / num3;
-			Screen_Mat_Unlit.SetFloat("_Blend", Mathf.Lerp(num, num2, num4));
-			Screen_Mat_Emissive.SetFloat("_Blend", Mathf.Lerp(num, num2, num4));
+			progress += Time.deltaTime / duration;
+			Screen_Mat_Unlit.SetFloat("_Blend", Mathf.Lerp(blendStart, blendEnd, progress));
+			Screen_Mat_Emissive.SetFloat("_Blend", Mathf.Lerp(blendStart, blendEnd, progress));
 		}
-		Screen_Mat_Unlit.SetFloat("_Blend", num2);
-		Screen_Mat_Emissive.SetFloat("_Blend", num2);
+		Screen_Mat_Unlit.SetFloat("_Blend", blendEnd);
+		Screen_Mat_Emissive.SetFloat("_Blend", blendEnd);
 		yield break;
 	}
 
@@ -1042,33 +1042,33 @@ public class ThemeSettings_MVR : ThemeSettings
 	/// </summary>
 	public override void UiElement_Scroll(bool scrollUp, GameManager.ListUpdateData listData)
 	{
-		int num;
-		int num2;
+		int first;
+		int last;
 		if (scrollUp)
 		{
-			num = 0;
-			num2 = this.indexList.Count - 1;
+			first = 0;
+			last = this.indexList.Count - 1;
 		}
 		else
 		{
-			num = this.indexList.Count - 1;
-			num2 = 0;
+			first = this.indexList.Count - 1;
+			last = 0;
 		}
 		// The item refilled here is the one about to wrap around, so it takes on the alpha of the
 		// slot it currently occupies. The tween below then moves it into its new slot. Only the
 		// first entry of listData is read.
-		this.UpdateListItem(this.activeListItems2[this.indexList[num]], listData.Logos[0], listData.Titles[0], listData.FileNames[0], this.Snappos_list[num].Alpha);
+		this.UpdateListItem(this.activeListItems2[this.indexList[first]], listData.Logos[0], listData.Titles[0], listData.FileNames[0], this.Snappos_list[first].Alpha);
 		if (scrollUp)
 		{
-			int value = this.indexList[num2];
-			this.indexList.RemoveAt(num2);
-			this.indexList.Insert(0, value);
+			int wrapped = this.indexList[last];
+			this.indexList.RemoveAt(last);
+			this.indexList.Insert(0, wrapped);
 		}
 		else
 		{
-			int value2 = this.indexList[num2];
-			this.indexList.RemoveAt(num2);
-			this.indexList.Add(value2);
+			int wrapped = this.indexList[last];
+			this.indexList.RemoveAt(last);
+			this.indexList.Add(wrapped);
 		}
 		// A duration of zero still runs through the sequence, so the items snap to their slots
 		// instantly while the path stays the same.
@@ -1114,32 +1114,32 @@ public class ThemeSettings_MVR : ThemeSettings
 		if (this.list_TextOnly == false || logoDirectory == null || !this.LoadImageFromFile(string.Format("{0}{1}{2}.png", logoDirectory, Path.DirectorySeparatorChar, fileName), (Texture2D)component.texture))
 		{
 			component.texture = this.GenerateTextImage(title, (Texture2D)component.texture);
-			((Graphic)component).color = Color.HSVToRGB(listText_Hue, listText_Sat, listText_Val);
-			Color color = ((Graphic)component).color;
+			component.color = Color.HSVToRGB(listText_Hue, listText_Sat, listText_Val);
+			Color color = component.color;
 			color.a = alpha;
-			((Graphic)component).color = color;
+			component.color = color;
 		}
 		else
 		{
-			((Graphic)component).color = Color.white;
-			Color color = ((Graphic)component).color;
+			component.color = Color.white;
+			Color color = component.color;
 			color.a = alpha;
-			((Graphic)component).color = color;
+			component.color = color;
 		}
 		// The item is fitted inside textureWidth x textureHeight while keeping its aspect ratio.
 		// For example, a 400x100 texture with a height of 50 and a width of 150 gives a ratio of
 		// 4. That yields a width of 200, which exceeds 150, so the size is clamped to 150 x 37.5.
-		float num = 0f;
-		float num2 = 0f;
-		float num3 = (float)component.texture.width / (float)component.texture.height;
-		num2 = this.currentListSetting.textureHeight;
-		num = num2 * num3;
-		if (num > this.currentListSetting.textureWidth)
+		float width = 0f;
+		float height = 0f;
+		float aspect = (float)component.texture.width / component.texture.height;
+		height = this.currentListSetting.textureHeight;
+		width = height * aspect;
+		if (width > this.currentListSetting.textureWidth)
 		{
-			num = this.currentListSetting.textureWidth;
-			num2 = num / num3;
+			width = this.currentListSetting.textureWidth;
+			height = width / aspect;
 		}
-		item.GetComponent<RectTransform>().sizeDelta = new Vector2(num, num2);
+		item.GetComponent<RectTransform>().sizeDelta = new Vector2(width, height);
 	}
 
 	public override GameManager.ListSettings UiElement_GetListFormat()
