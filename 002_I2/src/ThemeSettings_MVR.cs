@@ -1036,9 +1036,10 @@ public class ThemeSettings_MVR : ThemeSettings
 	}
 
 	/// <summary>
-	/// Scrolling recycles one item: the item at the leading end is refilled with the incoming
-	/// entry, then its index is rotated to the opposite end of indexList. Afterwards, slot i of
-	/// Snappos_list is always occupied by activeListItems2[indexList[i]].
+	/// Scrolling recycles one item: the item in the hidden end slot on the side the entry comes in
+	/// from is refilled with it, then the item at the other end is rotated round to that side, which
+	/// moves the refilled item into the first visible slot. Afterwards, slot i of Snappos_list is
+	/// always occupied by activeListItems2[indexList[i]].
 	/// </summary>
 	public override void UiElement_Scroll(bool scrollUp, GameManager.ListUpdateData listData)
 	{
@@ -1054,9 +1055,9 @@ public class ThemeSettings_MVR : ThemeSettings
 			first = this.indexList.Count - 1;
 			last = 0;
 		}
-		// The item refilled here is the one about to wrap around, so it takes on the alpha of the
-		// slot it currently occupies. The tween below then moves it into its new slot. Only the
-		// first entry of listData is read.
+		// The item refilled here sits in a hidden end slot, so it takes on that slot's alpha. The
+		// tween below then moves it into the first visible slot. Only the first entry of listData
+		// is read.
 		this.UpdateListItem(this.activeListItems2[this.indexList[first]], listData.Logos[0], listData.Titles[0], listData.FileNames[0], this.Snappos_list[first].Alpha);
 		if (scrollUp)
 		{
