@@ -171,15 +171,15 @@ namespace Host
                 parts(item);
         }
 
-        // Time of Day's sky, whose clock the theme sets, with its sun; returns the rotator that
-        // turns the room with the sun.
+        // Time of Day's sky, whose clock the theme sets, with its sun, under the rotator that
+        // turns it to keep the sun in front; returns the rotator.
         private static GameObject Sky(ThemeSettings theme)
         {
-            GameObject sky = new GameObject("Sky Dome");
+            GameObject rotator = Scenes.Child(theme.gameObject, "TOD_rotator");
+            GameObject sky = Scenes.Child(rotator, "Sky Dome");
             sky.AddComponent<TOD_Sky>();
             sky.AddComponent<TOD_Time>();
             Light sun = Scenes.Child<Light>(sky, "Light");
-            GameObject rotator = Scenes.Child(theme.gameObject, "TOD_rotator");
             rotator.AddComponent<FaceSun>().lightsun = sun;
             return rotator;
         }

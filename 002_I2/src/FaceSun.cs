@@ -22,8 +22,8 @@ public class FaceSun : MonoBehaviour
     void MoveWithSun()
     {
         Quaternion rotation = transform.rotation;
-        // The turn is applied on top of the current rotation every frame, so the object keeps
-        // spinning by the sun's negated yaw each frame rather than settling at a heading.
+        // The sun hangs under this object, so its yaw includes this object's turn: turning by the
+        // sun's negated yaw on top of the current rotation keeps the sun at a yaw of 0.
         transform.rotation = rotation * Quaternion.AngleAxis(lightsun.transform.eulerAngles.y * -1 + 0, Vector3.up);
        
 

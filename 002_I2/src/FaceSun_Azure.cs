@@ -21,8 +21,8 @@ public class FaceSun_Azure : MonoBehaviour
     void MoveWithSun()
     {
         Quaternion rotation = transform.rotation;
-        // Composes onto the current rotation each frame, so the object turns continuously while
-        // the sun's yaw is nonzero; the moon is not read.
+        // As FaceSun: the sun hangs under this object, so turning by its negated yaw on top of the
+        // current rotation keeps it at a yaw of 0; the moon is not read.
         transform.rotation = rotation * Quaternion.AngleAxis(sun.transform.eulerAngles.y * -1 + 0, Vector3.up);
        
 
