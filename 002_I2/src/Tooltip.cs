@@ -52,26 +52,26 @@ public class Tooltip : MonoBehaviour
         // Takes the world-space centre of the triggering element.
         Vector3 vector = callingRectTransform.TransformPoint(callingRectTransform.rect.center);
         Vector2 position = new Vector2(0f, 0f);
-        int num = 0;
+        int margin = 0;
         // Flips above the element when placing it below would run past the bottom of the screen.
-        // num is a zero margin.
-        if (vector.y - callingRectTransform.rect.height / 2f - rectTransform.rect.height - (float)num < 0f)
+        // margin is a zero gap.
+        if (vector.y - callingRectTransform.rect.height / 2f - rectTransform.rect.height - margin < 0f)
         {
-            position.y = vector.y + callingRectTransform.rect.height / 2f + rectTransform.rect.height + (float)num;
+            position.y = vector.y + callingRectTransform.rect.height / 2f + rectTransform.rect.height + margin;
         }
         else
         {
-            position.y = vector.y - callingRectTransform.rect.height / 2f - (float)num;
+            position.y = vector.y - callingRectTransform.rect.height / 2f - margin;
         }
         // Keeps a 6-pixel margin when clamping; e.g. width 200 on the left edge gives x = 106.
-        int num2 = 6;
+        int screenMargin = 6;
         if (vector.x - rectTransform.rect.width / 2f < 0f)
         {
-            position.x = rectTransform.rect.width / 2f + (float)num2;
+            position.x = rectTransform.rect.width / 2f + screenMargin;
         }
-        else if (vector.x + rectTransform.rect.width / 2f > (float)Screen.width)
+        else if (vector.x + rectTransform.rect.width / 2f > Screen.width)
         {
-            position.x = (float)Screen.width - rectTransform.rect.width / 2f - (float)num2;
+            position.x = Screen.width - rectTransform.rect.width / 2f - screenMargin;
         }
         else
         {
