@@ -263,15 +263,14 @@ public class PanelSettings_Window_Controllers : PanelSettings {
 
     public void OnControllerSelected(string controllerInfo) {
         string[] parts = controllerInfo.Split('|');
-        int num1 = 0;
+        int typeValue = 0;
         // A missing or unparsable type becomes 0 and a missing id becomes 0. For example "2|1"
         // gives type 2, id 1, and "2" gives type 2, id 0.
-        int.TryParse(parts[0], out num1);
-        ControllerType newType = (ControllerType)num1;
+        int.TryParse(parts[0], out typeValue);
+        ControllerType newType = (ControllerType)typeValue;
 
-        int num2 = 0;
-        if (parts.Length > 1) int.TryParse(parts[1], out num2);
-        int newId = num2;
+        int newId = 0;
+        if (parts.Length > 1) int.TryParse(parts[1], out newId);
 
         SetSelectedController(newType, newId);
     }
