@@ -35,22 +35,22 @@ public class PanelSettings_Window_Search : PanelSettings
 
         // 8 is backspace and 32 is space; 39 to 122 covers the apostrophe through lowercase z,
         // which is upper-cased before use.
-        int num = System.Convert.ToInt32(text[0]);
-        if (num == 8)
+        int code = System.Convert.ToInt32(text[0]);
+        if (code == 8)
         {
             VirtualKeyboard_KeyPressed("DELETE");
         }
         else
         {
-            if (num == 32)
+            if (code == 32)
             {
                 VirtualKeyboard_KeyPressed("SPACE");
                 return;
             }
 
-            if (num > 38 && num < 123)
+            if (code > 38 && code < 123)
             {
-                VirtualKeyboard_KeyPressed(System.Convert.ToChar(num).ToString().ToUpper());
+                VirtualKeyboard_KeyPressed(System.Convert.ToChar(code).ToString().ToUpper());
             }
         }
     }
@@ -60,7 +60,7 @@ public class PanelSettings_Window_Search : PanelSettings
         // Set when a delete or clear shortens a keyword that was longer than 2 characters, so the
         // list is refiltered even though the new keyword is short. For example "ABC" becomes "AB",
         // which still refilters.
-        bool flag = false;
+        bool refilter = false;
         switch (key)
         {
             case "DELETE":
@@ -71,7 +71,7 @@ public class PanelSettings_Window_Search : PanelSettings
                         GameManager.instance.searchKeyword = GameManager.instance.searchKeyword.Substring(0, length - 1);
                         if (length > 2)
                         {
-                            flag = true;
+                            refilter = true;
                         }
                     }
 
@@ -85,7 +85,7 @@ public class PanelSettings_Window_Search : PanelSettings
                         GameManager.instance.searchKeyword = "";
                         if (length2 > 2)
                         {
-                            flag = true;
+                            refilter = true;
                         }
                     }
 
@@ -102,7 +102,7 @@ public class PanelSettings_Window_Search : PanelSettings
         LCDdisplay.text = GameManager.instance.searchKeyword;
         // Filtering runs only for keywords longer than 2 characters, or when a longer one was just
         // cut back.
-        if (GameManager.instance.searchKeyword.Length > 2 || flag)
+        if (GameManager.instance.searchKeyword.Length > 2 || refilter)
         {
             GameManager.instance.HiddenRoms();
         }
