@@ -8,8 +8,8 @@ public class TaggedTextCodec : CodecBase
     /// </summary>
     public static string ExtractTagText(string text, string tag = null)
     {
-        int num = text.IndexOf("[i2s_", System.StringComparison.Ordinal);
-        if (num < 0)
+        int firstMarker = text.IndexOf("[i2s_", System.StringComparison.Ordinal);
+        if (firstMarker < 0)
         {
             // Without markers the whole text is the only variant.
             return text;
@@ -24,24 +24,24 @@ public class TaggedTextCodec : CodecBase
         while (!string.IsNullOrEmpty(tag) && tag != "Any")
         {
             string marker = "[i2s_" + tag + "]";
-            int num2 = text.IndexOf(marker, System.StringComparison.Ordinal);
-            if (num2 < 0)
+            int start = text.IndexOf(marker, System.StringComparison.Ordinal);
+            if (start < 0)
             {
                 tag = Instance.GetFallbackSpecialization(tag);
                 continue;
             }
 
-            num2 += marker.Length;
+            start += marker.Length;
             // A variant runs to the next marker or the end of the text.
-            int num3 = text.IndexOf("[i2s_", num2, System.StringComparison.Ordinal);
-            if (num3 < 0)
+            int end = text.IndexOf("[i2s_", start, System.StringComparison.Ordinal);
+            if (end < 0)
             {
-                num3 = text.Length;
+                end = text.Length;
             }
 
-            return text.Substring(num2, num3 - num2);
+            return text.Substring(start, end - start);
         }
-        return text.Substring(0, num);
+        return text.Substring(0, firstMarker);
     }
 
     public static string SetTagText(string text, string value, string tag)
@@ -106,36 +106,36 @@ public class TaggedTextCodec : CodecBase
             return tags;
         }
 
-        int num = 0;
-        int num2 = text.IndexOf("[i2s_", System.StringComparison.Ordinal);
-        if (num2 < 0)
+        int position = 0;
+        int next = text.IndexOf("[i2s_", System.StringComparison.Ordinal);
+        if (next < 0)
         {
-            num2 = text.Length;
+            next = text.Length;
         }
 
-        tags["Any"] = text.Substring(0, num2);
-        num = num2;
-        while (num < text.Length)
+        tags["Any"] = text.Substring(0, next);
+        position = next;
+        while (position < text.Length)
         {
-            num += "[i2s_".Length;
-            int num3 = text.IndexOf(']', num);
+            position += "[i2s_".Length;
+            int close = text.IndexOf(']', position);
             // A marker without a closing bracket ends parsing, and the rest is ignored.
-            if (num3 < 0)
+            if (close < 0)
             {
                 break;
             }
 
-            string key = text.Substring(num, num3 - num);
-            num = num3 + 1;
-            num2 = text.IndexOf("[i2s_", num, System.StringComparison.Ordinal);
-            if (num2 < 0)
+            string key = text.Substring(position, close - position);
+            position = close + 1;
+            next = text.IndexOf("[i2s_", position, System.StringComparison.Ordinal);
+            if (next < 0)
             {
-                num2 = text.Length;
+                next = text.Length;
             }
 
-            string value = text.Substring(num, num2 - num);
+            string value = text.Substring(position, next - position);
             tags[key] = value;
-            num = num2;
+            position = next;
         }
 
         return tags;
@@ -172,13 +172,13 @@ public class TaggedTextCodec : CodecBase
             }
 
             i += length;
-            int num = text.IndexOf(']', i);
-            if (num < 0)
+            int close = text.IndexOf(']', i);
+            if (close < 0)
             {
                 break;
             }
 
-            string tagName = text.Substring(i, num - i);
+            string tagName = text.Substring(i, close - i);
             if (!names.Contains(tagName))
             {
                 names.Add(tagName);
