@@ -16,12 +16,12 @@ public class TMProUGUIHyperlinks : MonoBehaviour, IPointerClickHandler
     {
         // Returns -1 when the click misses every link; a null camera suits a Screen Space Overlay
         // canvas.
-        int num = TMP_TextUtilities.FindIntersectingLink(pTextMeshPro, eventData.position, null);
-        if (num != -1)
+        int linkIndex = TMP_TextUtilities.FindIntersectingLink(pTextMeshPro, eventData.position, null);
+        if (linkIndex != -1)
         {
-            TMP_LinkInfo tMP_LinkInfo = pTextMeshPro.textInfo.linkInfo[num];
+            TMP_LinkInfo linkInfo = pTextMeshPro.textInfo.linkInfo[linkIndex];
             // The link ID is passed to OpenURL unchanged, so it must hold a full URL.
-            Application.OpenURL(tMP_LinkInfo.GetLinkID());
+            Application.OpenURL(linkInfo.GetLinkID());
         }
     }
 }
