@@ -1509,28 +1509,28 @@ public class ThemeSettings_STRIPE : ThemeSettings
         // about 0.038 per second, roughly 26 seconds top to bottom. If the text fits the viewport
         // the divisor is zero or negative, and the scroll loops below do not behave as a slow pan.
         float scrollSpeed = 8f / (Overview_RectTransform.rect.height - Overview_ScrollRect.GetComponent<RectTransform>().rect.height);
-        float num = 1f;
+        float currentPosition = 1f;
 
-        Overview_ScrollRect.normalizedPosition = new Vector2(Mathf.Clamp01(0), Mathf.Clamp01(num));
+        Overview_ScrollRect.normalizedPosition = new Vector2(Mathf.Clamp01(0), Mathf.Clamp01(currentPosition));
 
         yield return new WaitForSeconds(time);
 
-        while (num > 0f)
+        while (currentPosition > 0f)
         {
             yield return null;
-            num -= Time.deltaTime * scrollSpeed;
-            Overview_ScrollRect.normalizedPosition = new Vector2(Mathf.Clamp01(0), Mathf.Clamp01(num));
+            currentPosition -= Time.deltaTime * scrollSpeed;
+            Overview_ScrollRect.normalizedPosition = new Vector2(Mathf.Clamp01(0), Mathf.Clamp01(currentPosition));
         }
 
         yield return new WaitForSeconds(time);
 
-        while (num < 1f)
+        while (currentPosition < 1f)
         {
             yield return null;
             // The return trip runs 80 times faster than the downward pan, so the text snaps back
             // to the top almost at once before the next pause.
-            num += Time.deltaTime * (scrollSpeed * 80);
-            Overview_ScrollRect.normalizedPosition = new Vector2(Mathf.Clamp01(0), Mathf.Clamp01(num));
+            currentPosition += Time.deltaTime * (scrollSpeed * 80);
+            Overview_ScrollRect.normalizedPosition = new Vector2(Mathf.Clamp01(0), Mathf.Clamp01(currentPosition));
         }
 
         // Restarts itself rather than looping, so the handle stored here is always the latest run
