@@ -1,7 +1,7 @@
 // Stand-in for the Time of Day package (TOD_Sky and its components): the sky keeps its world
 // position and the date and hour of its cycle; TOD_Time moves the cycle on over simulated time
 // while ProgressTime is set. Nothing is rendered. The package's TOD_Components ships as the
-// program's copy (002_I2/src/TOD_Components.cs), built into this assembly (Stubs.csproj) so that
+// program's copy (I2/src/TOD_Components.cs), built into this assembly (Stubs.csproj) so that
 // TOD_Sky.Components can give it; TOD_Billboard is the program's own file.
 using System;
 using System.Collections.Generic;
