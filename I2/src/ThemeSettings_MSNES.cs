@@ -1724,12 +1724,12 @@ public class ThemeSettings_MSNES : ThemeSettings
 
         if (useTempImg)
         {
-            aspectRatio = ((Texture)NoSnap).width * 1f / ((Texture)NoSnap).height * 1f;
+            aspectRatio = NoSnap.width * 1f / NoSnap.height * 1f;
             aspectHolder = (640f * 1f / 480f);
         }
         else
         {
-            aspectRatio = ((Texture)pixelTextureA).width * 1f / ((Texture)pixelTextureA).height * 1f;
+            aspectRatio = pixelTextureA.width * 1f / pixelTextureA.height * 1f;
             aspectHolder = (640f * 1f / 480f);
         }
         // The image is fitted to a 4:3 screen (640/480 = 1.333) by tiling above 1 and centring
@@ -1791,24 +1791,24 @@ public class ThemeSettings_MSNES : ThemeSettings
         // scale of (0.667, 1, 1).
         if (useTempImg)
         {
-            if (((Texture)NoCover).width >= ((Texture)NoCover).height)
+            if (NoCover.width >= NoCover.height)
             {
-                GameBox.transform.localScale = new Vector3(1f, (float)((Texture)NoCover).height / (float)((Texture)NoCover).width, 1f);
+                GameBox.transform.localScale = new Vector3(1f, (float)NoCover.height / (float)NoCover.width, 1f);
             }
             else
             {
-                GameBox.transform.localScale = new Vector3((float)((Texture)NoCover).width / (float)((Texture)NoCover).height, 1f, 1f);
+                GameBox.transform.localScale = new Vector3((float)NoCover.width / (float)NoCover.height, 1f, 1f);
             }
         }
         else
         {
-            if (((Texture)placeholderTextureA).width >= ((Texture)placeholderTextureA).height)
+            if (placeholderTextureA.width >= placeholderTextureA.height)
             {
-                GameBox.transform.localScale = new Vector3(1f, (float)((Texture)placeholderTextureA).height / (float)((Texture)placeholderTextureA).width, 1f);
+                GameBox.transform.localScale = new Vector3(1f, (float)placeholderTextureA.height / (float)placeholderTextureA.width, 1f);
             }
             else
             {
-                GameBox.transform.localScale = new Vector3((float)((Texture)placeholderTextureA).width / (float)((Texture)placeholderTextureA).height, 1f, 1f);
+                GameBox.transform.localScale = new Vector3((float)placeholderTextureA.width / (float)placeholderTextureA.height, 1f, 1f);
             }
         }
     }
@@ -1838,12 +1838,12 @@ public class ThemeSettings_MSNES : ThemeSettings
 
         if (useTempImg)
         {
-            aspectRatio = ((Texture)NoMedia).width * 1f / ((Texture)NoMedia).height * 1f;
+            aspectRatio = NoMedia.width * 1f / NoMedia.height * 1f;
             aspectHolder = (2.2f * 1f / 1f);
         }
         else
         {
-            aspectRatio = ((Texture)placeholderTextureC).width * 1f / ((Texture)placeholderTextureC).height * 1f;
+            aspectRatio = placeholderTextureC.width * 1f / placeholderTextureC.height * 1f;
             aspectHolder = (2.2f * 1f / 1f);
         }
 

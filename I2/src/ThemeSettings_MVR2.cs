@@ -470,7 +470,7 @@ public class ThemeSettings_MVR2: ThemeSettings
 	{
 		
 		// The value is rounded to the nearest 0.1 step. For example, 0.47 gives 0.5.
-		volume_value = (float)Mathf.Round((float)value / 0.1f) * 0.1f;
+		volume_value = Mathf.Round(value / 0.1f) * 0.1f;
 		
 		Update_Volume(volume_value);
 	}
@@ -627,7 +627,7 @@ public class ThemeSettings_MVR2: ThemeSettings
 	{	
 		// Hue snaps to 0.02 steps, and saturation, value and alpha snap to 0.04 steps. These match
 		// the Minus/Plus increments.
-		wallpaperColor_H_value = (float)Mathf.Round((float)value / 0.02f) * 0.02f;
+		wallpaperColor_H_value = Mathf.Round(value / 0.02f) * 0.02f;
 
 		UpdateWallpaperColor();
 	}
@@ -654,7 +654,7 @@ public class ThemeSettings_MVR2: ThemeSettings
 
 	public void Set_WallpaperColor_S(float value)
 	{	
-		wallpaperColor_S_value = (float)Mathf.Round((float)value / 0.04f) * 0.04f;
+		wallpaperColor_S_value = Mathf.Round(value / 0.04f) * 0.04f;
 
 		UpdateWallpaperColor();
 	}
@@ -681,7 +681,7 @@ public class ThemeSettings_MVR2: ThemeSettings
 
 	public void Set_WallpaperColor_V(float value)
 	{	
-		wallpaperColor_V_value = (float)Mathf.Round((float)value / 0.04f) * 0.04f;
+		wallpaperColor_V_value = Mathf.Round(value / 0.04f) * 0.04f;
 
 		UpdateWallpaperColor();
 	}
@@ -792,7 +792,7 @@ public class ThemeSettings_MVR2: ThemeSettings
 
 	public void Set_CurtainColor_H(float value)
 	{	
-		curtainColor_H_value = (float)Mathf.Round((float)value / 0.02f) * 0.02f;
+		curtainColor_H_value = Mathf.Round(value / 0.02f) * 0.02f;
 
 		UpdateCurtainColor();
 	}
@@ -819,7 +819,7 @@ public class ThemeSettings_MVR2: ThemeSettings
 
 	public void Set_CurtainColor_S(float value)
 	{	
-		curtainColor_S_value = (float)Mathf.Round((float)value / 0.04f) * 0.04f;
+		curtainColor_S_value = Mathf.Round(value / 0.04f) * 0.04f;
 
 		UpdateCurtainColor();
 	}
@@ -846,7 +846,7 @@ public class ThemeSettings_MVR2: ThemeSettings
 
 	public void Set_CurtainColor_V(float value)
 	{	
-		curtainColor_V_value = (float)Mathf.Round((float)value / 0.04f) * 0.04f;
+		curtainColor_V_value = Mathf.Round(value / 0.04f) * 0.04f;
 
 		UpdateCurtainColor();
 	}
@@ -873,7 +873,7 @@ public class ThemeSettings_MVR2: ThemeSettings
 
 	public void Set_FurnitureColor_H(float value)
 	{	
-		furnitureColor_H_value = (float)Mathf.Round((float)value / 0.02f) * 0.02f;
+		furnitureColor_H_value = Mathf.Round(value / 0.02f) * 0.02f;
 
 		UpdateFurnitureColor();
 	}
@@ -900,7 +900,7 @@ public class ThemeSettings_MVR2: ThemeSettings
 
 	public void Set_FurnitureColor_S(float value)
 	{	
-		furnitureColor_S_value = (float)Mathf.Round((float)value / 0.04f) * 0.04f;
+		furnitureColor_S_value = Mathf.Round(value / 0.04f) * 0.04f;
 
 		UpdateFurnitureColor();
 	}
@@ -927,7 +927,7 @@ public class ThemeSettings_MVR2: ThemeSettings
 
 	public void Set_FurnitureColor_V(float value)
 	{	
-		furnitureColor_V_value = (float)Mathf.Round((float)value / 0.04f) * 0.04f;
+		furnitureColor_V_value = Mathf.Round(value / 0.04f) * 0.04f;
 
 		UpdateFurnitureColor();
 	}
@@ -1036,7 +1036,7 @@ public class ThemeSettings_MVR2: ThemeSettings
 
 	public void Set_ListText_H(float value)
 	{	
-		listTextColor_H_value = (float)Mathf.Round((float)value / 0.02f) * 0.02f;
+		listTextColor_H_value = Mathf.Round(value / 0.02f) * 0.02f;
 
 		UpdateListTextColor();
 	}
@@ -1063,7 +1063,7 @@ public class ThemeSettings_MVR2: ThemeSettings
 
 	public void Set_ListText_S(float value)
 	{	
-		listTextColor_S_value = (float)Mathf.Round((float)value / 0.04f) * 0.04f;
+		listTextColor_S_value = Mathf.Round(value / 0.04f) * 0.04f;
 
 		UpdateListTextColor();
 	}
@@ -1090,7 +1090,7 @@ public class ThemeSettings_MVR2: ThemeSettings
 
 	public void Set_ListText_V(float value)
 	{	
-		listTextColor_V_value = (float)Mathf.Round((float)value / 0.04f) * 0.04f;
+		listTextColor_V_value = Mathf.Round(value / 0.04f) * 0.04f;
 
 		UpdateListTextColor();
 	}
@@ -1117,7 +1117,7 @@ public class ThemeSettings_MVR2: ThemeSettings
 
 	public void Set_ListBackground_H(float value)
 	{	
-		listBackgroundColor_H_value = (float)Mathf.Round((float)value / 0.02f) * 0.02f;
+		listBackgroundColor_H_value = Mathf.Round(value / 0.02f) * 0.02f;
 
 		UpdateListBackgroundColor();
 	}
@@ -1144,7 +1144,7 @@ public class ThemeSettings_MVR2: ThemeSettings
 
 	public void Set_ListBackground_S(float value)
 	{	
-		listBackgroundColor_S_value = (float)Mathf.Round((float)value / 0.04f) * 0.04f;
+		listBackgroundColor_S_value = Mathf.Round(value / 0.04f) * 0.04f;
 
 		UpdateListBackgroundColor();
 	}
@@ -1171,7 +1171,7 @@ public class ThemeSettings_MVR2: ThemeSettings
 
 	public void Set_ListBackground_V(float value)
 	{	
-		listBackgroundColor_V_value = (float)Mathf.Round((float)value / 0.04f) * 0.04f;
+		listBackgroundColor_V_value = Mathf.Round(value / 0.04f) * 0.04f;
 
 		UpdateListBackgroundColor();
 	}
@@ -1198,7 +1198,7 @@ public class ThemeSettings_MVR2: ThemeSettings
 
 	public void Set_ListBackground_A(float value)
 	{	
-		listBackgroundColor_A_value = (float)Mathf.Round((float)value / 0.04f) * 0.04f;
+		listBackgroundColor_A_value = Mathf.Round(value / 0.04f) * 0.04f;
 
 		UpdateListBackgroundColor();
 	}
@@ -1225,7 +1225,7 @@ public class ThemeSettings_MVR2: ThemeSettings
 
 	public void Set_Gamma(float value)
 	{
-		gammaValue_brightness_value = (float)Mathf.Round((float)value / 0.1f) * 0.1f;
+		gammaValue_brightness_value = Mathf.Round(value / 0.1f) * 0.1f;
 
 		UpdateGammaValue(gammaValue_brightness_value);	
 	}
@@ -1845,7 +1845,7 @@ public class ThemeSettings_MVR2: ThemeSettings
 
 	public void Set_LavaLamp_Hue(float value)
 	{
-		lavaLamp_Hue_value = (float)Mathf.Round((float)value / 0.02f) * 0.02f;
+		lavaLamp_Hue_value = Mathf.Round(value / 0.02f) * 0.02f;
 		
 		UpdateLavaLampHue();
 	}
@@ -3090,13 +3090,13 @@ public class ThemeSettings_MVR2: ThemeSettings
 
         if (isDone)
         {
-            xFileScale = ((Texture)NoSnap).width / 640.0f;
-            yFileScale = ((Texture)NoSnap).height / 480.0f;
+            xFileScale = NoSnap.width / 640.0f;
+            yFileScale = NoSnap.height / 480.0f;
         }
         else
         {
-            xFileScale = ((Texture)pixelTextureA).width / 640.0f;
-            yFileScale = ((Texture)pixelTextureA).height / 480.0f;
+            xFileScale = pixelTextureA.width / 640.0f;
+            yFileScale = pixelTextureA.height / 480.0f;
         }
 
         //Portrait Image
