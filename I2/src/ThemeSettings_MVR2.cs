@@ -3348,7 +3348,7 @@ public class ThemeSettings_MVR2: ThemeSettings
 
     public override void UiElement_AmbientSoundStart()
     {
-        AudioManager.instance.playThemeAmbient((AudioClip)currentAudioSource, (float)volume_value, true);
+        AudioManager.instance.playThemeAmbient(currentAudioSource, volume_value, true);
     }
 
     public override void UiElement_AmbientSoundStop()
