@@ -105,5 +105,11 @@ namespace Tests
                 Assert.Equal(UnityEngine.UI.CanvasScaler.ScaleMode.ScaleWithScreenSize, Object.FindObjectOfType<UnityEngine.UI.CanvasScaler>().uiScaleMode);
             }
         }
+
+        [Fact]
+        public void ACsvRecordKeepsItsQuotedCells()
+        {
+            Assert.Equal(new[] { "a", "", "b\"c", "\"" }, TextTableLoader.ParseCsvRecords("a,\"\",\"b\"\"c\",\"\"\"\"")[0]);
+        }
     }
 }

@@ -182,11 +182,11 @@ public class TextTableLoader
     {
         string __word = csv.Substring(start, pos - start);
         start = pos + 1;
-        // Doubled quotes collapse before the outer pair is stripped, so "a""b" in quotes yields
-        // a"b.
-        __word = __word.Replace("\"\"", "\"");
+        // The outer pair is stripped before doubled quotes collapse, so "a""b" in quotes yields
+        // a"b and "" yields an empty cell.
         if (__word.Length > 1 && __word[0] == '"' && __word[__word.Length - 1] == '"')
             __word = __word.Substring(1, __word.Length - 2);
+        __word = __word.Replace("\"\"", "\"");
         list.Add(__word);
     }
 

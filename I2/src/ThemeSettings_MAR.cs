@@ -1086,8 +1086,9 @@ public class ThemeSettings_MAR : ThemeSettings
 
 	/// <summary>
 	/// Rotates the slot order by one and tweens every item to the stored state of its new slot.
-	/// Scrolling up, the last slot's item is refilled with Titles[0] and moved to the front;
-	/// scrolling down, the first slot's item is refilled and moved to the end.
+	/// Scrolling up, the first slot's item is refilled with Titles[0] and the last slot's item
+	/// moves to the front; scrolling down, the last slot's item is refilled and the first moves
+	/// to the end.
 	/// </summary>
 	public override void UiElement_Scroll(bool scrollUp, GameManager.ListUpdateData listData)
     {
@@ -1105,9 +1106,9 @@ public class ThemeSettings_MAR : ThemeSettings
             movedSlot = 0;
         }
 
-        // The item refilled is the one about to wrap around, so its new content is set before it
-        // moves. It keeps the alpha of the slot it currently holds, and the fade tween then takes
-        // it to its new slot's alpha.
+        // The item refilled sits in a hidden end slot, so its new content is set before the
+        // rotation moves it into the first visible slot. It keeps the alpha of the slot it
+        // currently holds, and the fade tween then takes it to its new slot's alpha.
         SetListItem(activeListItems2[indexList[updatedSlot]], listData.Logos[0], listData.Titles[0], listData.FileNames[0], currentItemStates[updatedSlot].Alpha);
 
         if (scrollUp)
