@@ -1107,7 +1107,7 @@ public class ThemeSettings_MAR : ThemeSettings
         }
 
         // The item refilled sits in a hidden end slot, so its new content is set before the
-        // rotation moves it into the first visible slot. It keeps the alpha of the slot it
+        // rotation moves it into the visible slot beside it. It keeps the alpha of the slot it
         // currently holds, and the fade tween then takes it to its new slot's alpha.
         SetListItem(activeListItems2[indexList[updatedSlot]], listData.Logos[0], listData.Titles[0], listData.FileNames[0], currentItemStates[updatedSlot].Alpha);
 
